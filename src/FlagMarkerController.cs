@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class FlagMarkerController : MonoBehaviour
+{
+
+    /// <summary>
+    /// Holds the force-side controller this flag marker belongs to.
+    /// </summary>
+    public ForceSideUIController marker;
+
+}

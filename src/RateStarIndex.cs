@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Only holds an index.
+/// </summary>
+public class RateStarIndex : MonoBehaviour
+{
+	public int starIndex;
+}
