@@ -62,7 +62,7 @@ public class ApplyStatusToAlliesInRangeEffectStatusComponent : EffectStatusCompo
 		}
 		if(status.applier == null)
 		{
-			Log.Debug(this, "HandleEntityEnter: Null applier...status. Applyer is dead?: {1}" + status.datamodel.id, status.applierDM == null ? "no interacterDM Data" : status.applierDM.interacterId);
+			Log.Debug(this, "HandleEntityEnter: Null applier...status. Applyer is dead?: {0}" + status.datamodel.id, status.applierDM == null ? "no interacterDM Data" : status.applierDM.interacterId);
 		}
 
 		// Re-entry replaces the list, so any statuses still tracked for this entity are no longer

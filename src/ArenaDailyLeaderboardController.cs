@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SWShared;
-using SWShared.Networking;
 using UnityEngine;
-using SWShared.Bi;
 
 /// <summary>
 /// Shows the current arena event day (title, tier, countdown) and lets the player page through

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SWShared;
-using SWTD;
 
 /// <summary>
 /// Arena leaderboard tabs: friends, top list with a promotion cut-off row, and an optional top-100

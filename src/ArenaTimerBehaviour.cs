@@ -35,7 +35,7 @@ public class ArenaTimerBehaviour : MonoBehaviour
         if (boosterSpawnPoint == null) return;
 
         // Means that booster is not time related
-        if (boosterSpawnPoint.powerUpType != PowerUp.Time) return;
+        if (boosterSpawnPoint.powerUpType != ArenaPowerUpType.Time) return;
 
         // This means the skill is not ArenaTimer related. But PowerUp.Time COULD be used by other skill
         if (boosterSpawnPoint.skillInstance.datamodel.scope.skillScopeType != SkillScopeType.MINIGAME_VALUE_ARENA_TIMER) return;

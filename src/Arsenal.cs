@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RAIL;
 
 public class Arsenal : DisposableSingleton<Arsenal> {
     public List<HeroInstance> currentDeck;

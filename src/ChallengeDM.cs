@@ -139,9 +139,9 @@ public class ChallengeDM : TAbstractBase, TBase, ILocalizedName
     /// </summary>
     public static float GetPoints(int basePoints,
                                     ChallengeDifficulty difficulty,
-                                    bool specialWave,
-                                    float frenzyMult,
-                                    bool elite)
+                                    bool specialWave = false,
+                                    float frenzyMult = 0f,
+                                    bool elite = false)
     {
         EventControlVarsDM eventControlVarsDM = ClientDataModel.current.eventControlVarsDM;
         UserProfile userProfile = Singleton<UserProfileManager>.instance.userProfile;

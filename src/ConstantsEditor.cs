@@ -1,9 +1,5 @@
 using System;
-using Proto.Utils;
-using UnityEditor;
 using UnityEngine;
-using Logger = Proto.Utils.Logger;
-using UnityEditor.SceneManagement;
 
 
 /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 
 using UnityEngine;
-using ignorance;
 
 
 
@@ -166,9 +165,9 @@ public class EscapeRuleBook : BaseRuleBook {
             // max difficulty, if the previous record was absent, below that star count at the same
             // difficulty, or at a lower difficulty.
             bool unlockedNextDifficulty = (mResult == MissionResult.WIN && postProgress != null &&
-                                           postProgress.starsAmount + 1 == ClientDataModel.maxStars &&
+                                           (int)postProgress.starsAmount + 1 == ClientDataModel.maxStars &&
                                            postProgress.difficulty < ClientDataModel.current.missionsControlVarsDM.maxDifficultyLevel &&
-                                           (preProgress == null || (preProgress.starsAmount + 1 < ClientDataModel.maxStars && preProgress.difficulty == postProgress.difficulty) ||
+                                           (preProgress == null || ((int)preProgress.starsAmount + 1 < ClientDataModel.maxStars && preProgress.difficulty == postProgress.difficulty) ||
                                             preProgress.difficulty < postProgress.difficulty));
             Singleton<UserProfileManager>.instance.SetUnlockedNextDifficulty(unlockedNextDifficulty);
             response.isDone = true;

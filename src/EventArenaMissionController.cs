@@ -1,5 +1,4 @@
 using UnityEngine;
-using Claw.Extensions;
 
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections;
-using Claw.Extensions;
 using System.Linq;
 using UnityEngine;
 
@@ -157,7 +156,7 @@ public class EventArenaMortarController : DisposableSingleton<EventArenaMortarCo
             if (null == currentMarkInstance)
             {
                 bool markAssetLoaded = false;
-                Singleton<AssetFactory>.instance.LoadAsset(new Claw.AssetFactory.AssetFactoryParams
+                Singleton<AssetFactory>.instance.LoadAsset(new AssetFactory.AssetFactoryParams
                 {
                     parent = gameObject.transform,
                     prefabGameObject = mortarMarkPrefab,

@@ -37,7 +37,7 @@ public class EventCurrencyAmountController : MonoBehaviour
         }
     }
 
-    public void UpdateEventCurrency(DataModel.UserProfile userProfile)
+    public void UpdateEventCurrency(UserProfile userProfile)
     {
         var freeTickets = userProfile.freeTicketsAmount;
         var premiumTickets = userProfile.premiumTicketsAmount;

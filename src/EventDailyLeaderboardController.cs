@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SWShared;
-using SWShared.Networking;
 using UnityEngine;
-using SWShared.Bi;
 
 /// <summary>
 /// Challenge-event twin of the arena daily screen; the bracket here comes from the event manager,

@@ -2,7 +2,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using UserProfile = DataModel.UserProfile;
 
 /// <summary>
 /// Toggles the active and inactive frenzy markers to follow the profile's frenzy state.

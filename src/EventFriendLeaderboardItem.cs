@@ -1,5 +1,4 @@
 using UnityEngine;
-using SWShared;
 
 /// <summary>
 /// List row showing a player's heroes that can also act as the promotion cut-off marker.

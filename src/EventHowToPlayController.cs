@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using ExtensionMethods;
 
 /// <summary>
 /// Scene listing how-to-play topics for the active event; a topic counts as new until its id is

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SWShared;
-using SWTD;
 
 /// <summary>
 /// Challenge leaderboard with friends and top tabs; the top tab has a promotion cut-off row.

@@ -2,7 +2,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using UserProfile = DataModel.UserProfile;
 
 /// <summary>
 /// Counts down to the end of the whole event, not the current day.

@@ -1,9 +1,8 @@
 using UnityEngine;
-using KeyValueStorage;
 
 public class ExistsKvsKeyReference : MonoBehaviour {
 
-	private KeyValueStorage.KeyValueStorage kvs;
+	private KeyValueStorage kvs;
 
 	public KeyValueStorage.Storage storageType;
 	
@@ -31,7 +30,7 @@ public class ExistsKvsKeyReference : MonoBehaviour {
 
 	void Start () 
 	{
-		kvs = KeyValueStorage.KeyValueStorage.Instance(storageType);
+		kvs = KeyValueStorage.Instance(storageType);
 	}
 
 	void Update () 

@@ -97,6 +97,15 @@ public static class Extensions {
         updatedPosition += delta;
         transform.localPosition = updatedPosition;
     }
+
+    /// <summary>
+    /// Turns the transform about the z axis only, so that its right axis points at target on the map plane.
+    /// </summary>
+    public static void LookAt2D(this Transform transform, Vector3 target)
+    {
+        Vector3 direction = target - transform.position;
+        transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg);
+    }
 	
 	public static void SetChildrenActive(this GameObject gameObject, bool active)
     {

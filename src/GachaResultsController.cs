@@ -273,7 +273,7 @@ public class GachaResultsController : SceneController
 				heroInstance 	= heroInstance,
 				heroDM 			= heroInstance.heroDM,
 			};
-			GachaController.ModelType type = (model.popupMode == GachaPopUpController.ModeType.FROM_EQUIP ? GachaController.ModelType.EquipGacha : GachaController.ModelType.Regular);
+			GachaController.ModelType type = (model.popupMode == GachaPopUpController.ModeType.FROM_EQUIP ? GachaController.ModelType.EQUIP : GachaController.ModelType.GACHA);
 
 			// A non empty selectedHeroId must exist in the profile, since the indexer throws on a
 			// missing key.

@@ -1,6 +1,4 @@
 using System.Linq;
-using Boomlagoon.JSON;
-using DarkTonic.MasterAudio;
 using UnityEngine;
 using System;
 using Thrift;

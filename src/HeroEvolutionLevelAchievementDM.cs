@@ -1,7 +1,6 @@
 using System;
 using Thrift;
 using Thrift.Collections;
-using ThriftCommunication.Common;
 
 /// <summary>
 /// Achievement record for evolving a hero to a level. id, targetType and level are always sent. The

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ExtensionMethods;
 
 /// <summary>
 /// Shows the event screen asset for one help page inside a reused list cell.

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using ExtensionMethods;
 
 /// <summary>
 /// List row for one topic; the new and selected states are asked of the controller through

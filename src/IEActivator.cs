@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using com.ootii.Messages;
 using System.Collections.Generic;
 using System;
 
@@ -47,6 +46,16 @@ public class IEActivator : Entity
     protected override IEnumerator InitCoroutine()
     {
         yield break;
+    }
+
+    protected override string assetName
+    {
+        get { return interactiveElementData.assetName; }
+    }
+
+    protected override int bundleId
+    {
+        get { return interactiveElementData.bundleId; }
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientDataModelEnums;
 using ExtensionsUtils;
 
 

@@ -9,13 +9,13 @@ using UnityEngine;
 
 using Facebook;
 using LocalDataModel;
-using SWTD.Shared;
 using Debug = UnityEngine.Debug;
 
 public class InitializationManager : Singleton<InitializationManager>
 {
     public enum State
     {
+        None,		// Initialization has not started.
         Booting,	// Entry on Booting state. Loads and Unbundles DataModel file.
         BootReady,	// Boot protocol is complete. (Device offline)
 		OnlineReady,    //User is logged in. (Done during Online protocol)

@@ -446,7 +446,7 @@ public class InputManager : DisposableSingleton<InputManager>
 			{
 				if (!TutorialState.IsDone && TutorialState.currentStep == TutorialState.Step.MissionB_SelectHero)
 				{
-					Reporting.TutorialStep("VaderSelectedClick_hero");
+					Reporting.TutorialStep("VaderSelectedClick_hero", 37, string.Empty);
 				}
 				
 				DisposableSingleton<UIManager>.instance.UnselectUI();
@@ -624,7 +624,7 @@ public class InputManager : DisposableSingleton<InputManager>
 			{
 				if (!TutorialState.IsDone && TutorialState.currentStep == TutorialState.Step.MissionB_SelectHero)
 				{
-					Reporting.TutorialStep("VaderSelectedClick_hero");
+					Reporting.TutorialStep("VaderSelectedClick_hero", 37, string.Empty);
 				}
 				
 				hero.OnTap();

@@ -1,6 +1,5 @@
 using System.Collections;
 using Facebook;
-using FullInspector;
 using Mobage;
 using UnityEngine;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using TransformsDesign;
 using System;
-using Pathfinding.RVO;
 
 
 /// <summary>
@@ -21,6 +19,16 @@ public class MiniGameAnimTriggerByWave : Entity
 
 	[Tooltip("Wave number when this triggered animation sequence starts")] 
 	public string waveId = string.Empty;
+
+	/// <summary>
+	/// The trigger drives animators already in the scene and loads no asset of its own.
+	/// </summary>
+	protected override string assetName {
+		get { return null; }
+	}
+	protected override int bundleId {
+		get { return -1; }
+	}
 
 
 

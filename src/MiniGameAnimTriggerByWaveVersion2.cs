@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using TransformsDesign;
 using System;
-using Pathfinding.RVO;
 
 
 /// <summary>

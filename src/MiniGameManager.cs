@@ -79,6 +79,14 @@ public class MiniGameManager : DisposableSingleton<MiniGameManager>
 
     float startTime;
 
+    /// <summary>
+    /// Minigame time since the mission started, in milliseconds.
+    /// </summary>
+    public long elapsedTime
+    {
+        get { return (long)((Singleton<MiniGameRealTime>.instance.time - startTime) * 1000f); }
+    }
+
     
     /*
         MiniGame Reporting 

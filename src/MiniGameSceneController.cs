@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartLocalization;
 using LitJson;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,7 +1,6 @@
 using System;
 using Thrift;
 using Thrift.Collections;
-using ThriftCommunication.Common;
 
 /// <summary>
 /// Achievement record for earning stars on a mission. id, targetType and starsAmount are always

@@ -139,7 +139,7 @@ public class MobageHelper {
 		Mobage.People.getCurrentUser(
 			delegate(SimpleAPIStatus
 			         status, Mobage.Error
-			         error, User currentUser) {
+			         error, Mobage.User currentUser) {
 				var err = error != null ? "code :" + error.code + ", description: " + error.localizedDescription : "null"; 
 				Log.Info("MobageHelper.CollectUserInfo.getCurrentUser callback status: {0}, error: {1}", status.ToString(), err);
 				this.currentUser = currentUser;

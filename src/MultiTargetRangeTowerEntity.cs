@@ -252,7 +252,7 @@ public class MultiTargetRangeTowerEntity : RangeTowerEntity
         if (target == null || target.deadFlag)
             return;
 
-        UseSkillsOnTarget(target.position2D, (InteractAction)this.currentAttackAction, this.activeSkill);
+        UseSkillsOnTarget(target.position2D, (InteractAction)this.currentAttackAction, this.activeSkill, false);
     }
 
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 
 using UnityEngine;
-using ignorance;
 
 
 /// <summary>

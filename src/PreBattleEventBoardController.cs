@@ -163,7 +163,7 @@ public class PreBattleEventBoardController : SceneController
         detailContainer.SetActive(hasChallenge);
         nextButton.isEnabled = hasChallenge;
         // Boost needs a difficulty of EASY or above in the enum order.
-        boostButton.isEnabled = hasChallenge && slot.difficulty >= ChallengeDifficulty.EASY;
+        boostButton.isEnabled = hasChallenge && slot.difficulty >= (int)ChallengeDifficulty.EASY;
         nextButtonLabel.SetLocalizationParameters(hasChallenge ? slot.challenge.ticketCost : 0);
         boostButtonLabel.SetLocalizationParameters(hasChallenge ? slot.challenge.boostCost : 0);
 
@@ -177,8 +177,8 @@ public class PreBattleEventBoardController : SceneController
             // Difficulties other than EASY and MEDIUM keep the no-bonus text.
             switch (slot.difficulty)
             {
-                case ChallengeDifficulty.EASY: bonusText = "PreBattleEventBoard_EasyBonus"; break;
-                case ChallengeDifficulty.MEDIUM: bonusText = "PreBattleEventBoard_MediumBonus"; break;
+                case (int)ChallengeDifficulty.EASY: bonusText = "PreBattleEventBoard_EasyBonus"; break;
+                case (int)ChallengeDifficulty.MEDIUM: bonusText = "PreBattleEventBoard_MediumBonus"; break;
             }
 
             bonusButtonLabel.text = AppLocalization.instance.Get(bonusText);
@@ -285,7 +285,7 @@ public class PreBattleEventBoardController : SceneController
         if (challengeBoost)
         {
             // Difficulties above EASY use the hard difference, EASY and below the easy one.
-            if (currentSlot.difficulty > ChallengeDifficulty.EASY)
+            if (currentSlot.difficulty > (int)ChallengeDifficulty.EASY)
                 challengeLevel = Mathf.Max(1, challengeLevel - ClientDataModel.current.eventControlVarsDM.hardChallengeTowerLevelDiff);
             else
                 challengeLevel = Mathf.Max(1, challengeLevel - ClientDataModel.current.eventControlVarsDM.easyChallengeTowerLevelDiff);

@@ -426,7 +426,7 @@ public class PreBattleThirdController : SceneController
 				// the screen.
 				UICamera.StopBlockingInput();
 
-				Singleton<SessionManager>.instance.EventChallengeBegin(currentEvent.id, this.model.challengeDm.id, heroes.ToArray(),passiveItems.ToArray(),this.model.challengeBoost, this.ticketsToUse, currency_tier: difficulty, onDone:  (err, resp) => 
+				Singleton<SessionManager>.instance.EventChallengeBegin(currentEvent.id, this.model.challengeDm.id, heroes.ToArray(),passiveItems.ToArray(),this.model.challengeBoost, this.ticketsToUse, difficulty: difficulty, cb:  (err, resp) => 
  				{
 					// The sign is flipped because tempSoftCurrencyChange counts spending as a
 					// negative change.
@@ -464,9 +464,9 @@ public class PreBattleThirdController : SceneController
 				
 				UICamera.StopBlockingInput();
 				
-				Singleton<SessionManager>.instance.ArenaBegin(currentEvent.id, heroes.ToArray(), this.model.epBoostUsed, ticketToUse, onDone: (resp) =>
+				Singleton<SessionManager>.instance.ArenaBegin(currentEvent.id, heroes.ToArray(), this.model.epBoostUsed, ticketToUse, cb: (resp) =>
 				                                               {
-					Reporting.EventArenaStart(ClientDataModel.current.arenaControlVarsDM.arenaInitialScrapsAmount, missionUid, heroesInstances, passiveItems, -this.passiveBoosters [0].softCurrencyAmount.tempSoftCurrencyChange, towerLevel, this.ticketsToUse, epBoostUsed: this.model.epBoostUsed);
+					Reporting.EventArenaStart(ClientDataModel.current.arenaControlVarsDM.arenaInitialScrapsAmount, missionUid, heroesInstances, passiveItems, -this.passiveBoosters [0].softCurrencyAmount.tempSoftCurrencyChange, towerLevel, this.ticketsToUse, epboost: this.model.epBoostUsed);
 					Reporting.HeroRelicList();
 					Reporting.TowerRelicList();
 

@@ -177,7 +177,7 @@ public class RelicSelectionPopUpController : PopupController {
                 // No relic in current slot, find the first non-equipped one
                 int autoSelectedIndex = Mathf.Max(0, relics.FindIndex(r => !r.equipped && r.levelRequirement <= popupModel.characterLevel));
                 relic = relics[autoSelectedIndex];
-                table.GotoListItem(autoSelectedIndex, immediate: false);
+                table.GotoListItem(autoSelectedIndex, animated: true);
             } else {
                 // The slot can name a relic missing from the profile; the detail panel then stays
                 // empty and selectedRelic stays null.

@@ -968,7 +968,7 @@ public class ReportingUtils
             }
 
             int source = -1;
-            if (inbox.inboxType == InboxMessageType.ACHIEVEMENT) 
+            if (inbox.messageSource == InboxMessageType.ACHIEVEMENT) 
             {
                 source = (int)InboxSource.ACHIEVEMENT;
             }

@@ -1,5 +1,4 @@
 using System.Collections;
-using Valrinor.ScriptUtils;
 using UnityEngine;
 
 public class RetreatTimerController : CharacterDisplayItem

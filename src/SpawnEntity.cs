@@ -722,7 +722,7 @@ public class SpawnEntity : CharacterEntity
 		
 		Transform rangeDetectorTransform = transform.FindChild("Transformer/Colliders/RangeDetector");
 		RangeDetector rangeDetector = rangeDetectorTransform.GetComponent<RangeDetector>();
-		rangeDetector.Configure(detectionRange);
+		rangeDetector.Configure(detectionRange, false, team == Entity.TEAM.ENEMY);
 		
 		ConfigureMainCollider();
 		
@@ -757,6 +757,6 @@ public class SpawnEntity : CharacterEntity
 
     public override void UpdateDetectionRange()
     {
-        rangeDetector.Configure(detectionRange);
+        rangeDetector.Configure(detectionRange, false, team == Entity.TEAM.ENEMY);
     }
 }

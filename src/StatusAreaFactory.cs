@@ -1,4 +1,3 @@
-using ObneRen;
 using System;
 using UnityEngine;
 

@@ -50,7 +50,7 @@ public class TowerEntity : InteracterEntity, IBuilding {
 
 			Transform rangeTransform = this.transform.FindChild("Transformer/Colliders/RangeDetector");
 			RangeDetector rangeDetector = rangeTransform.GetComponent<RangeDetector>();
-			rangeDetector.Configure(detectionRange);
+			rangeDetector.Configure(detectionRange, false, false);
 
 			ConfigureMainCollider();
 

@@ -1,7 +1,6 @@
 using System;
 using Thrift;
 using Thrift.Collections;
-using ThriftCommunication.Common;
 
 /// <summary>
 /// Achievement record for reaching a tower level. Optional members are sent only when their flag in

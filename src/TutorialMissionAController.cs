@@ -176,7 +176,7 @@ public class TutorialMissionAController : UnityEngine.MonoBehaviour {
 			TutorialState.Advance();
 			SpawnNextWave();
 			if( DisposableSingleton<Director>.instance.currentZoom > 1f) {
-				DisposableSingleton<Director>.instance.ZoomOut();
+				DisposableSingleton<Director>.instance.ZoomOut(true);
 			}
 		};
 		

@@ -127,7 +127,7 @@ public class TutorialMissionBController : UnityEngine.MonoBehaviour {
 
 		if(DisposableSingleton<Director>.instance.currentZoom > 1f) {
 			DisposableSingleton<Director>.instance.LookAtPosition(VectorUtils.GetPosition2D(spots[0].transform.position), false, true, 0.5f);
-			DisposableSingleton<Director>.instance.ZoomOut();
+			DisposableSingleton<Director>.instance.ZoomOut(true);
 			yield return StartCoroutine(Singleton<MiniGameRealTime>.instance.Wait(0.5f));
 		}
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using RAIL;
-using ExtensionMethods;
 
 /// <summary>
 /// A wave owns its subwaves and spawns them all at once; each subwave's own delay staggers the

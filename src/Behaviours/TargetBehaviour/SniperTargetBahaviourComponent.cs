@@ -68,7 +68,7 @@ namespace Behaviours.TargetBehaviour
             possibleTargets.Clear();
 
             // PLAYER targets ENEMY and ENEMY targets PLAYER; any other team asks for UNKNOWN.
-            Entity.TEAM targetTeam = (self.team == Entity.TEAM.PLAYER ? Entity.TEAM.ENEMY : (self.team == Entity.TEAM.ENEMY) ? Entity.TEAM.PLAYER : Entity.TEAM.UNKNOWN);
+            Entity.TEAM targetTeam = (self.team == Entity.TEAM.PLAYER ? Entity.TEAM.ENEMY : (self.team == Entity.TEAM.ENEMY) ? Entity.TEAM.PLAYER : Entity.TEAM.NONE);
             List<Entity> entitiesInRangeFiltered = self.rangeDetector.GetEntitiesInRangeByTeam(targetTeam);
             for (int i = 0, iMax = entitiesInRangeFiltered.Count; i < iMax; i++)
             {

@@ -1,0 +1,9 @@
+/// <summary>
+/// How the player signs in.
+/// </summary>
+public enum AccountType
+{
+	GUEST,
+	EMAIL,
+	FACEBOOK,
+}

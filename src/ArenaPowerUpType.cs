@@ -1,0 +1,7 @@
+/// <summary>
+/// Kind of power-up an arena booster spot grants.
+/// </summary>
+public enum ArenaPowerUpType
+{
+	Time = 0
+}

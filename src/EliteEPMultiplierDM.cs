@@ -1,0 +1,61 @@
+using System;
+using Thrift.Protocol;
+
+/// <summary>
+/// Event-point multiplier for an elite hero, keyed by the hero's upgrade level.
+/// </summary>
+[Serializable]
+public class EliteEPMultiplierDM : TAbstractBase, TBase
+{
+	public float multiplier;
+
+	public EliteEPMultiplierDM()
+	{
+	}
+
+	public void Read(TProtocol iprot)
+	{
+		iprot.ReadStructBegin();
+		while (true)
+		{
+			TField tField = iprot.ReadFieldBegin();
+			if (tField.Type == TType.Stop)
+			{
+				break;
+			}
+			switch (tField.ID)
+			{
+			case 1:
+				if (tField.Type == TType.Double)
+				{
+					this.multiplier = (float)iprot.ReadDouble();
+				}
+				else
+				{
+					TProtocolUtil.Skip(iprot, tField.Type);
+				}
+				break;
+			default:
+				TProtocolUtil.Skip(iprot, tField.Type);
+				break;
+			}
+			iprot.ReadFieldEnd();
+		}
+		iprot.ReadStructEnd();
+	}
+
+	public void Write(TProtocol oprot)
+	{
+		TStruct struc = new TStruct("EliteEPMultiplierDM");
+		oprot.WriteStructBegin(struc);
+		TField tField = default(TField);
+		tField.Name = "multiplier";
+		tField.Type = TType.Double;
+		tField.ID = 1;
+		oprot.WriteFieldBegin(tField);
+		oprot.WriteDouble((double)this.multiplier);
+		oprot.WriteFieldEnd();
+		oprot.WriteFieldStop();
+		oprot.WriteStructEnd();
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using Thrift.Protocol;
+
+/// <summary>
+/// Message of the first-time purchase offer. No field of it is read by the game, so every field is
+/// skipped on read.
+/// </summary>
+[Serializable]
+public class FTUPMessageDM : TAbstractBase, TBase
+{
+	public FTUPMessageDM()
+	{
+	}
+
+	public void Read(TProtocol iprot)
+	{
+		iprot.ReadStructBegin();
+		while (true)
+		{
+			TField tField = iprot.ReadFieldBegin();
+			if (tField.Type == TType.Stop)
+			{
+				break;
+			}
+			TProtocolUtil.Skip(iprot, tField.Type);
+			iprot.ReadFieldEnd();
+		}
+		iprot.ReadStructEnd();
+	}
+
+	public void Write(TProtocol oprot)
+	{
+		TStruct struc = new TStruct("FTUPMessageDM");
+		oprot.WriteStructBegin(struc);
+		oprot.WriteFieldStop();
+		oprot.WriteStructEnd();
+	}
+}

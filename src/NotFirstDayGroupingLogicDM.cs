@@ -1,0 +1,37 @@
+using System;
+using Thrift.Protocol;
+
+/// <summary>
+/// Server-side grouping setting; the client reads none of its fields.
+/// </summary>
+[Serializable]
+public class NotFirstDayGroupingLogicDM : TAbstractBase, TBase
+{
+	public NotFirstDayGroupingLogicDM()
+	{
+	}
+
+	public void Read(TProtocol iprot)
+	{
+		iprot.ReadStructBegin();
+		while (true)
+		{
+			TField tField = iprot.ReadFieldBegin();
+			if (tField.Type == TType.Stop)
+			{
+				break;
+			}
+			TProtocolUtil.Skip(iprot, tField.Type);
+			iprot.ReadFieldEnd();
+		}
+		iprot.ReadStructEnd();
+	}
+
+	public void Write(TProtocol oprot)
+	{
+		TStruct struc = new TStruct("NotFirstDayGroupingLogicDM");
+		oprot.WriteStructBegin(struc);
+		oprot.WriteFieldStop();
+		oprot.WriteStructEnd();
+	}
+}

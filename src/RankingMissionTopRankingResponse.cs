@@ -1,0 +1,86 @@
+using System;
+using Thrift.Protocol;
+
+/// <summary>
+/// Answer to /ranking/missionTopRanking: the best scores of a mission.
+/// </summary>
+[Serializable]
+public class RankingMissionTopRankingResponse : TAbstractBase, TBase
+{
+	[Serializable]
+	public struct Isset
+	{
+		public bool payload;
+	}
+
+	private MissionLeaderboard _payload;
+
+	public Isset __isset;
+
+	public MissionLeaderboard payload
+	{
+		get
+		{
+			return this._payload;
+		}
+		set
+		{
+			this.__isset.payload = true;
+			this._payload = value;
+		}
+	}
+
+	public RankingMissionTopRankingResponse()
+	{
+	}
+
+	public void Read(TProtocol iprot)
+	{
+		iprot.ReadStructBegin();
+		while (true)
+		{
+			TField tField = iprot.ReadFieldBegin();
+			if (tField.Type == TType.Stop)
+			{
+				break;
+			}
+			switch (tField.ID)
+			{
+			case 1:
+				if (tField.Type == TType.Struct)
+				{
+					this.payload = new MissionLeaderboard();
+					this.payload.Read(iprot);
+				}
+				else
+				{
+					TProtocolUtil.Skip(iprot, tField.Type);
+				}
+				break;
+			default:
+				TProtocolUtil.Skip(iprot, tField.Type);
+				break;
+			}
+			iprot.ReadFieldEnd();
+		}
+		iprot.ReadStructEnd();
+	}
+
+	public void Write(TProtocol oprot)
+	{
+		TStruct struc = new TStruct("RankingMissionTopRankingResponse");
+		oprot.WriteStructBegin(struc);
+		TField tField = default(TField);
+		if (this.payload != null && this.__isset.payload)
+		{
+			tField.Name = "payload";
+			tField.Type = TType.Struct;
+			tField.ID = 1;
+			oprot.WriteFieldBegin(tField);
+			this.payload.Write(oprot);
+			oprot.WriteFieldEnd();
+		}
+		oprot.WriteFieldStop();
+		oprot.WriteStructEnd();
+	}
+}

@@ -1,0 +1,24 @@
+/// <summary>
+/// How a skill picks the area or targets it acts on.
+/// </summary>
+public enum SkillScopeType
+{
+	RANGE = 0,
+	LAST = 1,
+	SPLASH = 2,
+	SELF = 3,
+	WEAKEST = 4,
+	CONE = 5,
+	AREA = 6,
+	TARGET_EXPLOSION = 7,
+	MOUSE_POS_EXPLOSION = 8,
+	TRIGGERED_ON_HIT_AREA = 9,
+	GLOBAL = 10,
+	MOUSE_POS = 11,
+	RANDOM_AREA = 12,
+	MINIGAME_VALUE_CREDITS = 13,
+	MINIGAME_VALUE_LIVES = 14,
+	MINIGAME_VALUE_ARENA_TIMER = 15,
+	MINIGAME_VALUE_EXP = 16,
+	MINIGAME_VALUE_SOFT_CURRENCY = 17
+}

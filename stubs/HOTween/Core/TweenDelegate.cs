@@ -1,0 +1,10 @@
+// Stand-in for HOTween's TweenDelegate: the callback types of tweens.
+namespace Holoville.HOTween.Core
+{
+	public static class TweenDelegate
+	{
+		public delegate void TweenCallback();
+
+		public delegate void TweenCallbackWParms(TweenEvent callbackData);
+	}
+}

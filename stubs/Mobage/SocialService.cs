@@ -1,0 +1,85 @@
+// Stand-in for the Mobage SDK's SocialService: every sign-in signs in one local test user; billing answers unpaid unless a test sets it otherwise.
+using System.Collections.Generic;
+
+namespace Mobage
+{
+	public static class SocialService
+	{
+		public delegate void executeLoginWithParams_onCompleteCallback(CancelableAPIStatus status, Error error);
+		public delegate void executeLogout_onCompleteCallback(CancelableAPIStatus status, Error error);
+		public delegate void showPromotions_onCompleteCallback(CancelableAPIStatus status, Error error);
+		public delegate void getSocialAccount_onCompleteCallback(SimpleAPIStatus status, Error error, List<string> keys, List<string> values);
+		public delegate void syncSocialAccountWithParams_onCompleteCallback(SimpleAPIStatus status, Error error, List<string> keys, List<string> values);
+		public delegate void getCurrentBalance_onCompleteCallback(SimpleAPIStatus status, Error error, string currencyName, string currencyIconUrl, int balance);
+		public delegate void getASCItems_onCompleteCallback(SimpleAPIStatus status, Error error, List<ItemData> items);
+		public delegate void purchaseASCItem_onCompleteCallback(CancelableAPIStatus status, Error error);
+
+		/// Platform user id of the local test user.
+		private const string localUserId = "10000001";
+
+		/// What a purchase answers. Cancelled (nothing paid) unless a test sets it.
+		public static CancelableAPIStatus purchaseStatus { get; set; } = CancelableAPIStatus.CancelableAPIStatusCancel;
+
+		/// Premium currency of the local test user; only a purchase that a test lets through adds to it.
+		public static int balance { get; set; }
+
+		/// The store's items. Empty unless a test adds some.
+		public static List<ItemData> ascItems { get; } = new List<ItemData>();
+
+		/// Signs the local test user in, whatever the login type asked for.
+		public static void executeLoginWithParams(List<string> keys, List<string> values, executeLoginWithParams_onCompleteCallback onComplete)
+		{
+			Auth.NotifyLogin();
+			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
+		}
+
+		public static void executeLogout(executeLogout_onCompleteCallback onComplete)
+		{
+			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
+			Auth.NotifyLogout();
+		}
+
+		/// The local test user's account: its user id only, no linked Facebook account.
+		public static void getSocialAccount(getSocialAccount_onCompleteCallback onComplete)
+		{
+			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, new List<string> { "userId" }, new List<string> { localUserId });
+		}
+
+		/// Accepted; the account stays as getSocialAccount gives it (no Facebook account is linked).
+		public static void syncSocialAccountWithParams(List<string> keys, List<string> values, syncSocialAccountWithParams_onCompleteCallback onComplete)
+		{
+			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, new List<string> { "userId" }, new List<string> { localUserId });
+		}
+
+		public static void getCurrentBalance(getCurrentBalance_onCompleteCallback onComplete)
+		{
+			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, "Coins", string.Empty, balance);
+		}
+
+		public static void getASCItems(getASCItems_onCompleteCallback onComplete)
+		{
+			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, new List<ItemData>(ascItems));
+		}
+
+		/// Answers purchaseStatus; only a successful answer credits the item's amount.
+		public static void purchaseASCItem(ItemData item, purchaseASCItem_onCompleteCallback onComplete)
+		{
+			CancelableAPIStatus status = purchaseStatus;
+			if (status == CancelableAPIStatus.CancelableAPIStatusSuccess)
+			{
+				balance += item.price;
+			}
+			onComplete(status, null);
+		}
+
+		/// No promotion to show: answers at once as closed.
+		public static void showPromotions(List<string> keys, List<string> values, showPromotions_onCompleteCallback onComplete)
+		{
+			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
+		}
+
+		public static void openCustomerRelationPage(string pageType)
+		{
+		}
+	}
+}

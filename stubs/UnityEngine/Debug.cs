@@ -1,0 +1,43 @@
+// Stand-in for the engine's Debug log: messages go to the console (errors and warnings to the error stream); the context object only picks the object in the editor, so it is not printed.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void Log(object message, Object context)
+		{
+			Log(message);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Console.Error.WriteLine("Warning: " + message);
+		}
+
+		public static void LogWarning(object message, Object context)
+		{
+			LogWarning(message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine("Error: " + message);
+		}
+
+		public static void LogError(object message, Object context)
+		{
+			LogError(message);
+		}
+
+		public static void LogException(Exception exception)
+		{
+			Console.Error.WriteLine("Exception: " + exception);
+		}
+	}
+}

@@ -1,0 +1,103 @@
+// Stand-in for the engine's Vector2: a 2D vector with the engine's maths and tolerant equality.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+		public static Vector2 one { get { return new Vector2(1f, 1f); } }
+		public static Vector2 up { get { return new Vector2(0f, 1f); } }
+		public static Vector2 right { get { return new Vector2(1f, 0f); } }
+
+		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+		public float sqrMagnitude { get { return x * x + y * y; } }
+
+		public Vector2 normalized
+		{
+			get
+			{
+				Vector2 v = this;
+				v.Normalize();
+				return v;
+			}
+		}
+
+		public void Normalize()
+		{
+			float m = magnitude;
+			if (m > 1E-05f)
+			{
+				x /= m;
+				y /= m;
+			}
+			else
+			{
+				x = 0f;
+				y = 0f;
+			}
+		}
+
+		public void Scale(Vector2 scale)
+		{
+			x *= scale.x;
+			y *= scale.y;
+		}
+
+		public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
+		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
+		public static float SqrMagnitude(Vector2 a) { return a.x * a.x + a.y * a.y; }
+		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
+
+		/// Unsigned angle in degrees (0 to 180) between two vectors.
+		public static float Angle(Vector2 from, Vector2 to)
+		{
+			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+			if (d < 1E-15f)
+			{
+				return 0f;
+			}
+			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
+		}
+
+		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
+		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
+		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+		public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
+		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
+
+		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
+
+		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+
+		public override bool Equals(object other)
+		{
+			if (!(other is Vector2))
+			{
+				return false;
+			}
+			Vector2 v = (Vector2)other;
+			return x.Equals(v.x) && y.Equals(v.y);
+		}
+
+		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
+
+		public override string ToString()
+		{
+			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
+		}
+	}
+}
