@@ -105,7 +105,7 @@ public class SWTDEventManager : Singleton<SWTDEventManager>
 
 	public int currentBracket
 	{
-		get { return managerController.currentBracket(); }
+		get { return managerController != null ? managerController.currentBracket() : -1; }
 	}
 
 	public string currentDayId

@@ -26,6 +26,11 @@ namespace UnityEngine
 			return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
 		}
 
+		static bool IsGameStruct(Type t)
+		{
+			return t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.Assembly != engineAssembly && t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
+		}
+
 		static bool IsSerializableType(Type t)
 		{
 			if (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t))
@@ -90,8 +95,15 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(target.GetType(), true))
 			{
-				if (f.GetValue(target) != null)
+				object current = f.GetValue(target);
+				if (current != null)
 				{
+					// A serializable struct of the game holds references of its own: they are filled in place.
+					if (IsGameStruct(f.FieldType) && depth < MaxDepth)
+					{
+						FillObject(current, holder, depth + 1);
+						f.SetValue(target, current);
+					}
 					continue;
 				}
 				object value = Blank(f.FieldType, f.Name, holder, depth);

@@ -1,0 +1,303 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// The start: plays the game from its first scene as the engine's player would. It sets the data
+/// folders, installs the scene table, loads the splash scene and runs frames, driven by input lines
+/// from a file or stdin:
+///   wait N      run N frames
+///   click PATH  click the active object at a scene path (Root/Child/Button), as a touch would
+///   tap X Y     touch the screen point (press one frame, release the next)
+///   print       print the active objects as a tree, with the text of their labels
+///   quit        stop
+/// Lines that are blank or start with # are skipped. From a file or a redirected stdin the lines run
+/// in order and only they run frames, so a run repeats exactly; from a terminal, frames run in real
+/// time while no line is typed. The run ends when the input ends, on quit, or when the game quits.
+/// Usage: Player [--data DIR] [INPUT_FILE]   (DIR: persistentDataPath, default ./player-data)
+/// </summary>
+public static class Program
+{
+	private static int frames;
+
+	public static int Main(string[] args)
+	{
+		string dataDir = "player-data";
+		string inputFile = null;
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--data" && i + 1 < args.Length)
+			{
+				dataDir = args[++i];
+			}
+			else if (inputFile == null && !args[i].StartsWith("--"))
+			{
+				inputFile = args[i];
+			}
+			else
+			{
+				Console.Error.WriteLine("Usage: Player [--data DIR] [INPUT_FILE]");
+				return 2;
+			}
+		}
+
+		string persistentDataPath = Path.GetFullPath(dataDir);
+		string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+		Directory.CreateDirectory(persistentDataPath);
+		EngineHost.SetDataPaths(persistentDataPath, streamingAssetsPath);
+		Console.WriteLine("Player: persistentDataPath " + persistentDataPath);
+		Console.WriteLine("Player: streamingAssetsPath " + streamingAssetsPath);
+
+		SceneTable.Install();
+		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+
+		if (inputFile != null)
+		{
+			using (StreamReader reader = File.OpenText(inputFile))
+			{
+				RunScript(reader);
+			}
+		}
+		else if (Console.IsInputRedirected)
+		{
+			RunScript(Console.In);
+		}
+		else
+		{
+			RunLive();
+		}
+		Console.WriteLine("Player: stopped after " + frames + " frames");
+		return 0;
+	}
+
+	/// <summary>
+	/// Runs the lines in order; only the commands run frames.
+	/// </summary>
+	private static void RunScript(TextReader reader)
+	{
+		string line;
+		while (!EngineHost.quitRequested && (line = reader.ReadLine()) != null)
+		{
+			if (!Execute(line))
+			{
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs frames in real time, and each line as it is typed, until the input ends.
+	/// </summary>
+	private static void RunLive()
+	{
+		BlockingCollection<string> lines = new BlockingCollection<string>();
+		Thread readerThread = new Thread(() =>
+		{
+			string typed;
+			while ((typed = Console.In.ReadLine()) != null)
+			{
+				lines.Add(typed);
+			}
+			lines.CompleteAdding();
+		});
+		readerThread.IsBackground = true;
+		readerThread.Start();
+
+		Stopwatch clock = Stopwatch.StartNew();
+		double nextFrame = 0;
+		while (!EngineHost.quitRequested && !lines.IsCompleted)
+		{
+			string line;
+			if (lines.TryTake(out line))
+			{
+				if (!Execute(line))
+				{
+					return;
+				}
+				continue;
+			}
+			int wait = (int)((nextFrame - clock.Elapsed.TotalSeconds) * 1000);
+			if (wait > 0)
+			{
+				if (lines.TryTake(out line, wait))
+				{
+					if (!Execute(line))
+					{
+						return;
+					}
+				}
+				continue;
+			}
+			RunFrames(1);
+			nextFrame = clock.Elapsed.TotalSeconds + EngineHost.frameStep;
+		}
+	}
+
+	/// <summary>
+	/// Runs one input line; false on quit.
+	/// </summary>
+	private static bool Execute(string line)
+	{
+		string text = line.Trim();
+		if (text.Length == 0 || text.StartsWith("#"))
+		{
+			return true;
+		}
+		Console.WriteLine("> " + text + "   [frame " + frames + "]");
+		int space = text.IndexOf(' ');
+		string command = space < 0 ? text : text.Substring(0, space);
+		string argument = space < 0 ? string.Empty : text.Substring(space + 1).Trim();
+		switch (command)
+		{
+			case "wait":
+				int count;
+				if (int.TryParse(argument, NumberStyles.Integer, CultureInfo.InvariantCulture, out count) && count >= 0)
+				{
+					RunFrames(count);
+				}
+				else
+				{
+					Console.WriteLine("Player: wait needs a number of frames");
+				}
+				return true;
+			case "click":
+				Click(argument);
+				return true;
+			case "tap":
+				Tap(argument);
+				return true;
+			case "print":
+				foreach (GameObject root in EngineHost.GetRootObjects())
+				{
+					Print(root.transform, 0);
+				}
+				return true;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("Player: unknown command '" + command + "' (wait N, click PATH, tap X Y, print, quit)");
+				return true;
+		}
+	}
+
+	private static void RunFrames(int count)
+	{
+		for (int i = 0; i < count && !EngineHost.quitRequested; i++)
+		{
+			frames++;
+			try
+			{
+				EngineHost.RunFrame();
+			}
+			catch (Exception e)
+			{
+				UnityEngine.Debug.LogException(e);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Clicks the active object at the path, then runs a frame so that what it asked for happens.
+	/// </summary>
+	private static void Click(string path)
+	{
+		GameObject target = Find(path);
+		if (target == null)
+		{
+			Console.WriteLine("Player: no active object at " + path);
+			return;
+		}
+		if (!UICamera.Click(target))
+		{
+			Console.WriteLine("Player: click refused by " + path + " (input blocked, or its collider or button disabled)");
+			return;
+		}
+		RunFrames(1);
+	}
+
+	/// <summary>
+	/// A touch at the screen point: pressed for one frame, released the next.
+	/// </summary>
+	private static void Tap(string argument)
+	{
+		string[] parts = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		float x;
+		float y;
+		if (parts.Length != 2 || !float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			|| !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+		{
+			Console.WriteLine("Player: tap needs a screen point X Y");
+			return;
+		}
+		Input.mousePosition = new Vector3(x, y, 0f);
+		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, y) } };
+		Input.SetMouseButton(0, true);
+		RunFrames(1);
+		Input.touches = new Touch[0];
+		Input.SetMouseButton(0, false);
+		RunFrames(1);
+	}
+
+	/// <summary>
+	/// The active object at a path of names from a root object (the first match that goes all the way).
+	/// </summary>
+	private static GameObject Find(string path)
+	{
+		string[] names = path.Trim('/').Split('/');
+		foreach (GameObject root in EngineHost.GetRootObjects())
+		{
+			GameObject found = Find(root.transform, names, 0);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	private static GameObject Find(Transform t, string[] names, int index)
+	{
+		if (!t.gameObject.activeInHierarchy || t.name != names[index])
+		{
+			return null;
+		}
+		if (index == names.Length - 1)
+		{
+			return t.gameObject;
+		}
+		for (int i = 0; i < t.childCount; i++)
+		{
+			GameObject found = Find(t.GetChild(i), names, index + 1);
+			if (found != null)
+			{
+				return found;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Prints an active object and its active children, indented, with the text of its labels.
+	/// </summary>
+	private static void Print(Transform t, int depth)
+	{
+		if (!t.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		string line = new string(' ', depth * 2) + t.name;
+		foreach (UILabel label in t.GetComponents<UILabel>())
+		{
+			line += " \"" + label.text + "\"";
+		}
+		Console.WriteLine(line);
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Print(t.GetChild(i), depth + 1);
+		}
+	}
+}
