@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -141,8 +142,32 @@ public static class SceneTable
 		{
 			root.AddComponent<Camera>();
 		}
-		EngineHost.AddFilledComponent(root, type);
+		WireButtons(root, (MonoBehaviour)EngineHost.AddFilledComponent(root, type));
 		return root;
+	}
+
+	/// <summary>
+	/// Gives the scene the buttons its file would wire to the controller: for each public handler
+	/// OnXxxButton / OnXxxClick (no parameters), the child xxxButton / xxxClick (the placeholder of a
+	/// serialized field of that name, or a new object) gets a UIButton whose click calls it.
+	/// </summary>
+	private static void WireButtons(GameObject root, MonoBehaviour controller)
+	{
+		foreach (MethodInfo method in controller.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+		{
+			string name = method.Name;
+			if (method.GetParameters().Length > 0 || !name.StartsWith("On") || name == "OnClick"
+				|| !(name.EndsWith("Button") || name.EndsWith("Click") || name.EndsWith("Clicked")))
+			{
+				continue;
+			}
+			string buttonName = char.ToLowerInvariant(name[2]) + name.Substring(3);
+			Transform child = root.transform.Find(buttonName);
+			GameObject button = child != null ? child.gameObject : new GameObject(buttonName);
+			button.transform.parent = root.transform;
+			UIButton uiButton = button.GetComponent<UIButton>() ?? button.AddComponent<UIButton>();
+			uiButton.onClick.Add(new EventDelegate(controller, name));
+		}
 	}
 
 	/// <summary>
