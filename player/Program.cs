@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -11,7 +12,8 @@ using UnityEngine;
 /// folders, installs the scene table, loads the splash scene and runs frames, driven by input lines
 /// from a file or stdin:
 ///   wait N      run N frames
-///   click PATH  click the active object at a scene path (Root/Child/Button), as a touch would
+///   click PATH  click the active object at a scene path (Root/Child/Button), as a touch would;
+///               NAME#N in a path is the N-th active object of that name among its siblings
 ///   tap X Y     touch the screen point (press one frame, release the next)
 ///   print       print the active objects as a tree, with the text of their labels
 ///   quit        stop
@@ -244,35 +246,48 @@ public static class Program
 
 	/// <summary>
 	/// The active object at a path of names from a root object (the first match that goes all the way).
+	/// A name NAME#N stands for the N-th active object of that name among its siblings (N from 1).
 	/// </summary>
 	private static GameObject Find(string path)
 	{
 		string[] names = path.Trim('/').Split('/');
-		foreach (GameObject root in EngineHost.GetRootObjects())
-		{
-			GameObject found = Find(root.transform, names, 0);
-			if (found != null)
-			{
-				return found;
-			}
-		}
-		return null;
+		return FindAmong(new List<GameObject>(EngineHost.GetRootObjects()).ConvertAll(go => go.transform), names, 0);
 	}
 
-	private static GameObject Find(Transform t, string[] names, int index)
+	/// <summary>
+	/// The first of the objects that matches names[index] and has the rest of the path below it.
+	/// </summary>
+	private static GameObject FindAmong(List<Transform> objects, string[] names, int index)
 	{
-		if (!t.gameObject.activeInHierarchy || t.name != names[index])
+		string name = names[index];
+		int nth = 0;
+		int hash = name.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), NumberStyles.Integer, CultureInfo.InvariantCulture, out nth) && nth > 0)
 		{
-			return null;
+			name = name.Substring(0, hash);
 		}
-		if (index == names.Length - 1)
+		else
 		{
-			return t.gameObject;
+			nth = 0;
 		}
-		for (int i = 0; i < t.childCount; i++)
+		int seen = 0;
+		foreach (Transform t in objects)
 		{
-			GameObject found = Find(t.GetChild(i), names, index + 1);
-			if (found != null)
+			if (!t.gameObject.activeInHierarchy || t.name != name || (nth > 0 && ++seen != nth))
+			{
+				continue;
+			}
+			if (index == names.Length - 1)
+			{
+				return t.gameObject;
+			}
+			List<Transform> children = new List<Transform>();
+			for (int i = 0; i < t.childCount; i++)
+			{
+				children.Add(t.GetChild(i));
+			}
+			GameObject found = FindAmong(children, names, index + 1);
+			if (found != null || nth > 0)
 			{
 				return found;
 			}

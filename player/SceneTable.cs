@@ -9,7 +9,8 @@ using UnityEngine;
 /// PopupControllers).
 /// Loading a scene builds its root as the scene would hold it: an NGUI UIRoot (the UI hangs under
 /// it, and UIRoot.Broadcast reaches it), for a popup its camera, and the controller, whose
-/// serialized references get blank placeholders. No scene file is read.
+/// serialized references get blank placeholders; the menu scenes get what else their files hold
+/// from MenuScenes. No scene file is read.
 /// </summary>
 public static class SceneTable
 {
@@ -71,7 +72,8 @@ public static class SceneTable
 		{ SceneRegistry.ThreeOptionsPopUpScene, typeof(ThreeOptionsPopUpController) },
 		{ SceneRegistry.LoadingPopUpScene, typeof(LoadingPopupController) },
 		{ SceneRegistry.LoginPopUpScene, typeof(LoginPopUpController) },
-		{ SceneRegistry.SecondLoginPopUpScene, typeof(SecondLoginPopUpController) },
+		// A Cancel/Ok popup holding the second-login panel (SecondLoginPopUpController, see SocialScenes).
+		{ SceneRegistry.SecondLoginPopUpScene, typeof(PopUpSceneController) },
 		{ SceneRegistry.SettingsPopUpScene, typeof(SettingsPopUpController) },
 		{ SceneRegistry.ChangeNamePopUpScene, typeof(ChangeNamePopUpController) },
 		{ SceneRegistry.UserProfilePopUpScene, typeof(UserProfilePopUpController) },
@@ -108,6 +110,104 @@ public static class SceneTable
 	};
 
 	/// <summary>
+	/// An object a scene holds besides its root: its path (under the scene's root, or from the top of the
+	/// scene when it starts with '/') and the scripts on it.
+	/// </summary>
+	private class SceneObject
+	{
+		public readonly string path;
+		public readonly Type[] scripts;
+		/// <summary>The object's layer, when not the default one.</summary>
+		public string layer;
+		/// <summary>The text of the object's label (its localized text, with the {0}… the code fills in).</summary>
+		public string text;
+
+		public SceneObject(string path, params Type[] scripts)
+		{
+			this.path = path;
+			this.scripts = scripts;
+		}
+	}
+
+	private const string MissionCamera = "/Game/CameraTripod/CameraBox/Camera";
+
+	/// <summary>
+	/// The mission scene's objects, in the order they wake: the map's containers (MissionController
+	/// finds them when it wakes), the camera rig, the managers the battle finds as DisposableSingletons,
+	/// the arena's parts (EventArenaMissionController starts those on its object) and the battle's UI.
+	/// </summary>
+	private static readonly SceneObject[] missionObjects =
+	{
+		new SceneObject("/Game/Entities/Heroes"),
+		new SceneObject("/Game/Entities/Enemies"),
+		new SceneObject("/Game/Entities/Towers"),
+		new SceneObject("/Game/Entities/Spawns"),
+		new SceneObject("/Game/Particles"),
+		new SceneObject(MissionCamera, typeof(Camera)),
+		new SceneObject("/Game/Managers", typeof(MiniGameManager), typeof(MissionController), typeof(Director), typeof(InputManager),
+			typeof(EntityFactory), typeof(Wallet), typeof(Arsenal), typeof(StatusFactory), typeof(StatusAreaFactory), typeof(SkillFactory),
+			typeof(InteractActionFactory), typeof(ConsumableFactory), typeof(SafeZoneManager), typeof(ExitIndicatorFactory),
+			typeof(BuildableSpotDisplayFactory), typeof(CharacterDisplayFactory), typeof(HpChangeNotifierService), typeof(AttackEventNotifierService)),
+		new SceneObject("/Game/Arena", typeof(EventArenaMissionController), typeof(EventArenaTimerController), typeof(EventArenaMortarController),
+			typeof(EventArenaPowerUpsController), typeof(EventArenaDeathMarkController), typeof(EventArenaCrowdAudioController)),
+		new SceneObject("UI", typeof(UIManager), typeof(WaveMarkerUI), typeof(ConsumablesUIManager)),
+		new SceneObject("UI/Camera", typeof(Camera)) { layer = "UI" },
+		new SceneObject("UI/SelectAllHeroesButton", typeof(SelectAllHeroesButtonBehaviour), typeof(UIButton)),
+		new SceneObject("UI/ConsumablesFolder", typeof(UIEventTrigger), typeof(BoxCollider)),
+		new SceneObject("UI/HeroIcons", typeof(HeroIconSelectorUIManager)),
+		new SceneObject("UI/Coins", typeof(UILabel)) { text = "Credits {0}" },
+		new SceneObject("UI/Lives", typeof(UILabel)) { text = "Lives {0}/{1}" },
+		new SceneObject("UI/Waves", typeof(UILabel)) { text = "Wave {0}/{1}" },
+	};
+
+	/// <summary>
+	/// What the mission scene sets on its scripts (see Set): references between its objects, to the
+	/// prefabs it uses, values, and the references it leaves empty ("= null").
+	/// </summary>
+	private static readonly string[] missionSettings =
+	{
+		"Director.miniGameCamera = " + MissionCamera,
+		"Director.miniGameCameraTripod = /Game/CameraTripod",
+		"Director.miniGameCameraBox = /Game/CameraTripod/CameraBox",
+		"InputManager.minigameCamera = " + MissionCamera,
+		"InputManager.uiCamera = ./UI/Camera",
+		"InputManager.selectedSpot = null",
+		"UIManager.mainCamera = ./UI/Camera",
+		"EntityFactory.entityPrefab = @Battle/Entity",
+		"MiniGameManager.rangeDetectorPrefab = @Battle/RangeIndicator",
+		"ExitIndicatorFactory.RebelExitIndicatorPrefab = @Battle/ExitIndicator",
+		"ExitIndicatorFactory.EmpireExitIndicatorPrefab = @Battle/ExitIndicator",
+		"BuildableSpotDisplayFactory.rangeIndicatorPrefab = @Battle/RangeIndicator",
+		"BuildableSpotDisplayFactory.buildableSpotDisplayPrefab = @Battle/BuildableSpotDisplay",
+		"BuildableSpotDisplayFactory.buttonTowerBuildPrefab = @Battle/BuildButton",
+		"BuildableSpotDisplayFactory.buttonTowerUpgradePrefab = @Battle/UpgradeButton",
+		"BuildableSpotDisplayFactory.buttonConfirmPrefab = @Battle/ConfirmButton",
+		"BuildableSpotDisplayFactory.buildableSpotButtonSellPrefab = @Battle/SellButton",
+		"BuildableSpotDisplayFactory.buttonUnitPlacementPrefab = @Battle/UnitPlacementButton",
+		"BuildableSpotDisplayFactory.descriptionPrefab = @Battle/Description",
+		"BuildableSpotDisplayFactory.buttonDebrisBombPrefab = @Battle/BombButton",
+		"BuildableSpotDisplayFactory.buttonTowerActivationPrefab = @Battle/ActivationButton",
+		"BuildableSpotDisplayFactory.BuildableMark = @Battle/BuildableMark",
+		"WaveMarkerUI.waveMarkerDisplayPrefab = @Battle/WaveMarker",
+		"ConsumablesUIManager.consumablesButtonPrefab = @Battle/ConsumableButton",
+		"ConsumablesUIManager.folderButton = ./UI/ConsumablesFolder",
+		"UIManager.normalUISpecificStuff.selectAllHeroesButton = ./UI/SelectAllHeroesButton",
+		"UIManager.normalUISpecificStuff.heroIconSelectorUIManager = ./UI/HeroIcons",
+		"UIManager.coinsLabel = ./UI/Coins",
+		"UIManager.normalUISpecificStuff.livesLabel = ./UI/Lives",
+		"UIManager.normalUISpecificStuff.wavesLabel = ./UI/Waves",
+		"HeroIconSelectorUIManager.heroIconSelectorPrefab = @Battle/HeroIcon",
+		"UIManager.fastForwardStuff.fastForwardUpgrades = 1, 2",
+	};
+
+	private static readonly Dictionary<SceneRegistry, KeyValuePair<SceneObject[], string[]>> sceneObjects = new Dictionary<SceneRegistry, KeyValuePair<SceneObject[], string[]>>
+	{
+		{ SceneRegistry.BattleScene, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
+		{ SceneRegistry.MiniGameScene, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
+		{ SceneRegistry.SwtdGame, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
+	};
+
+	/// <summary>
 	/// The controller class on the root of the named scene, or null for a name with none
 	/// (_NULL, Default, or a name that is not a scene).
 	/// </summary>
@@ -138,18 +238,177 @@ public static class SceneTable
 		Debug.Log("SceneTable: loading scene " + sceneName + " (" + type.Name + ")");
 		GameObject root = new GameObject(sceneName);
 		root.AddComponent<UIRoot>();
-		if (popups.ContainsKey((SceneRegistry)Enum.Parse(typeof(SceneRegistry), sceneName)))
+		SceneRegistry scene = (SceneRegistry)Enum.Parse(typeof(SceneRegistry), sceneName);
+		if (popups.ContainsKey(scene))
 		{
 			root.AddComponent<Camera>();
 		}
-		WireButtons(root, (MonoBehaviour)EngineHost.AddFilledComponent(root, type));
+		KeyValuePair<SceneObject[], string[]> objects;
+		if (sceneObjects.TryGetValue(scene, out objects))
+		{
+			AddSceneObjects(root, objects.Key, objects.Value);
+		}
+		MenuScenes.AddFirst(scene, root);
+		MonoBehaviour controller = (MonoBehaviour)EngineHost.AddFilledComponent(root, type);
+		MenuScenes.AddContents(scene, root, controller);
+		SocialScenes.AddContents(scene, root, controller);
+		WireButtons(root, controller);
 		return root;
 	}
 
 	/// <summary>
+	/// Builds the scene's objects with their scripts, applies the scene's settings, gives the other
+	/// serialized references placeholders, and only then wakes them, in the list's order.
+	/// </summary>
+	private static void AddSceneObjects(GameObject root, SceneObject[] objects, string[] settings)
+	{
+		List<GameObject> asleep = new List<GameObject>();
+		List<Component> scripts = new List<Component>();
+		foreach (SceneObject sceneObject in objects)
+		{
+			GameObject go = ObjectAt(root, sceneObject.path, asleep);
+			if (sceneObject.layer != null)
+			{
+				go.layer = LayerMask.NameToLayer(sceneObject.layer);
+			}
+			foreach (Type script in sceneObject.scripts)
+			{
+				scripts.Add(go.AddComponent(script));
+			}
+			if (sceneObject.text != null)
+			{
+				go.GetComponent<UILabel>().text = sceneObject.text;
+			}
+		}
+		List<string> empty = new List<string>();
+		foreach (string setting in settings)
+		{
+			int equals = setting.IndexOf('=');
+			string[] member = setting.Substring(0, equals).Trim().Split('.');
+			string value = setting.Substring(equals + 1).Trim();
+			if (value == "null")
+			{
+				empty.Add(member[0] + "." + member[1]);
+				continue;
+			}
+			Component script = scripts.Find(c => c.GetType().Name == member[0]);
+			Set(script, member, 1, value, root, asleep);
+		}
+		foreach (Component script in scripts)
+		{
+			EngineHost.FillSerializedFields(script);
+		}
+		// A reference the scene leaves empty loses the placeholder the filling gave it.
+		foreach (string member in empty)
+		{
+			string[] names = member.Split('.');
+			Component script = scripts.Find(c => c.GetType().Name == names[0]);
+			FieldInfo field = script.GetType().GetField(names[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Component placeholder = field.GetValue(script) as Component;
+			if (placeholder != null)
+			{
+				UnityEngine.Object.Destroy(placeholder.gameObject);
+			}
+			field.SetValue(script, null);
+		}
+		foreach (GameObject go in asleep)
+		{
+			go.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// Sets the field path member[index..] of target (into a serializable struct or class it holds)
+	/// to the setting's value: "@asset" (the prefab of that resource path), "/path" or "./path" (the
+	/// scene object from the top of the scene or under its root, or its component of the field's
+	/// type), or a number, word or comma-separated list of numbers.
+	/// Gives back target (a struct is changed as a copy).
+	/// </summary>
+	private static object Set(object target, string[] member, int index, string value, GameObject root, List<GameObject> asleep)
+	{
+		FieldInfo field = target.GetType().GetField(member[index], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		Type type = field.FieldType;
+		object set;
+		if (index < member.Length - 1)
+		{
+			set = Set(field.GetValue(target) ?? Activator.CreateInstance(type), member, index + 1, value, root, asleep);
+		}
+		else if (value.StartsWith("@"))
+		{
+			MethodInfo load = typeof(Resources).GetMethod("LoadAsync").MakeGenericMethod(type);
+			set = ((ResourceRequest)load.Invoke(null, new object[] { value.Substring(1) })).asset;
+		}
+		else if (value.StartsWith("/") || value.StartsWith("./"))
+		{
+			GameObject go = ObjectAt(root, value, asleep);
+			set = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+		}
+		else if (type.IsArray)
+		{
+			string[] items = value.Split(',');
+			Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+			for (int i = 0; i < items.Length; i++)
+			{
+				array.SetValue(Convert.ChangeType(items[i].Trim(), type.GetElementType(), System.Globalization.CultureInfo.InvariantCulture), i);
+			}
+			set = array;
+		}
+		else
+		{
+			set = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+		field.SetValue(target, set);
+		return target;
+	}
+
+	/// <summary>
+	/// The object at a scene path, made (with the objects above it) when missing; the first object a
+	/// path makes is kept asleep (inactive) and listed.
+	/// </summary>
+	private static GameObject ObjectAt(GameObject root, string path, List<GameObject> asleep)
+	{
+		Transform current = null;
+		if (path.StartsWith("./"))
+		{
+			path = path.Substring(2);
+		}
+		string[] names = path.TrimStart('/').Split('/');
+		for (int i = 0; i < names.Length; i++)
+		{
+			Transform next;
+			if (i == 0 && path.StartsWith("/"))
+			{
+				GameObject top = asleep.Find(go => go.transform.parent == null && go.name == names[0]);
+				next = top != null ? top.transform : null;
+			}
+			else
+			{
+				next = (current ?? root.transform).Find(names[i]);
+			}
+			if (next == null)
+			{
+				GameObject made = new GameObject(names[i]);
+				if (i > 0 || !path.StartsWith("/"))
+				{
+					made.transform.parent = current ?? root.transform;
+				}
+				if (i == 0)
+				{
+					made.SetActive(false);
+					asleep.Add(made);
+				}
+				next = made.transform;
+			}
+			current = next;
+		}
+		return current.gameObject;
+	}
+
+	/// <summary>
 	/// Gives the scene the buttons its file would wire to the controller: for each public handler
-	/// OnXxxButton / OnXxxClick (no parameters), the child xxxButton / xxxClick (the placeholder of a
-	/// serialized field of that name, or a new object) gets a UIButton whose click calls it.
+	/// OnXxxButton / OnXxxClick (no parameters) that no button of the scene calls yet, the child
+	/// xxxButton / xxxClick (the placeholder of a serialized field of that name, or a new object)
+	/// gets a UIButton whose click calls it.
 	/// </summary>
 	private static void WireButtons(GameObject root, MonoBehaviour controller)
 	{
@@ -157,7 +416,7 @@ public static class SceneTable
 		{
 			string name = method.Name;
 			if (method.GetParameters().Length > 0 || !name.StartsWith("On") || name == "OnClick"
-				|| !(name.EndsWith("Button") || name.EndsWith("Click") || name.EndsWith("Clicked")))
+				|| !(name.EndsWith("Button") || name.EndsWith("Click") || name.EndsWith("Clicked")) || IsWired(root, controller, name))
 			{
 				continue;
 			}
@@ -168,6 +427,22 @@ public static class SceneTable
 			UIButton uiButton = button.GetComponent<UIButton>() ?? button.AddComponent<UIButton>();
 			uiButton.onClick.Add(new EventDelegate(controller, name));
 		}
+	}
+
+	/// <summary>Whether a button of the scene already calls the controller's handler.</summary>
+	private static bool IsWired(GameObject root, MonoBehaviour controller, string handler)
+	{
+		foreach (UIButton button in root.GetComponentsInChildren<UIButton>(true))
+		{
+			foreach (EventDelegate del in button.onClick)
+			{
+				if (del != null && ReferenceEquals(del.target, controller) && del.methodName == handler)
+				{
+					return true;
+				}
+			}
+		}
+		return false;
 	}
 
 	/// <summary>

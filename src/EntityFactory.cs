@@ -113,6 +113,11 @@ public class EntityFactory : DisposableSingleton<EntityFactory>
 		yield return StartCoroutine(hero.ConfigureCoroutine(heroInstance, position2D));
 
 		AddEntity(hero);
+		// The battle's UI gives the hero its icon (scenes without the battle UI have none).
+		if (UIManager.instance != null)
+		{
+			UIManager.instance.HeroCreatedHandler(hero);
+		}
 		cb(hero);
 	}
 

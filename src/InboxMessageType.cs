@@ -3,5 +3,7 @@
 /// </summary>
 public enum InboxMessageType
 {
-	ACHIEVEMENT = 0
+	ACHIEVEMENT = 0,
+	/// <summary>Sent by a friend: a gift, or a request for one.</summary>
+	FRIEND = 1
 }

@@ -17,7 +17,7 @@ namespace GameServer
 
 		// ---- The user ----
 
-		/// <summary>The public data of a user; the server knows one user only.</summary>
+		/// <summary>The public data of a user (its decks by hero); the server knows one user only.</summary>
 		public UserGetUserResponse GetUser(UserGetUserRequest request)
 		{
 			if (request.userId != UserId)
@@ -31,10 +31,18 @@ namespace GameServer
 				photo = string.Empty,
 				rankPoints = basic.rankPoints,
 				achievements = Profile.achievements.Keys.Select(id => new UserAchievement { achievementId = id, rarity = 0f }).ToArray(),
-				decks = new HeroDecks { lightSide = Profile.decks.lightSide, darkSide = Profile.decks.darkSide },
+				decks = new HeroDecks { lightSide = DeckHeroIds(Profile.decks.lightSide), darkSide = DeckHeroIds(Profile.decks.darkSide) },
 				heroSlots = new HeroSlots { lightSide = basic.heroSlots, darkSide = basic.heroSlots },
 			};
 			return new UserGetUserResponse { payload = user };
+		}
+
+		/// <summary>
+		/// The heroes (data model ids) of a deck of hero instances, as another player sees them.
+		/// </summary>
+		private string[] DeckHeroIds(string[] deck)
+		{
+			return (deck ?? new string[0]).Where(id => Profile.heroes.ContainsKey(id)).Select(id => Profile.heroes[id].heroId).ToArray();
 		}
 
 		/// <summary>
@@ -67,7 +75,7 @@ namespace GameServer
 					}
 				}
 			}
-			return new UserChangeForceSideResponse { payload = new WorldsFriends { worlds = new Dictionary<string, WorldFriends>() }, user = Profile };
+			return new UserChangeForceSideResponse { payload = FriendsOnWorlds(), user = Profile };
 		}
 
 		/// <summary>
@@ -240,6 +248,11 @@ namespace GameServer
 			foreach (KeyValuePair<TowerClass, RelicEquipSlot[]> pair in request.towerRelics ?? new Dictionary<TowerClass, RelicEquipSlot[]>())
 			{
 				TowerClassInfo info = towers.towers.FirstOrDefault(t => t.id == pair.Key);
+				if (info == null && (pair.Value == null || pair.Value.Length == 0))
+				{
+					// The client sends every class, those the side has no tower of with no relics.
+					continue;
+				}
 				if (info == null)
 				{
 					throw new Refusal(ErrorCode.Exception, "no tower class " + pair.Key);
@@ -557,69 +570,6 @@ namespace GameServer
 		{
 			Add(KnownCurrency.virtualCoin.ToString(), Math.Max(0, amount));
 			return Answer();
-		}
-
-		// ---- Friends and rankings ----
-
-		public SocialGetInboxResponse GetInbox(SocialGetInboxRequest request)
-		{
-			return new SocialGetInboxResponse { payload = new Inbox { messages = new InboxRecord[0] } };
-		}
-
-		/// <summary>The inbox is empty, so only accepting no message succeeds.</summary>
-		public DefaultResponse AcceptMessages(SocialAcceptMessagesRequest request)
-		{
-			if (request.messageIds != null && request.messageIds.Length > 0)
-			{
-				throw new Refusal(ErrorCode.Exception, "no message " + request.messageIds[0]);
-			}
-			return Answer();
-		}
-
-		/// <summary>Gifts and asks go to friends on the social network; none of them play on this server.</summary>
-		public DefaultResponse SendToFriends(string[] friendIds)
-		{
-			return Answer();
-		}
-
-		/// <summary>The guest account becomes a social network account.</summary>
-		public DefaultResponse UpgradeFacebookAccount(SocialUpgradeFacebookAccountRequest request)
-		{
-			if (string.IsNullOrEmpty(request.accessToken))
-			{
-				throw new Refusal(ErrorCode.Exception, "no access token");
-			}
-			Profile.basicUserData.isGuest = false;
-			return Answer();
-		}
-
-		/// <summary>The user's own best scores on the world's missions (no friend plays here).</summary>
-		public RankingWorldFbFriendsRankingResponse WorldFriendsRanking(RankingWorldFbFriendsRankingRequest request)
-		{
-			WorldDM world;
-			if (string.IsNullOrEmpty(request.worldId) || !dm.worldsDM.TryGetValue(request.worldId, out world))
-			{
-				throw new Refusal(ErrorCode.Exception, "no world " + request.worldId);
-			}
-			MissionLeaderboard[] missions = world.missionIds.Where(id => Profile.missions.ContainsKey(id)).Select(id => Leaderboard(id)).ToArray();
-			return new RankingWorldFbFriendsRankingResponse { payload = new WorldLeaderboard { worldId = world.id, missions = missions } };
-		}
-
-		public RankingMissionTopRankingResponse MissionTopRanking(RankingMissionTopRankingRequest request)
-		{
-			MissionDM mission = Mission(request.missionId);
-			return new RankingMissionTopRankingResponse { payload = Leaderboard(mission.id) };
-		}
-
-		private MissionLeaderboard Leaderboard(string missionId)
-		{
-			MissionProgress progress;
-			UserScore[] scores = new UserScore[0];
-			if (Profile.missions.TryGetValue(missionId, out progress))
-			{
-				scores = new[] { new UserScore { userId = UserId.ToString(), name = Profile.basicUserData.name, score = progress.score, pictureUrl = string.Empty, rankPosition = 1, rankPoints = Profile.basicUserData.rankPoints, basePoints = progress.score } };
-			}
-			return new MissionLeaderboard { missionId = missionId, scores = scores };
 		}
 
 		// ---- Events and arenas: the data model runs none, so each names an event that is not on ----

@@ -17,6 +17,8 @@ namespace GameServer
 		public const int UserId = 10000001;
 
 		private readonly ClientDataModel dm;
+		/// <summary>A new user starts with the tutorial ended (the server's --tutorial-done option).</summary>
+		private readonly bool tutorialDone;
 		private int instanceCount;
 		private int logins;
 
@@ -28,9 +30,10 @@ namespace GameServer
 
 		public UserProfile Profile { get; private set; }
 
-		public Account(ClientDataModel dataModel)
+		public Account(ClientDataModel dataModel, bool tutorialDone = false)
 		{
 			dm = dataModel;
+			this.tutorialDone = tutorialDone;
 			Dictionary<string, RelicDM>[] relicTables =
 			{
 				dm.hDamageRelicDM, dm.hHpRelicDM, dm.hMSpeedRelicDM, dm.hASpeedRelicDM, dm.hArmorRelicDM, dm.hDodgeRelicDM,
@@ -54,7 +57,8 @@ namespace GameServer
 		/// <summary>
 		/// The profile of a user who has just registered: guest, tutorial to play, no side chosen
 		/// yet (neutral) and so no hero, one hero slot, full energy, level 1 towers of every class
-		/// on both sides, and the data model's initial rewards.
+		/// on both sides, and the data model's initial rewards. With tutorialDone, the tutorial is
+		/// ended, so the client goes from the splash to side selection.
 		/// </summary>
 		private UserProfile NewProfile()
 		{
@@ -68,7 +72,7 @@ namespace GameServer
 				heroSlots = 1,
 				isGuest = true,
 				isNewUser = true,
-				tutorialEnded = false,
+				tutorialEnded = tutorialDone,
 				registrationTs = now,
 				lastEnergyRefilledTs = now,
 			};
@@ -121,16 +125,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The login's answer: the profile (no longer new after the first login) and no playing
-		/// friends on any planet.
+		/// The login's answer: the profile (no longer new after the first login) and the playing
+		/// friends on each planet. A Facebook access token links the user to its Facebook account.
 		/// </summary>
-		public SessionLoginResponse Login()
+		public SessionLoginResponse Login(string facebookAccessToken)
 		{
 			logins++;
 			Profile.basicUserData.isNewUser = logins == 1;
 			RefillEnergy();
-			WorldsFriends friends = new WorldsFriends { worlds = new Dictionary<string, WorldFriends>() };
-			return new SessionLoginResponse { payload = friends, user = Profile };
+			LinkFacebook(facebookAccessToken);
+			return new SessionLoginResponse { payload = FriendsOnWorlds(), user = Profile };
 		}
 
 		private DefaultResponse Answer()

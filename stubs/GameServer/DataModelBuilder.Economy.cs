@@ -52,19 +52,22 @@ namespace GameServer
 			model.gachaRewardsDM["RS_GACHA_LIGHT"] = Rewards(Reward(RewardType.HERO, "HD0001", 1), Reward(RewardType.HERO, "HD0002", 1), Reward(RewardType.HERO, "HD0003", 1));
 			model.gachaRewardsDM["RS_GACHA_DARK"] = Rewards(Reward(RewardType.HERO, "HD0004", 1), Reward(RewardType.HERO, "HD0005", 1));
 
-			// Relics: two for heroes, two for towers.
-			Relic(model.hDamageRelicDM, "RL_H_DMG_1", RelicType.HERO, RelicModifierType.DAMAGE, 1.05f);
-			Relic(model.hHpRelicDM, "RL_H_HP_1", RelicType.HERO, RelicModifierType.HP, 1.1f);
-			Relic(model.tDamageRelicDM, "RL_T_DMG_1", RelicType.TOWER, RelicModifierType.DAMAGE, 1.05f);
-			Relic(model.tASpeedRelicDM, "RL_T_ASPD_1", RelicType.TOWER, RelicModifierType.ASPEED, 1.05f);
+			// Relics: two for heroes, two for towers. A percentage is the fraction added to the
+			// stat's factor (0.05: +5%).
+			Relic(model.hDamageRelicDM, "RL_H_DMG_1", RelicType.HERO, RelicModifierType.DAMAGE, 0.05f);
+			Relic(model.hHpRelicDM, "RL_H_HP_1", RelicType.HERO, RelicModifierType.HP, 0.1f);
+			Relic(model.tDamageRelicDM, "RL_T_DMG_1", RelicType.TOWER, RelicModifierType.DAMAGE, 0.05f);
+			Relic(model.tASpeedRelicDM, "RL_T_ASPD_1", RelicType.TOWER, RelicModifierType.ASPEED, 0.05f);
 			model.relicRaritiesDM[(RelicRarity)0] = new RelicRarityDM { price = 25 };
 
-			// What a new player starts with: credits and a few consumables (the first hero of a side
-			// comes when the side is first chosen).
+			// What a new player starts with: credits, a few consumables and a relic of each kind to
+			// equip (the first hero of a side comes when the side is first chosen).
 			model.specialRewardsDM[InitialRewardSetId] = Rewards(
 				Reward(RewardType.CURRENCY, "softCurrency", 500),
 				Reward(RewardType.CONSUMABLE, "CONS_BOMB", 2),
-				Reward(RewardType.CONSUMABLE, "CONS_FREEZE", 1));
+				Reward(RewardType.CONSUMABLE, "CONS_FREEZE", 1),
+				Reward(RewardType.RELICS, "RL_H_DMG_1", 1),
+				Reward(RewardType.RELICS, "RL_T_DMG_1", 1));
 		}
 
 		private static void Currency(ClientDataModel model, string id, string name)
@@ -209,6 +212,8 @@ namespace GameServer
 				inboxGift = 1,
 				timeToGiveEnergy = 86400,
 				timeToGiveReinforcement = 86400,
+				facebookResendDelayTime = 86400000,
+				energyAndReinforcementsFbObjectId = 1000000000000100,
 				pointsToRankUp = 100,
 				batchRewardsRefresh = 60,
 				androidMinBinaryVersion = Server.MinimumClientVersion,

@@ -5,18 +5,18 @@ namespace GameServer
 	{
 		private static void AddEnemies(ClientDataModel model)
 		{
-			model.enemiesDM["EN_TROOPER"] = Enemy("EN_TROOPER", Size.SMALL, AttackType.RANGE, 40, 160, 4, 16, 1.2f, 5, 1, false);
-			model.enemiesDM["EN_ROBOT"] = Enemy("EN_ROBOT", Size.MEDIUM, AttackType.MELEE, 90, 360, 8, 32, 0.9f, 8, 1, false);
-			model.enemiesDM["EN_SCOUT"] = Enemy("EN_SCOUT", Size.SMALL, AttackType.RANGE, 30, 120, 3, 12, 2f, 6, 1, true);
-			model.enemiesDM["EN_STRIDER"] = Enemy("EN_STRIDER", Size.LARGE, AttackType.ARTILLERY, 600, 2400, 30, 120, 0.5f, 40, 5, false);
+			model.enemiesDM["EN_TROOPER"] = Enemy("EN_TROOPER", Size.SMALL, AttackType.RANGE, 40, 160, 4, 16, 40f, 5, 1, false);
+			model.enemiesDM["EN_ROBOT"] = Enemy("EN_ROBOT", Size.MEDIUM, AttackType.MELEE, 90, 360, 8, 32, 30f, 8, 1, false);
+			model.enemiesDM["EN_SCOUT"] = Enemy("EN_SCOUT", Size.SMALL, AttackType.RANGE, 30, 120, 3, 12, 60f, 6, 1, true);
+			model.enemiesDM["EN_STRIDER"] = Enemy("EN_STRIDER", Size.LARGE, AttackType.ARTILLERY, 600, 2400, 30, 120, 20f, 40, 5, false);
 
-			model.headquartersDM["HQ_PLAYER"] = new HeadQuartersEntityDM { assetName = "Entities/HQ/Player", maxBaseHP = 1000, detectionRange = 3f, bundleId = WorldBundle };
-			model.headquartersDM["HQ_ENEMY"] = new HeadQuartersEntityDM { assetName = "Entities/HQ/Enemy", maxBaseHP = 1500, detectionRange = 3f, bundleId = WorldBundle };
+			model.headquartersDM["HQ_PLAYER"] = new HeadQuartersEntityDM { assetName = "Entities/HQ/Player", maxBaseHP = 1000, detectionRange = 100f, bundleId = WorldBundle };
+			model.headquartersDM["HQ_ENEMY"] = new HeadQuartersEntityDM { assetName = "Entities/HQ/Enemy", maxBaseHP = 1500, detectionRange = 100f, bundleId = WorldBundle };
 		}
 
 		/// <summary>
 		/// An enemy of the dark side, with its hit points and damage at level 1 and at the highest
-		/// enemy level.
+		/// enemy level. Speeds, ranges and sizes of the battle are in map units (a map is 1024 by 768).
 		/// </summary>
 		private static EnemyDM Enemy(string id, Size size, AttackType attackType, int minHp, int maxHp, int minDamage, int maxDamage, float speed, int coinDrop, int defensePointsTaken, bool flier)
 		{
@@ -37,13 +37,13 @@ namespace GameServer
 				armor = size == Size.LARGE ? 0.3f : 0f,
 				attackSpeed = 1f,
 				movementSpeed = speed,
-				detectionRange = attackType == AttackType.MELEE ? 0.6f : 2f,
+				detectionRange = attackType == AttackType.MELEE ? 40f : 120f,
 				isFlier = flier,
 				useAutoAttack = true,
 				attackType = attackType,
 				special_AttackType = AttackType.NONE,
-				normalAttackBulletSpeed = 8f,
-				specialAttackBulletSpeed = 8f,
+				normalAttackBulletSpeed = 400f,
+				specialAttackBulletSpeed = 400f,
 				coinDrop = coinDrop,
 				energyCdr = 1f,
 				defensePointsTaken = defensePointsTaken,
@@ -55,12 +55,12 @@ namespace GameServer
 
 		private static void AddTowers(ClientDataModel model)
 		{
-			model.towersDM["TW_RANGE_1"] = Tower("TW_RANGE_1", null, TowerClass.RANGE, TowerType.RANGE, AttackType.RANGE, 10, 40, 2.5f, 1f, 70, 50, 1);
-			model.towersDM["TW_RANGE_2"] = Tower("TW_RANGE_2", "TW_RANGE_1", TowerClass.RANGE, TowerType.RANGE, AttackType.RANGE, 18, 70, 2.8f, 1.2f, 110, 130, 1);
-			model.towersDM["TW_SPAWNER_1"] = Tower("TW_SPAWNER_1", null, TowerClass.SPAWNER, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 1.8f, 1f, 80, 55, 1);
-			model.towersDM["TW_SPAWNER_2"] = Tower("TW_SPAWNER_2", "TW_SPAWNER_1", TowerClass.SPAWNER, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 2f, 1f, 120, 140, 1);
-			model.towersDM["TW_ARTILLERY_1"] = Tower("TW_ARTILLERY_1", null, TowerClass.ARTILLERY, TowerType.MULTITARGETRANGE, AttackType.ARTILLERY, 20, 80, 3f, 0.5f, 100, 70, 3);
-			model.towersDM["TW_ARTILLERY_2"] = Tower("TW_ARTILLERY_2", "TW_ARTILLERY_1", TowerClass.ARTILLERY, TowerType.MULTITARGETRANGE, AttackType.ARTILLERY, 35, 140, 3.3f, 0.6f, 150, 175, 3);
+			model.towersDM["TW_RANGE_1"] = Tower("TW_RANGE_1", null, TowerClass.RANGE, TowerType.RANGE, AttackType.RANGE, 10, 40, 150f, 1f, 70, 50, 1);
+			model.towersDM["TW_RANGE_2"] = Tower("TW_RANGE_2", "TW_RANGE_1", TowerClass.RANGE, TowerType.RANGE, AttackType.RANGE, 18, 70, 170f, 1.2f, 110, 130, 1);
+			model.towersDM["TW_SPAWNER_1"] = Tower("TW_SPAWNER_1", null, TowerClass.SUPPORT, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 110f, 1f, 80, 55, 1);
+			model.towersDM["TW_SPAWNER_2"] = Tower("TW_SPAWNER_2", "TW_SPAWNER_1", TowerClass.SUPPORT, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 120f, 1f, 120, 140, 1);
+			model.towersDM["TW_ARTILLERY_1"] = Tower("TW_ARTILLERY_1", null, TowerClass.ARTILLERY, TowerType.MULTITARGETRANGE, AttackType.ARTILLERY, 20, 80, 180f, 0.5f, 100, 70, 3);
+			model.towersDM["TW_ARTILLERY_2"] = Tower("TW_ARTILLERY_2", "TW_ARTILLERY_1", TowerClass.ARTILLERY, TowerType.MULTITARGETRANGE, AttackType.ARTILLERY, 35, 140, 200f, 0.6f, 150, 175, 3);
 			foreach (string id in new[] { "TW_SPAWNER_1", "TW_SPAWNER_2" })
 			{
 				TowerDM tower = model.towersDM[id];
@@ -80,6 +80,8 @@ namespace GameServer
 		/// </summary>
 		private static TowerDM Tower(string id, string required, TowerClass towerClass, TowerType towerType, AttackType attackType, int minDamage, int maxDamage, float range, float attackSpeed, int buildCost, int sellPrice, int targets)
 		{
+			// Spawner towers (barracks) have a look of their own, apart from the turrets.
+			string folder = towerType == TowerType.SPAWNER ? "Entities/Spawners/" : "Entities/Towers/";
 			TowerDM tower = new TowerDM
 			{
 				id = id,
@@ -90,20 +92,20 @@ namespace GameServer
 				attackSpeed = attackSpeed,
 				buildCost = buildCost,
 				sellPrice = sellPrice,
-				entityRadius = 0.5f,
+				entityRadius = 25f,
 				attackerSlots = 2,
 				attackType = attackType,
 				targetsAmount = targets,
-				bulletSpeed = 10f,
+				bulletSpeed = 500f,
 				icon = "Icons/" + id,
 				republicBundleId = TowerBundle,
-				republicAssetName = "Entities/Towers/Republic/" + id,
+				republicAssetName = folder + "Republic/" + id,
 				separatistsBundleId = TowerBundle,
-				separatistsAssetName = "Entities/Towers/Separatists/" + id,
+				separatistsAssetName = folder + "Separatists/" + id,
 				rebelsBundleId = TowerBundle,
-				rebelsAssetName = "Entities/Towers/Rebels/" + id,
+				rebelsAssetName = folder + "Rebels/" + id,
 				empireBundleId = TowerBundle,
-				empireAssetName = "Entities/Towers/Empire/" + id,
+				empireAssetName = folder + "Empire/" + id,
 			};
 			tower.required_TowerId = required;
 			tower.towerClass = towerClass;
@@ -134,13 +136,13 @@ namespace GameServer
 				attackSpeed = 1f,
 				criticalChance = 0.05f,
 				criticalDamage = 2,
-				movementSpeed = 1.5f,
+				movementSpeed = 60f,
 				attackType = AttackType.MELEE,
-				entityRadius = 0.3f,
-				detectionRange = 0.8f,
+				entityRadius = 15f,
+				detectionRange = 50f,
 				special_AttackType = AttackType.NONE,
-				normalAttackBulletSpeed = 8f,
-				specialAttackBulletSpeed = 8f,
+				normalAttackBulletSpeed = 400f,
+				specialAttackBulletSpeed = 400f,
 				republicBundleId = TowerBundle,
 				republicAssetName = "Entities/Spawns/Republic/" + id,
 				separatistsBundleId = TowerBundle,
@@ -163,9 +165,10 @@ namespace GameServer
 			AddHero(model, "HD0005", ForceSide.DARK_SIDE, Faction.SEPARATISTS, AttackType.RANGE, Quality.Premium, "SK_HERO_BLAST", "SK_HERO_BLAST_2");
 
 			// HD0001 to HD0003 are the heroes the second tutorial mission lends. Vale (HD0001) and
-			// Rynn (HD0002) fight better together, and Vale on the planet C01W01.
-			model.heroSynergyDM["SYN_HD0001_HD0002"] = new HeroSynergyDM { heroId = "HD0001", partnerHeroId = "HD0002", synergyType = SynergyType.DAMAGE, amountType = AmountType.PERCENTAGE, value = 1.1f };
-			model.planetSynergyDM["PSYN_HD0001_C01W01"] = new PlanetSynergyDM { heroId = "HD0001", worldId = WorldId, synergyType = SynergyType.ARMOR, amountType = AmountType.PERCENTAGE, value = 1.1f };
+			// Rynn (HD0002) fight better together, and Vale on the planet C01W01 (a percentage is the
+			// fraction added to the stat's factor: 0.1 is +10%).
+			model.heroSynergyDM["SYN_HD0001_HD0002"] = new HeroSynergyDM { heroId = "HD0001", partnerHeroId = "HD0002", synergyType = SynergyType.DAMAGE, amountType = AmountType.PERCENTAGE, value = 0.1f };
+			model.planetSynergyDM["PSYN_HD0001_C01W01"] = new PlanetSynergyDM { heroId = "HD0001", worldId = WorldId, synergyType = SynergyType.ARMOR, amountType = AmountType.PERCENTAGE, value = 0.1f };
 		}
 
 		/// <summary>
@@ -191,18 +194,18 @@ namespace GameServer
 				attackSpeed = 1f,
 				criticalChance = 0.1f,
 				criticalDamage = 2,
-				hpRegenerationRate = 5f,
+				hpRegenerationRate = 0.05f,
 				energyRegenerationRate = 1f,
-				movementSpeed = 2f,
+				movementSpeed = 80f,
 				treasureFind = 0f,
 				respawnTime = 10,
-				detectionRange = melee ? 1f : 2.5f,
+				detectionRange = melee ? 50f : 130f,
 				attackerSlots = 3,
-				entityRadius = 0.4f,
+				entityRadius = 20f,
 				attackType = attackType,
 				special_AttackType = AttackType.NONE,
-				normalAttackBulletSpeed = 10f,
-				specialAttackBulletSpeed = 10f,
+				normalAttackBulletSpeed = 500f,
+				specialAttackBulletSpeed = 500f,
 				maxEvolutionLevel = 3,
 				portraitAssetName = "Portraits/" + id,
 				metaGameAsset = "MetaGame/Heroes/" + id,
@@ -271,19 +274,19 @@ namespace GameServer
 			model.skillTriggersDM["TR_BEGIN_MISSION"] = new SkillTriggerDM { skillTriggerType = SkillTriggerType.BEGIN_MISSION, amountIds = new string[0] };
 			model.skillTriggersDM["TR_END_MISSION"] = new SkillTriggerDM { skillTriggerType = SkillTriggerType.END_MISSION, amountIds = new string[0] };
 
-			model.skillScopesDM["SC_AREA"] = new SkillScopeDM { skillScopeType = SkillScopeType.AREA, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 2f };
-			model.skillScopesDM["SC_EXPLOSION"] = new SkillScopeDM { skillScopeType = SkillScopeType.MOUSE_POS_EXPLOSION, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 2.5f };
+			model.skillScopesDM["SC_AREA"] = new SkillScopeDM { skillScopeType = SkillScopeType.AREA, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 100f };
+			model.skillScopesDM["SC_EXPLOSION"] = new SkillScopeDM { skillScopeType = SkillScopeType.MOUSE_POS_EXPLOSION, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 120f };
 			model.skillScopesDM["SC_GLOBAL"] = new SkillScopeDM { skillScopeType = SkillScopeType.GLOBAL, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM };
 			model.skillScopesDM["SC_CREDITS"] = new SkillScopeDM { skillScopeType = SkillScopeType.MINIGAME_VALUE_CREDITS, skillScopeTeam = SkillScopeTeam.SELF_TEAM };
 			model.skillScopesDM["SC_EXP"] = new SkillScopeDM { skillScopeType = SkillScopeType.MINIGAME_VALUE_EXP, skillScopeTeam = SkillScopeTeam.SELF_TEAM };
 
-			Skill(model, "SK_HERO_BLAST", "TR_MANUAL", "SC_AREA", 15f, "EF_HERO_BLAST");
-			Skill(model, "SK_HERO_BLAST_2", "TR_MANUAL", "SC_AREA", 12f, "EF_HERO_BLAST_2");
-			Skill(model, "SK_HERO_STUN", "TR_MANUAL", "SC_AREA", 20f, "EF_HERO_STRIKE", "EF_APPLY_STUN");
-			Skill(model, "SK_CONS_BOMB", "TR_MANUAL", "SC_EXPLOSION", 30f, "EF_BOMB");
-			Skill(model, "SK_CONS_FREEZE", "TR_MANUAL", "SC_GLOBAL", 30f, "EF_APPLY_SLOW");
-			Skill(model, "SK_PASSIVE_CREDITS", "TR_BEGIN_MISSION", "SC_CREDITS", 0f, "EF_CREDITS");
-			Skill(model, "SK_PASSIVE_XP", "TR_END_MISSION", "SC_EXP", 0f, "EF_XP");
+			Skill(model, "SK_HERO_BLAST", "TR_MANUAL", "SC_AREA", 15f, true, "EF_HERO_BLAST");
+			Skill(model, "SK_HERO_BLAST_2", "TR_MANUAL", "SC_AREA", 12f, true, "EF_HERO_BLAST_2");
+			Skill(model, "SK_HERO_STUN", "TR_MANUAL", "SC_AREA", 20f, true, "EF_HERO_STRIKE", "EF_APPLY_STUN");
+			Skill(model, "SK_CONS_BOMB", "TR_MANUAL", "SC_EXPLOSION", 30f, false, "EF_BOMB");
+			Skill(model, "SK_CONS_FREEZE", "TR_MANUAL", "SC_GLOBAL", 30f, false, "EF_APPLY_SLOW");
+			Skill(model, "SK_PASSIVE_CREDITS", "TR_BEGIN_MISSION", "SC_CREDITS", 0f, false, "EF_CREDITS");
+			Skill(model, "SK_PASSIVE_XP", "TR_END_MISSION", "SC_EXP", 0f, false, "EF_XP");
 
 			model.assetDefsDM["AD_BLAST"] = Visual("Effects/Blast", StatusSpecialEffect.NONE);
 			model.assetDefsDM["AD_STUN"] = Visual("Effects/Stun", StatusSpecialEffect.NONE);
@@ -312,7 +315,10 @@ namespace GameServer
 			model.effectsDM[id] = effect;
 		}
 
-		private static void Skill(ClientDataModel model, string id, string triggerId, string scopeId, float cooldown, params string[] effectIds)
+		/// <summary>
+		/// A skill; only a character's skill plays its animation (consumables and passive items are cast by no one).
+		/// </summary>
+		private static void Skill(ClientDataModel model, string id, string triggerId, string scopeId, float cooldown, bool animated, params string[] effectIds)
 		{
 			model.skillsDM[id] = new SkillDM
 			{
@@ -323,7 +329,7 @@ namespace GameServer
 				cooldown = cooldown,
 				effectIds = effectIds,
 				skillApplyMethod = SkillApplyMethod.INSTANT,
-				useAnimation = true,
+				useAnimation = animated,
 			};
 		}
 

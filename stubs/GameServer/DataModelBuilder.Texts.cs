@@ -22,7 +22,13 @@ namespace GameServer
 				"C01W01M02_name", "Two Roads", "Dos caminos", "Deux routes", "Due strade", "Zwei Wege",
 				"C01W01M02_description", "The enemy comes from two sides.", "El enemigo llega por dos lados.", "L'ennemi arrive de deux côtés.", "Il nemico arriva da due lati.", "Der Feind kommt von zwei Seiten.",
 				"C01W01M03_name", "The Strider", "El zancudo", "L'arpenteur", "Il colosso", "Der Schreiter",
-				"C01W01M03_description", "Stop the heavy strider.", "Detén al zancudo pesado.", "Arrêtez l'arpenteur lourd.", "Ferma il colosso pesante.", "Halte den schweren Schreiter auf.");
+				"C01W01M03_description", "Stop the heavy strider.", "Detén al zancudo pesado.", "Arrêtez l'arpenteur lourd.", "Ferma il colosso pesante.", "Halte den schweren Schreiter auf.",
+				"C01W02_name", "Frost Reach", "Confín helado", "Confins gelés", "Confine gelido", "Frostgrenze",
+				"C01W02_description", "An icy moon held by the enemy.", "Una luna helada en manos del enemigo.", "Une lune glacée tenue par l'ennemi.", "Una luna ghiacciata in mano al nemico.", "Ein eisiger Mond in Feindeshand.",
+				"C01W02M01_name", "Cold Landing", "Aterrizaje helado", "Atterrissage glacé", "Atterraggio gelido", "Kalte Landung",
+				"C01W02M01_description", "Take a foothold on the ice.", "Asegura una posición en el hielo.", "Prenez pied sur la glace.", "Conquista un appiglio sul ghiaccio.", "Fasse Fuß auf dem Eis.",
+				"C01W02M02_name", "The Frozen Gate", "La puerta helada", "La porte gelée", "La porta ghiacciata", "Das gefrorene Tor",
+				"C01W02M02_description", "Break through the enemy's gate.", "Atraviesa la puerta enemiga.", "Percez la porte ennemie.", "Sfonda la porta nemica.", "Durchbrich das Tor des Feindes.");
 
 			Texts(model.heroLocalizationsDM,
 				"HD0001_name", "Commander Vale", "Comandante Vale", "Commandante Vale", "Comandante Vale", "Kommandantin Vale",
@@ -44,8 +50,8 @@ namespace GameServer
 			Texts(model.towerLocalizationDM,
 				"RANGE_base_name", "Laser Tower", "Torre láser", "Tour laser", "Torre laser", "Laserturm",
 				"RANGE_base_description", "Shoots the nearest enemy.", "Dispara al enemigo más cercano.", "Tire sur l'ennemi le plus proche.", "Spara al nemico più vicino.", "Schießt auf den nächsten Feind.",
-				"SPAWNER_base_name", "Barracks", "Cuartel", "Caserne", "Caserma", "Kaserne",
-				"SPAWNER_base_description", "Sends troopers to block the road.", "Envía soldados para bloquear el camino.", "Envoie des soldats bloquer la route.", "Manda soldati a bloccare la strada.", "Schickt Soldaten, um den Weg zu blockieren.",
+				"SUPPORT_base_name", "Barracks", "Cuartel", "Caserne", "Caserma", "Kaserne",
+				"SUPPORT_base_description", "Sends troopers to block the road.", "Envía soldados para bloquear el camino.", "Envoie des soldats bloquer la route.", "Manda soldati a bloccare la strada.", "Schickt Soldaten, um den Weg zu blockieren.",
 				"ARTILLERY_base_name", "Mortar", "Mortero", "Mortier", "Mortaio", "Mörser",
 				"ARTILLERY_base_description", "Hits several enemies at once.", "Golpea a varios enemigos a la vez.", "Frappe plusieurs ennemis à la fois.", "Colpisce più nemici insieme.", "Trifft mehrere Feinde zugleich.",
 				"TW_RANGE_1_name", "Laser Tower", "Torre láser", "Tour laser", "Torre laser", "Laserturm",
@@ -56,6 +62,63 @@ namespace GameServer
 				"TW_ARTILLERY_2_name", "Heavy Mortar", "Mortero pesado", "Mortier lourd", "Mortaio pesante", "Schwerer Mörser",
 				"SP_TROOPER_1_name", "Trooper", "Soldado", "Soldat", "Soldato", "Soldat",
 				"SP_TROOPER_2_name", "Veteran Trooper", "Soldado veterano", "Soldat vétéran", "Soldato veterano", "Veteranensoldat");
+
+			Texts(model.heroLocalizationsDM,
+				"HD0001_synergy", "Damage +10% with Scout Rynn", "Daño +10% con el explorador Rynn", "Dégâts +10 % avec l'éclaireur Rynn", "Danni +10% con l'esploratore Rynn", "Schaden +10 % mit Späher Rynn",
+				"HD0001_planet_synergy", "Armor +10% on Outpost Verdan", "Armadura +10% en Puesto Verdan", "Armure +10 % sur l'avant-poste Verdan", "Armatura +10% sull'avamposto Verdan", "Rüstung +10 % auf Außenposten Verdan");
+
+			Texts(model.towerLocalizationDM,
+				"TW_RANGE_1_description", "Shoots the nearest enemy.", "Dispara al enemigo más cercano.", "Tire sur l'ennemi le plus proche.", "Spara al nemico più vicino.", "Schießt auf den nächsten Feind.",
+				"TW_RANGE_2_description", "Shoots harder and farther.", "Dispara más fuerte y más lejos.", "Tire plus fort et plus loin.", "Spara più forte e più lontano.", "Schießt stärker und weiter.",
+				"TW_SPAWNER_1_description", "Sends troopers to block the road.", "Envía soldados para bloquear el camino.", "Envoie des soldats bloquer la route.", "Manda soldati a bloccare la strada.", "Schickt Soldaten, um den Weg zu blockieren.",
+				"TW_SPAWNER_2_description", "Sends veterans to block the road.", "Envía veteranos para bloquear el camino.", "Envoie des vétérans bloquer la route.", "Manda veterani a bloccare la strada.", "Schickt Veteranen, um den Weg zu blockieren.",
+				"TW_ARTILLERY_1_description", "Hits several enemies at once.", "Golpea a varios enemigos a la vez.", "Frappe plusieurs ennemis à la fois.", "Colpisce più nemici insieme.", "Trifft mehrere Feinde zugleich.",
+				"TW_ARTILLERY_2_description", "Hits more enemies, harder.", "Golpea a más enemigos, más fuerte.", "Frappe plus d'ennemis, plus fort.", "Colpisce più nemici, più forte.", "Trifft mehr Feinde, stärker.");
+
+			// The menus: sides, heroes, relics, towers and fast level-ups.
+			Texts(model.localizationsDM,
+				"SideSelection_Progress", "{0}% complete", "{0}% completado", "{0} % terminé", "{0}% completato", "{0} % abgeschlossen",
+				"LIGHT_SIDE", "Light side", "Lado luminoso", "Côté lumineux", "Lato chiaro", "Helle Seite",
+				"DARK_SIDE", "Dark side", "Lado oscuro", "Côté obscur", "Lato oscuro", "Dunkle Seite",
+				"MELEE", "Melee", "Cuerpo a cuerpo", "Corps à corps", "Corpo a corpo", "Nahkampf",
+				"RANGE", "Ranged", "A distancia", "À distance", "A distanza", "Fernkampf",
+				"ARTILLERY", "Artillery", "Artillería", "Artillerie", "Artiglieria", "Artillerie",
+				"Gacha_Melee", "Melee", "Cuerpo a cuerpo", "Corps à corps", "Corpo a corpo", "Nahkampf",
+				"Gacha_Range", "Ranged", "A distancia", "À distance", "A distanza", "Fernkampf",
+				"Gacha_Artillery", "Artillery", "Artillería", "Artillerie", "Artiglieria", "Artillerie",
+				"UI_Heroes_Menu_Button", "Heroes", "Héroes", "Héros", "Eroi", "Helden",
+				"PrebattleCharacter_Select", "Select", "Elegir", "Choisir", "Scegli", "Wählen",
+				"PrebattleCharacter_Unselect", "Remove", "Quitar", "Retirer", "Rimuovi", "Entfernen",
+				"PrebattleCharacter_AlreadyEquipped", "In the squad", "En el escuadrón", "Dans l'escouade", "Nella squadra", "Im Trupp",
+				"PrebattleCharacter_CantAdd_Title", "No more heroes", "No hay más héroes", "Plus de héros", "Nessun altro eroe", "Keine weiteren Helden",
+				"PrebattleCharacter_CantAdd_Msg", "All your heroes are in the squad. Get more heroes?", "Todos tus héroes están en el escuadrón. ¿Conseguir más?", "Tous vos héros sont dans l'escouade. En obtenir d'autres ?", "Tutti i tuoi eroi sono nella squadra. Ottenerne altri?", "Alle Helden sind im Trupp. Mehr Helden holen?",
+				"PreBattle_UnlockedSlot_Title", "New hero slot", "Nueva ranura de héroe", "Nouvel emplacement de héros", "Nuovo slot eroe", "Neuer Heldenplatz",
+				"PreBattle_UnlockedSlot_Msg", "You can take one more hero into battle.", "Puedes llevar un héroe más a la batalla.", "Vous pouvez emmener un héros de plus.", "Puoi portare un eroe in più in battaglia.", "Du kannst einen Helden mehr mitnehmen.",
+				"HERO", "Hero relic", "Reliquia de héroe", "Relique de héros", "Reliquia dell'eroe", "Heldenrelikt",
+				"TOWER", "Tower relic", "Reliquia de torre", "Relique de tour", "Reliquia della torre", "Turmrelikt",
+				"UI_RelicNotEquipped", "Empty slot", "Ranura vacía", "Emplacement vide", "Slot vuoto", "Leerer Platz",
+				"RelicSelection_Select", "Equip", "Equipar", "Équiper", "Equipaggia", "Ausrüsten",
+				"RelicSelection_Unequip", "Unequip", "Desequipar", "Retirer", "Rimuovi", "Ablegen",
+				"RelicSelection_LevelRequired", "Needs level {0}", "Requiere nivel {0}", "Niveau {0} requis", "Richiede livello {0}", "Benötigt Stufe {0}",
+				"RelicSelection_EquippedBy", "Equipped by {0}", "Equipada por {0}", "Équipée par {0}", "Equipaggiata da {0}", "Ausgerüstet von {0}",
+				"RelicInventory_Sell", "Sell relic", "Vender reliquia", "Vendre la relique", "Vendi reliquia", "Relikt verkaufen",
+				"RelicInventory_SellMsg", "Sell this relic for {0} credits?", "¿Vender esta reliquia por {0} créditos?", "Vendre cette relique pour {0} crédits ?", "Vendere questa reliquia per {0} crediti?", "Dieses Relikt für {0} Credits verkaufen?",
+				"RelicSelection_UnequipWarning_Title", "Equipped elsewhere", "Equipada en otro lugar", "Équipée ailleurs", "Equipaggiata altrove", "Anderswo ausgerüstet",
+				"RelicSelection_UnequipWarning_Message", "Take this relic from where it is?", "¿Quitar esta reliquia de donde está?", "Retirer cette relique de son emplacement ?", "Togliere questa reliquia da dov'è?", "Dieses Relikt dort ablegen?",
+				"TowerUpgrade_Rebels", "Rebel towers", "Torres rebeldes", "Tours rebelles", "Torri ribelli", "Rebellentürme",
+				"TowerUpgrade_Republic", "Republic towers", "Torres de la República", "Tours de la République", "Torri della Repubblica", "Türme der Republik",
+				"TowerUpgrade_Empire", "Empire towers", "Torres del Imperio", "Tours de l'Empire", "Torri dell'Impero", "Türme des Imperiums",
+				"TowerUpgrade_Separatists", "Separatist towers", "Torres separatistas", "Tours séparatistes", "Torri separatiste", "Separatistentürme",
+				"TowerUpgrade_ATK", "Damage", "Daño", "Dégâts", "Danni", "Schaden",
+				"TowerUpgrade_ATKPerUnit", "Damage per trooper", "Daño por soldado", "Dégâts par soldat", "Danni per soldato", "Schaden pro Soldat",
+				"TowerUpgrade_Range", "Range", "Alcance", "Portée", "Portata", "Reichweite",
+				"TowerUpgrade_UnitsHP", "Trooper health", "Salud del soldado", "Santé des soldats", "Salute dei soldati", "Soldatenleben",
+				"TowerUpgrade_AtkSpeed", "Attack speed", "Velocidad de ataque", "Vitesse d'attaque", "Velocità d'attacco", "Angriffstempo",
+				"TowerUpgrade_UnitsArmor", "Trooper armor", "Armadura del soldado", "Armure des soldats", "Armatura dei soldati", "Soldatenrüstung",
+				"TowerUpgrade_LevelUp", "Level up", "Subir de nivel", "Monter de niveau", "Sali di livello", "Stufe aufsteigen",
+				"TowerUpgrade_LevelUp_Msg", "Level up for {0} crystals?", "¿Subir de nivel por {0} cristales?", "Monter de niveau pour {0} cristaux ?", "Salire di livello per {0} cristalli?", "Für {0} Kristalle aufsteigen?",
+				"FastLevelUp_Amount", "+{0} levels", "+{0} niveles", "+{0} niveaux", "+{0} livelli", "+{0} Stufen",
+				"FastLevelUp_Max", "To the level cap", "Hasta el nivel máximo", "Jusqu'au niveau maximum", "Fino al livello massimo", "Bis zur Höchststufe");
 
 			Texts(model.enemyLocalizationDM,
 				"EN_TROOPER_name", "Trooper", "Soldado", "Soldat", "Soldato", "Soldat",
@@ -167,6 +230,24 @@ namespace GameServer
 				"UI_TutorialBegin_Welcome_Message_Title", "Welcome!", "¡Bienvenido!", "Bienvenue !", "Benvenuto!", "Willkommen!",
 				"UI_TutorialBegin_Welcome_Message", "The enemy is coming. Build towers to hold the road.", "El enemigo se acerca. Construye torres para defender el camino.", "L'ennemi approche. Construisez des tours pour tenir la route.", "Il nemico sta arrivando. Costruisci torri per difendere la strada.", "Der Feind kommt. Baue Türme, um den Weg zu halten.",
 				"UI_TutorialBegin_Welcome_ContinueButton", "Let's go", "Vamos", "Allons-y", "Andiamo", "Los geht's");
+
+			// The inbox, energy asked of and sent to friends, the logout.
+			Texts(model.localizationsDM,
+				"Inbox_RewardTitle", "A reward for you", "Una recompensa para ti", "Une récompense pour vous", "Una ricompensa per te", "Eine Belohnung für dich",
+				"Inbox_RewardFromUser_Title", "A gift from {0}", "Un regalo de {0}", "Un cadeau de {0}", "Un regalo da {0}", "Ein Geschenk von {0}",
+				"Inbox_RequestTitle", "{0} needs help", "{0} necesita ayuda", "{0} a besoin d'aide", "{0} ha bisogno di aiuto", "{0} braucht Hilfe",
+				"Inbox_RewardCurrency_Energy", "{0} energy", "{0} de energía", "{0} d'énergie", "{0} di energia", "{0} Energie",
+				"Inbox_RequestCurrency_Energy", "{0} asks you for energy", "{0} te pide energía", "{0} vous demande de l'énergie", "{0} ti chiede energia", "{0} bittet dich um Energie",
+				"Inbox_source_FRIEND", "From a friend", "De un amigo", "D'un ami", "Da un amico", "Von einem Freund",
+				"Inbox_source_ACHIEVEMENT", "Achievement", "Logro", "Succès", "Obiettivo", "Erfolg",
+				"UI_AppRequest_Ask_Title", "Ask friends", "Pide a tus amigos", "Demandez à vos amis", "Chiedi agli amici", "Freunde fragen",
+				"UI_AppRequest_AskForItem", "Ask", "Pedir", "Demander", "Chiedi", "Fragen",
+				"UI_AppRequest_Ask_Msg", "Can you send me some energy?", "¿Me envías algo de energía?", "Peux-tu m'envoyer de l'énergie ?", "Mi mandi un po' di energia?", "Schickst du mir etwas Energie?",
+				"UI_AppRequest_Send_Title", "Send to friends", "Envía a tus amigos", "Envoyez à vos amis", "Invia agli amici", "An Freunde senden",
+				"UI_AppRequest_SendRequest", "Send", "Enviar", "Envoyer", "Invia", "Senden",
+				"UI_AppRequest_Send_Msg", "Here is some energy for you!", "¡Aquí tienes energía!", "Voici de l'énergie pour toi !", "Ecco un po' di energia per te!", "Hier ist Energie für dich!",
+				"Logout_Title", "Logged out", "Sesión cerrada", "Déconnecté", "Disconnesso", "Abgemeldet",
+				"Logout_Msg", "You have logged out. The game will close.", "Has cerrado la sesión. El juego se cerrará.", "Vous êtes déconnecté. Le jeu va se fermer.", "Sei disconnesso. Il gioco si chiuderà.", "Du hast dich abgemeldet. Das Spiel wird beendet.");
 		}
 
 		/// <summary>

@@ -6,7 +6,8 @@ namespace GameServer
 {
 	/// <summary>
 	/// Builds the data model (ClientDataModel) the server answers from and ships to the client: one
-	/// planet (world C01W01, light side) with three missions, the hidden world of the two tutorial
+	/// planet (world C01W01, light side) with three missions, a second planet (C01W02) with two
+	/// missions that opens with stars won on the first, the hidden world of the two tutorial
 	/// missions, their waves, subwaves and enemy groups, the enemies, towers, spawned troops and
 	/// heroes they use with their skills, the economy (currencies, consumables, passive items,
 	/// store offers, hero boxes, relics, experience tables) and the texts in five languages. Every
@@ -15,8 +16,13 @@ namespace GameServer
 	public static partial class DataModelBuilder
 	{
 		public const string WorldId = "C01W01";
+		public const string SecondWorldId = "C01W02";
 		public const string TutorialWorldId = "TUTORIAL";
 		public static readonly string[] CampaignMissionIds = { "C01W01M01", "C01W01M02", "C01W01M03" };
+		public static readonly string[] SecondWorldMissionIds = { "C01W02M01", "C01W02M02" };
+
+		/// <summary>Stars won on the first planet that open the second.</summary>
+		public const int SecondWorldStarsRequired = 6;
 		public static readonly string[] TutorialMissionIds = { "TUTORIA01", "TUTORIA02" };
 
 		/// <summary>Bundles the assets are named in: the planet, the tutorial, interface, entities, sounds.</summary>
@@ -96,6 +102,28 @@ namespace GameServer
 				towerDecorationBundle = WorldBundle,
 				buildableSpotAssetName = "Worlds/C01W01/BuildableSpot",
 			};
+			model.worldsDM[SecondWorldId] = new WorldDM
+			{
+				id = SecondWorldId,
+				forceSide = ForceSide.LIGHT_SIDE,
+				faction = Faction.REBELS,
+				enemyFaction = Faction.EMPIRE,
+				missionIds = SecondWorldMissionIds,
+				planetIndex = "2",
+				planetOrder = 2,
+				playable = true,
+				prerequisite_WorldId = WorldId,
+				starsRequired = SecondWorldStarsRequired,
+				mapAssetName = "Worlds/C01W02/StageMap",
+				mapBundle = WorldBundle,
+				planetAssetName = "Worlds/C01W02/Planet",
+				planetBundle = WorldBundle,
+				terrainTapAssetName = "Worlds/C01W01/TerrainTap",
+				terrainTapBundle = WorldBundle,
+				towerDecorationAssetName = "Worlds/C01W01/TowerDecoration",
+				towerDecorationBundle = WorldBundle,
+				buildableSpotAssetName = "Worlds/C01W01/BuildableSpot",
+			};
 			// The tutorial missions need a world of their own; it is never listed among the planets
 			// (neither side's) and can not be played from the map.
 			model.worldsDM[TutorialWorldId] = new WorldDM
@@ -122,7 +150,8 @@ namespace GameServer
 
 		private static void AddMissions(ClientDataModel model)
 		{
-			// Tutorial A: two waves of troopers; tutorial B: troopers, then robots.
+			// Tutorial A: two waves of troopers; tutorial B: troopers, then robots. A wave's delay counts from
+			// the call of the first wave.
 			AddMission(model, "TUTORIA01", 1, null, TutorialBundle, 0, 250, new[] { 1 }, new[] { 0, 0, 0 }, new[] { 1f, 1f, 1f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 4)))),
 				Wave("W2", 10f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 6)))));
@@ -133,16 +162,23 @@ namespace GameServer
 			AddMission(model, "C01W01M01", 1, null, WorldBundle, 1, 300, new[] { 1, 3, 5 }, new[] { 50, 75, 100 }, new[] { 1f, 1.5f, 2f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 5)))),
 				Wave("W2", 15f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 6))), Sub("S2", "path_2", 4, 2f, Group("G2", Chunk("EN_ROBOT", 0, 2)))),
-				Wave("W3", 15f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 6), Chunk("EN_ROBOT", 0, 3)))));
+				Wave("W3", 30f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 6), Chunk("EN_ROBOT", 0, 3)))));
 			AddMission(model, "C01W01M02", 2, "C01W01M01", WorldBundle, 1, 350, new[] { 2, 4, 6 }, new[] { 60, 90, 120 }, new[] { 1f, 1.5f, 2f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 6))), Sub("S2", "path_2", 3, 2f, Group("G2", Chunk("EN_TROOPER", 0, 4)))),
 				Wave("W2", 15f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_ROBOT", 0, 4))), Sub("S2", "path_2", 2, 2f, Group("G2", Chunk("EN_SCOUT", 0, 3)))),
-				Wave("W3", 15f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 8), Chunk("EN_ROBOT", 1, 4)))));
+				Wave("W3", 30f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 8), Chunk("EN_ROBOT", 1, 4)))));
 			AddMission(model, "C01W01M03", 3, "C01W01M02", WorldBundle, 1, 400, new[] { 3, 5, 7 }, new[] { 75, 110, 150 }, new[] { 1f, 1.5f, 2f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 8))), Sub("S2", "path_2", 2, 1.5f, Group("G2", Chunk("EN_SCOUT", 0, 4)))),
 				Wave("W2", 15f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_ROBOT", 1, 5))), Sub("S2", "path_2", 0, 2f, Group("G2", Chunk("EN_ROBOT", 0, 4)))),
-				Wave("W3", 15f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 8), Chunk("EN_SCOUT", 1, 4)))),
-				Wave("W4", 20f, Sub("S1", "path_1", 0, 3f, Group("G1", Chunk("EN_STRIDER", 0, 1))), Sub("S2", "path_2", 5, 1.5f, Group("G2", Chunk("EN_TROOPER", 1, 6)))));
+				Wave("W3", 30f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 8), Chunk("EN_SCOUT", 1, 4)))),
+				Wave("W4", 50f, Sub("S1", "path_1", 0, 3f, Group("G1", Chunk("EN_STRIDER", 0, 1))), Sub("S2", "path_2", 5, 1.5f, Group("G2", Chunk("EN_TROOPER", 1, 6)))));
+
+			AddMission(model, "C01W02M01", 1, null, WorldBundle, 1, 350, new[] { 4, 6, 8 }, new[] { 80, 120, 160 }, new[] { 1f, 1.5f, 2f },
+				Wave("W1", 0f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 8))), Sub("S2", "path_2", 2, 2f, Group("G2", Chunk("EN_SCOUT", 0, 4)))),
+				Wave("W2", 15f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_ROBOT", 1, 6)))));
+			AddMission(model, "C01W02M02", 2, "C01W02M01", WorldBundle, 1, 400, new[] { 5, 7, 9 }, new[] { 90, 130, 180 }, new[] { 1f, 1.5f, 2f },
+				Wave("W1", 0f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 10)))),
+				Wave("W2", 20f, Sub("S1", "path_1", 0, 3f, Group("G1", Chunk("EN_STRIDER", 1, 2))), Sub("S2", "path_2", 4, 1.5f, Group("G2", Chunk("EN_SCOUT", 1, 6)))));
 
 			// Towers open up as the planet's missions are played (the tutorials have them all).
 			model.towersUnlockedByMissionDM["C01W01M01"] = new TowersUnlockedByMissionDM { towerIds = new[] { "TW_RANGE_1", "TW_RANGE_2", "TW_SPAWNER_1", "TW_SPAWNER_2" } };
@@ -209,7 +245,7 @@ namespace GameServer
 			}
 
 			bool tutorial = bundle == TutorialBundle;
-			string folder = tutorial ? "Worlds/Tutorial/" : "Worlds/C01W01/";
+			string folder = tutorial ? "Worlds/Tutorial/" : "Worlds/" + id.Substring(0, 6) + "/";
 			model.missionsDM[id] = new MissionDM
 			{
 				id = id,

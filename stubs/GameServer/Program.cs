@@ -5,8 +5,9 @@ using System.Threading;
 namespace GameServer
 {
 	/// <summary>
-	/// dotnet run --project stubs/GameServer [-- --port N]: serves on http://127.0.0.1:N/ (8740 by
-	/// default) until stopped.
+	/// dotnet run --project stubs/GameServer [-- [--port N] [--tutorial-done]]: serves on
+	/// http://127.0.0.1:N/ (8740 by default) until stopped; with --tutorial-done the new user has
+	/// the tutorial ended (the client goes to side selection and the menus).
 	/// dotnet run --project stubs/GameServer -- --write-datamodel PATH: writes the data model file
 	/// (src/StreamingAssets/DataModel/DataModel.bin is the one the client ships) and exits.
 	/// </summary>
@@ -15,6 +16,7 @@ namespace GameServer
 		public static int Main(string[] args)
 		{
 			int port = Server.DefaultPort;
+			bool tutorialDone = false;
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--write-datamodel" && i + 1 < args.Length)
@@ -29,11 +31,16 @@ namespace GameServer
 					i++;
 					continue;
 				}
-				Console.Error.WriteLine("usage: GameServer [--port N] | --write-datamodel PATH");
+				if (args[i] == "--tutorial-done")
+				{
+					tutorialDone = true;
+					continue;
+				}
+				Console.Error.WriteLine("usage: GameServer [--port N] [--tutorial-done] | --write-datamodel PATH");
 				return 2;
 			}
 
-			using (Server server = Server.Start(port))
+			using (Server server = Server.Start(port, tutorialDone))
 			{
 				Console.WriteLine("GameServer: listening on {0}", server.Url);
 				ManualResetEvent stop = new ManualResetEvent(false);

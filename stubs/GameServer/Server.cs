@@ -16,7 +16,7 @@ namespace GameServer
 	/// starts. A session starts with the temporary token request and is signed in by the login
 	/// request with the sign-in service's verifier for that token; every other request needs a
 	/// signed-in session (its cookie), else it is answered SessionExpired. GET dataModel gives the
-	/// data model file.
+	/// data model file, GET picture/ID a player's picture.
 	/// </summary>
 	public class Server : IDisposable
 	{
@@ -26,6 +26,9 @@ namespace GameServer
 		public const string MinimumClientVersion = "1.0.0";
 
 		public const string DataModelPath = "/dataModel";
+
+		/// <summary>GET picture/ID gives the picture of a player (a blank image: the server keeps no real ones).</summary>
+		public const string PicturePath = "/picture/";
 
 		private const string CookieName = "sid";
 
@@ -55,21 +58,23 @@ namespace GameServer
 		public Account Account { get; private set; }
 
 		/// <summary>
-		/// Starts a server on the port (in this process, on a thread of its own) and returns it.
+		/// Starts a server on the port (in this process, on a thread of its own) and returns it;
+		/// with tutorialDone its new user has the tutorial ended.
 		/// </summary>
-		public static Server Start(int port = DefaultPort)
+		public static Server Start(int port = DefaultPort, bool tutorialDone = false)
 		{
-			return new Server(port);
+			return new Server(port, tutorialDone);
 		}
 
-		private Server(int port)
+		private Server(int port, bool tutorialDone)
 		{
 			Port = port;
 			ClientDataModel built = DataModelBuilder.Build();
 			DataModelFile = DataModelWriter.FileBytes(built);
 			DataModelHash = DataModelWriter.Hash(built);
 			DataModel = DataModelWriter.RoundTrip(built);
-			Account = new Account(DataModel);
+			Account = new Account(DataModel, tutorialDone);
+			Account.PictureUrl = "http://127.0.0.1:" + Port + PicturePath;
 			AddRoutes();
 
 			listener.Prefixes.Add(Url);
@@ -149,6 +154,13 @@ namespace GameServer
 			{
 				response.ContentType = "application/octet-stream";
 				Send(response, 200, DataModelFile);
+				return;
+			}
+
+			if (request.HttpMethod == "GET" && endpoint.StartsWith(PicturePath))
+			{
+				response.ContentType = "image/png";
+				Send(response, 200, new UnityEngine.Texture2D(64, 64).EncodeToPNG());
 				return;
 			}
 
@@ -329,9 +341,9 @@ namespace GameServer
 			Route<SocialGetInboxRequest>("/social/getInbox", (s, r) => a.GetInbox(r));
 			Route<SocialAcceptMessagesRequest>("/social/acceptMessages", (s, r) => a.AcceptMessages(r));
 			Route<SocialSendEnergyAndReinforcementRequest>("/social/sendEnergyAndReinforcement", (s, r) => a.SendToFriends(r.friendIds));
-			Route<SocialAskEnergyAndReinforcementRequest>("/social/askEnergyAndReinforcement", (s, r) => a.SendToFriends(r.friendIds));
+			Route<SocialAskEnergyAndReinforcementRequest>("/social/askEnergyAndReinforcement", (s, r) => a.AskFriends(r.friendIds));
 			Route<SocialUpgradeFacebookAccountRequest>("/social/upgradeFacebookAccount", (s, r) => a.UpgradeFacebookAccount(r));
-			Route<SocialGetPlayingFacebookFriendsRequest>("/social/getPlayingFacebookFriends", (s, r) => new SocialGetPlayingFacebookFriendsResponse { payload = new FriendData[0] });
+			Route<SocialGetPlayingFacebookFriendsRequest>("/social/getPlayingFacebookFriends", (s, r) => a.PlayingFacebookFriends(r));
 			Route<RankingWorldFbFriendsRankingRequest>("/ranking/worldFbFriendsRanking", (s, r) => a.WorldFriendsRanking(r));
 			Route<RankingMissionTopRankingRequest>("/ranking/missionTopRanking", (s, r) => a.MissionTopRanking(r));
 
@@ -384,7 +396,7 @@ namespace GameServer
 				throw new Refusal(ErrorCode.Exception, "the sign-in verifier does not match the session's token");
 			}
 			session.signedIn = true;
-			return Account.Login();
+			return Account.Login(request.facebookAccessToken);
 		}
 	}
 }

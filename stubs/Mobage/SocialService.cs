@@ -1,4 +1,4 @@
-// Stand-in for the Mobage SDK's SocialService: every sign-in signs in one local test user; billing answers unpaid unless a test sets it otherwise.
+// Stand-in for the Mobage SDK's SocialService: every sign-in signs in one local test user (a Facebook sign-in or sync links the Facebook stand-in's user to it); billing answers unpaid unless a test sets it otherwise.
 using System.Collections.Generic;
 
 namespace Mobage
@@ -26,29 +26,69 @@ namespace Mobage
 		/// The store's items. Empty unless a test adds some.
 		public static List<ItemData> ascItems { get; } = new List<ItemData>();
 
-		/// Signs the local test user in, whatever the login type asked for.
+		/// Whether the device keeps a signed-in session, which the establish_session login restores. Kept
+		/// unless a test sets it otherwise; a logout ends it and any other login starts it.
+		public static bool sessionKept { get; set; } = true;
+
+		/// Whether the local test user's account is linked to the Facebook user of the Facebook SDK's session.
+		private static bool facebookLinked;
+
+		/// Signs the local test user in, whatever the login type asked for; establish_session only
+		/// restores a kept session (else it answers cancelled), and a facebook login links the
+		/// Facebook user logged in.
 		public static void executeLoginWithParams(List<string> keys, List<string> values, executeLoginWithParams_onCompleteCallback onComplete)
 		{
+			string loginType = values != null && values.Count > 0 ? values[0] : null;
+			if (loginType == "establish_session" && !sessionKept)
+			{
+				onComplete(CancelableAPIStatus.CancelableAPIStatusCancel, null);
+				return;
+			}
+			if (loginType == "facebook")
+			{
+				LinkFacebook();
+			}
+			sessionKept = true;
 			Auth.NotifyLogin();
 			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
 		}
 
+		/// Ends the session; the Facebook link goes with it.
 		public static void executeLogout(executeLogout_onCompleteCallback onComplete)
 		{
+			sessionKept = false;
+			facebookLinked = false;
 			onComplete(CancelableAPIStatus.CancelableAPIStatusSuccess, null);
 			Auth.NotifyLogout();
 		}
 
-		/// The local test user's account: its user id only, no linked Facebook account.
+		/// The local test user's account: its user id, and the linked Facebook account's id and token (while the
+		/// Facebook SDK's session is on).
 		public static void getSocialAccount(getSocialAccount_onCompleteCallback onComplete)
 		{
-			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, new List<string> { "userId" }, new List<string> { localUserId });
+			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, AccountKeys(), AccountValues());
 		}
 
-		/// Accepted; the account stays as getSocialAccount gives it (no Facebook account is linked).
+		/// Links the Facebook user logged in to the account, which getSocialAccount then gives.
 		public static void syncSocialAccountWithParams(List<string> keys, List<string> values, syncSocialAccountWithParams_onCompleteCallback onComplete)
 		{
-			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, new List<string> { "userId" }, new List<string> { localUserId });
+			LinkFacebook();
+			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, AccountKeys(), AccountValues());
+		}
+
+		private static void LinkFacebook()
+		{
+			facebookLinked |= FB.IsLoggedIn;
+		}
+
+		private static List<string> AccountKeys()
+		{
+			return facebookLinked && FB.IsLoggedIn ? new List<string> { "userId", "facebookId", "facebookAccessToken" } : new List<string> { "userId" };
+		}
+
+		private static List<string> AccountValues()
+		{
+			return facebookLinked && FB.IsLoggedIn ? new List<string> { localUserId, FB.UserId, FB.AccessToken } : new List<string> { localUserId };
 		}
 
 		public static void getCurrentBalance(getCurrentBalance_onCompleteCallback onComplete)

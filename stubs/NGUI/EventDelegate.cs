@@ -21,6 +21,18 @@ public class EventDelegate
 		mMethodName = methodName;
 	}
 
+	/// The script whose method is called.
+	public MonoBehaviour target
+	{
+		get { return mTarget; }
+	}
+
+	/// The name of the method called.
+	public string methodName
+	{
+		get { return mMethodName; }
+	}
+
 	/// Calls the target's method (of any visibility, without parameters); false when there is nothing to call.
 	public bool Execute()
 	{

@@ -14,18 +14,22 @@ public class UIToggle : MonoBehaviour
 
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
+	/// In a group, whether an active option can be turned off by itself (leaving none of the group on).
+	public bool optionCanBeNone;
+
 	[SerializeField]
 	bool mIsActive = true;
 
 	bool mStarted;
 
-	/// The state; in a group, an active option cannot be turned off by itself (another one has to be turned on).
+	/// The state; in a group, an active option cannot be turned off by itself (another one has to be turned on) unless
+	/// optionCanBeNone.
 	public bool value
 	{
 		get { return mIsActive; }
 		set
 		{
-			if (group == 0 || value || !mStarted)
+			if (group == 0 || value || optionCanBeNone || !mStarted)
 			{
 				Set(value);
 			}

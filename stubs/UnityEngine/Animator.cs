@@ -1,4 +1,4 @@
-// Stand-in for the engine's Animator: keeps its parameters and the state each layer was put in, timed by game time; animates nothing.
+// Stand-in for the engine's Animator: keeps its parameters and the state each layer is in, timed by game time; with a controller that describes its states it moves between them as the parameters and clip lengths say; animates nothing.
 using System.Collections.Generic;
 using System.Text;
 
@@ -12,6 +12,10 @@ namespace UnityEngine
 			public AnimationClip clip;
 			public float normalizedTime;
 			public float lastTime;
+			/// The controller's state the layer is in (null for a state put by Play).
+			public RuntimeAnimatorController.State controllerState;
+			/// The frame the controller last moved the layer on.
+			public int frame = -1;
 		}
 
 		private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
@@ -100,8 +104,8 @@ namespace UnityEngine
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			AnimatorStateInfo info = new AnimatorStateInfo();
-			LayerState state;
-			if (layers.TryGetValue(layerIndex, out state))
+			LayerState state = Run(layerIndex);
+			if (state != null)
 			{
 				Advance(state);
 				info.stateName = state.name;
@@ -114,14 +118,82 @@ namespace UnityEngine
 
 		public AnimationInfo[] GetCurrentAnimationClipState(int layerIndex)
 		{
-			LayerState state;
-			if (!layers.TryGetValue(layerIndex, out state))
+			LayerState state = Run(layerIndex);
+			if (state == null)
 			{
 				return new AnimationInfo[0];
 			}
 			AnimationInfo info = new AnimationInfo();
 			info.clip = state.clip;
 			return new AnimationInfo[] { info };
+		}
+
+		/// The layer's state, moved on (once a frame) as the controller says when it describes the layer; null for a layer in no state.
+		private LayerState Run(int layerIndex)
+		{
+			LayerState state;
+			layers.TryGetValue(layerIndex, out state);
+			RuntimeAnimatorController.Layer layer = runtimeAnimatorController != null && layerIndex < runtimeAnimatorController.layers.Count ? runtimeAnimatorController.layers[layerIndex] : null;
+			if (layer == null || layer.states.Count == 0 || state != null && state.controllerState == null)
+			{
+				return state;
+			}
+			if (state == null)
+			{
+				state = Enter(layerIndex, layer, layer.states[0]);
+			}
+			if (state.frame == EngineHost.frameCount)
+			{
+				return state;
+			}
+			state.frame = EngineHost.frameCount;
+			Advance(state);
+			RuntimeAnimatorController.State current = state.controllerState;
+			// A trigger pulled for the state the layer is already in is taken up by it.
+			Wants(current.condition);
+			if (!current.loop && !current.hold && state.normalizedTime >= 1f)
+			{
+				return Enter(layerIndex, layer, layer.states[0]);
+			}
+			bool set;
+			if (current.loop && current != layer.states[0] && !string.IsNullOrEmpty(current.condition) && bools.TryGetValue(StringToHash(current.condition), out set) && !set)
+			{
+				return Enter(layerIndex, layer, layer.states[0]);
+			}
+			foreach (RuntimeAnimatorController.State next in layer.states)
+			{
+				if (next != current && Wants(next.condition))
+				{
+					return Enter(layerIndex, layer, next);
+				}
+			}
+			return state;
+		}
+
+		/// Whether the parameter asks for its state: a bool set true, or a trigger pulled (which the state then takes up).
+		private bool Wants(string condition)
+		{
+			if (string.IsNullOrEmpty(condition))
+			{
+				return false;
+			}
+			int id = StringToHash(condition);
+			bool value;
+			return bools.TryGetValue(id, out value) && value || triggers.Remove(id);
+		}
+
+		private LayerState Enter(int layerIndex, RuntimeAnimatorController.Layer layer, RuntimeAnimatorController.State controllerState)
+		{
+			LayerState state = new LayerState();
+			state.name = layer.name + "." + controllerState.name;
+			state.clip = new AnimationClip();
+			state.clip.name = controllerState.name;
+			state.clip.clipLength = controllerState.length;
+			state.lastTime = Time.time;
+			state.controllerState = controllerState;
+			state.frame = EngineHost.frameCount;
+			layers[layerIndex] = state;
+			return state;
 		}
 
 		/// Moves a layer's play time on by the game time since it was last looked at, while the animator runs.

@@ -296,6 +296,17 @@ namespace UnityEngine
 
 		static object CopyValue(object value, Dictionary<Object, Object> map, int depth)
 		{
+			if (value != null && IsGameStruct(value.GetType()) && depth < MaxDepth)
+			{
+				// A serializable struct of the game is copied field by field, so its references into the copied hierarchy
+				// point to the copies.
+				object copy = RuntimeHelpers.GetUninitializedObject(value.GetType());
+				foreach (FieldInfo f in SerializedFields(value.GetType(), false))
+				{
+					f.SetValue(copy, CopyValue(f.GetValue(value), map, depth + 1));
+				}
+				return copy;
+			}
 			if (value == null || value is string || value.GetType().IsValueType)
 			{
 				return value;

@@ -1,0 +1,434 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+/// The battle in the mission scene, played as the player plays it: the pre-battle screen's start
+/// (the server begins the mission, the scene opens with the mission's model), then taps on the map
+/// and clicks on the battle's buttons, with frames run in between.
+public class BattleTests : IDisposable
+{
+	/// Where the tests keep the game's persistent data; the streaming assets are the shipped ones.
+	static readonly string persistentPath = Path.Combine(Path.GetTempPath(), "game-battle-tests");
+	const string MissionId = "C01W01M01";
+	/// Seconds of game time in a frame (the battle runs at normal speed).
+	static readonly float frame = EngineHost.frameStep;
+	readonly int port = FreePort();
+	GameServer.Server server;
+
+	public BattleTests()
+	{
+		ClearEngine();
+		if (Directory.Exists(persistentPath))
+		{
+			Directory.Delete(persistentPath, true);
+		}
+		Directory.CreateDirectory(persistentPath);
+		EngineHost.SetDataPaths(persistentPath, Path.Combine(AppContext.BaseDirectory, "StreamingAssets"));
+		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
+		AppConfig.serverUrl = "http://127.0.0.1:" + port;
+		AppConfig.clientVersion = GameServer.Server.MinimumClientVersion;
+	}
+
+	public void Dispose()
+	{
+		if (server != null)
+		{
+			server.Dispose();
+		}
+		ClearEngine();
+	}
+
+	/// Destroys every object, the managers kept across scene loads too, so the next test starts them anew.
+	static void ClearEngine()
+	{
+		PopupManager.ClearAllPopUps();
+		SceneTransitionManager.ClearHistory();
+		EngineHost.sceneFactory = null;
+		foreach (GameObject go in EngineHost.GetRootObjects())
+		{
+			UnityEngine.Object.DestroyImmediate(go);
+		}
+		SceneTransitionManager.isInTransition = false;
+		EngineHost.LoadScene("Empty");
+		Input.SetKey(KeyCode.Escape, false);
+		UICamera.StopBlockingInput();
+		Time.timeScale = 1f;
+	}
+
+	static int FreePort()
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int free = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		return free;
+	}
+
+	/// Runs frames until the condition holds (at most maxFrames); returns whether it held.
+	static bool RunFramesUntil(Func<bool> condition, int maxFrames = 600)
+	{
+		for (int i = 0; i < maxFrames && !condition(); i++)
+		{
+			EngineHost.RunFrame();
+		}
+		return condition();
+	}
+
+	static void RunFrames(int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			EngineHost.RunFrame();
+		}
+	}
+
+	/// Boots a player who has finished the tutorial and chosen the light side (its first hero in the
+	/// deck, or none), begins the mission on the server and opens the mission scene as the pre-battle
+	/// screen's start does, then runs frames until the battle waits for its first wave to be called.
+	void StartBattle(bool withHero = true)
+	{
+		server = GameServer.Server.Start(port, true);
+		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
+		if (!withHero)
+		{
+			server.Account.Profile.decks.lightSide = new string[0];
+		}
+		SceneTable.Install();
+		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "the boot never reached side selection");
+
+		UserProfile profile = Singleton<UserProfileManager>.instance.userProfile;
+		bool begun = false;
+		Singleton<SessionManager>.instance.BeginMission(MissionId, profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
+		Assert.True(RunFramesUntil(() => begun), "the server never began the mission");
+		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
+		{
+			missionId = MissionId,
+			difficulty = 1,
+			towerLevel = 1,
+			selectedPassiveItems = new List<string>(),
+			missionUid = profile.basicUserData._id + MissionId,
+		});
+		Assert.True(RunFramesUntil(() => WaveMarkerUI.instance != null && WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+	}
+
+	/// A touch where the battle camera shows the map point, as the player's tap X Y gives it.
+	static void TapMap(Vector2 mapPoint)
+	{
+		Vector3 screen = Director.instance.miniGameCamera.WorldToScreenPoint(new Vector3(mapPoint.x, mapPoint.y, 0f));
+		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
+		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y) } };
+		Input.SetMouseButton(0, true);
+		RunFrames(1);
+		Input.touches = new Touch[0];
+		Input.SetMouseButton(0, false);
+		RunFrames(1);
+	}
+
+	/// Clicks the object at a scene path, as the player's click does; false when it takes no click.
+	static bool Click(string path)
+	{
+		GameObject target = GameObject.Find(path);
+		Assert.True(target != null, "nothing at " + path);
+		bool clicked = UICamera.Click(target);
+		RunFrames(1);
+		return clicked;
+	}
+
+	/// Calls the first wave: a tap on its marker shows the wave, a second one calls it.
+	static void CallFirstWave()
+	{
+		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
+		Assert.True(UICamera.Click(marker));
+		RunFrames(1);
+		Assert.True(UICamera.Click(marker));
+		RunFrames(1);
+	}
+
+	/// Closes the card the battle shows for an enemy the player meets for the first time.
+	static void CloseNewEnemyCards()
+	{
+		if (GameObject.Find("NewEnemyPopUpScene/leftButton") != null)
+		{
+			Click("NewEnemyPopUpScene/leftButton");
+		}
+	}
+
+	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
+
+	/// Builds, by the spot's menu, the tower whose button sits at the anchor (TL: the range tower).
+	static void Build(BuildableSpot spot, string anchor)
+	{
+		TapMap(spot.transform.position);
+		Assert.True(Click(Menu + anchor + "/BuildButton(Clone)"));
+		Assert.True(Click(Menu + anchor + "/BuildButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
+	}
+
+	static BuildableSpot Spot(string name)
+	{
+		return MissionController.instance.map.GetBuildableSpot(name);
+	}
+
+	static int Credits
+	{
+		get { return Wallet.instance.coins; }
+	}
+
+	[Fact]
+	public void WavesSpawnTheirEnemiesAtTheirTimesAndEachEnemyThatGetsThroughCostsItsDefensePoints()
+	{
+		StartBattle(false);
+		EscapeRuleBook rules = Assert.IsType<EscapeRuleBook>(MiniGameManager.instance.ruleBook);
+		List<KeyValuePair<float, EnemyEntity>> spawned = new List<KeyValuePair<float, EnemyEntity>>();
+		List<EnemyEntity> escaped = new List<EnemyEntity>();
+		EntityFactory.instance.OnEnemySpawned += enemy =>
+		{
+			spawned.Add(new KeyValuePair<float, EnemyEntity>(MiniGameRealTime.instance.time, enemy));
+			enemy.onEscape += escaper => escaped.Add(escaper);
+		};
+
+		CallFirstWave();
+		float called = MiniGameManager.instance.waveStartTime;
+		Assert.True(RunFramesUntil(() => spawned.Count >= 7, 30 * 25));
+
+		// Wave 1: five troopers on path_1, one every 2 s from the call; wave 2 at 15 s: troopers on path_1
+		// every 1.5 s, robots on path_2 from 4 s later.
+		Func<int, float> at = i => spawned[i].Key - called;
+		string[] firstWave = spawned.Take(5).Select(p => p.Value.enemyDM.id + "@" + p.Value.walkModule.path.uniSplineId).Distinct().ToArray();
+		Assert.Equal(new[] { "EN_TROOPER@path_1" }, firstWave);
+		Assert.Equal(new[] { 0f, 2f, 4f, 6f, 8f }, Enumerable.Range(0, 5).Select(i => (float)Math.Round(at(i))).ToArray());
+		Assert.InRange(at(5), 15f - frame, 15f + 2 * frame);
+		Assert.Equal("EN_TROOPER", spawned[5].Value.enemyDM.id);
+		RunFramesUntil(() => spawned.Any(p => p.Value.enemyDM.id == "EN_ROBOT"), 30 * 10);
+		KeyValuePair<float, EnemyEntity> robot = spawned.First(p => p.Value.enemyDM.id == "EN_ROBOT");
+		Assert.Equal("path_2", robot.Value.walkModule.path.uniSplineId);
+		Assert.InRange(robot.Key - called, 19f - frame, 19f + 2 * frame);
+
+		// Nothing stops them: they walk their path to its end, off the map, and each takes its defense points.
+		Assert.True(RunFramesUntil(() => escaped.Count >= 3, 30 * 40), "no enemy got through");
+		Vector3 exit = escaped[0].walkModule.path.GerExitIndicatorPoint();
+		Assert.True(exit.x > MissionController.instance.map.width, "the path ends off the map");
+		Assert.Equal(20 - escaped.Sum(e => e.enemyDM.defensePointsTaken), rules.currentLives);
+		Assert.StartsWith("Lives " + rules.currentLives + "/20", UIManager.instance.livesLabel.text);
+		Assert.All(escaped, e => Assert.True(e == null || e.deadFlag || !EntityFactory.instance.characters.Contains(e)));
+	}
+
+	[Fact]
+	public void ATowerIsBuiltUpgradedAndSoldOnItsSpotForTheScrapsItsPricesSay()
+	{
+		StartBattle(false);
+		BuildableSpot spot = Spot("towerPoint2");
+		Assert.Equal(300, Credits);
+
+		// The empty spot's menu offers the base towers at their build cost: the range tower (70) and the barracks (80).
+		TapMap(spot.transform.position);
+		Assert.Equal("70", GameObject.Find(Menu + "TL/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
+		Assert.Equal("80", GameObject.Find(Menu + "BR/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
+		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
+		Assert.True(Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
+		TowerEntity tower = Assert.IsAssignableFrom<TowerEntity>(spot.occupant);
+		Assert.Equal("TW_RANGE_1", tower.towerDM.id);
+		Assert.Equal(230, Credits);
+		Assert.Equal("Credits 230", UIManager.instance.coinsLabel.text);
+
+		// The tower's menu: its upgrade (110) and its sale.
+		TapMap(spot.transform.position);
+		Assert.True(Click(Menu + "T/UpgradeButton(Clone)"));
+		Assert.True(Click(Menu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(RunFramesUntil(() => tower.towerDM.id == "TW_RANGE_2" && !tower.isUpgrading, 90));
+		Assert.Equal(120, Credits);
+
+		TapMap(spot.transform.position);
+		Assert.Equal("130", GameObject.Find(Menu + "BL/SellButton(Clone)/Price").GetComponent<UILabel>().text);
+		Assert.True(Click(Menu + "BL/SellButton(Clone)"));
+		Assert.True(Click(Menu + "BL/SellButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(RunFramesUntil(() => !spot.isOccupied, 90));
+		Assert.Equal(250, Credits);
+		Assert.True(tower == null, "the sold tower is gone");
+	}
+
+	[Fact]
+	public void ATowerTheScrapsDoNotCoverIsRefused()
+	{
+		StartBattle(false);
+		// Four range towers (4 x 70) leave 20 credits.
+		foreach (string name in new[] { "towerPoint0", "towerPoint1", "towerPoint2", "towerPoint3" })
+		{
+			Build(Spot(name), "TL");
+		}
+		Assert.Equal(20, Credits);
+
+		BuildableSpot spot = Spot("towerPoint4");
+		TapMap(spot.transform.position);
+		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
+		Assert.False(Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"), "the confirmation took the click");
+		RunFrames(30);
+		Assert.False(spot.isOccupied);
+		Assert.Equal(20, Credits);
+
+		// The built tower's upgrade (110) is refused the same way.
+		TapMap(Spot("towerPoint0").transform.position);
+		Assert.True(Click(Menu + "T/UpgradeButton(Clone)"));
+		Assert.False(Click(Menu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
+		RunFrames(30);
+		Assert.Equal("TW_RANGE_1", ((TowerEntity)Spot("towerPoint0").occupant).towerDM.id);
+		Assert.Equal(20, Credits);
+	}
+
+	[Fact]
+	public void TowersAndHeroesShootTheEnemiesInRangeThatDieAndDropTheirCredits()
+	{
+		StartBattle(true);
+		Build(Spot("towerPoint0"), "TL");
+		TowerEntity tower = (TowerEntity)Spot("towerPoint0").occupant;
+		HeroEntity hero = EntityFactory.instance.heroes.Single();
+		int creditsBefore = Credits;
+		List<EnemyEntity> dead = new List<EnemyEntity>();
+		List<string> badTargets = new List<string>();
+		EntityFactory.instance.OnEnemySpawned += enemy => enemy.onDeath += killed => dead.Add((EnemyEntity)killed);
+		bool towerShot = false;
+		bool heroShot = false;
+
+		CallFirstWave();
+		for (int i = 0; i < 30 * 30; i++)
+		{
+			EngineHost.RunFrame();
+			CloseNewEnemyCards();
+			foreach (InteracterEntity shooter in new InteracterEntity[] { tower, hero })
+			{
+				CharacterEntity target = shooter.targetCharacter;
+				if (target != null && !target.deadFlag && shooter.isBusy)
+				{
+					towerShot |= shooter == tower;
+					heroShot |= shooter == hero;
+					if (!shooter.rangeDetector.entitiesInRange.Contains(target))
+					{
+						badTargets.Add(shooter.name + " shot " + target.name + " out of range");
+					}
+				}
+			}
+		}
+
+		Assert.True(towerShot, "the tower shot no enemy");
+		Assert.True(heroShot, "the hero shot no enemy");
+		Assert.Empty(badTargets);
+		Assert.NotEmpty(dead);
+		Assert.All(dead, enemy => Assert.True(enemy.deadFlag && !EntityFactory.instance.characters.Contains(enemy)));
+		// Each enemy killed drops its coin drop into the wallet (a trooper 5, a robot 8).
+		Assert.Equal(creditsBefore + dead.Sum(enemy => enemy.enemyDM.coinDrop), Credits);
+	}
+
+	[Fact]
+	public void TheSelectedHeroWalksToWhereThePlayerTapsOnTheRoad()
+	{
+		StartBattle(true);
+		HeroEntity hero = EntityFactory.instance.heroes.Single();
+		Vector2 start = hero.position2D;
+
+		// A tap on the hero selects it; a tap on the ground off the roads is refused (a cross shows there).
+		TapMap(start + Vector2.up * 20f);
+		Assert.Equal(new[] { hero }, InputManager.instance.selectedHeroes);
+		TapMap(new Vector2(150f, 150f));
+		RunFrames(30);
+		Assert.Equal(start, hero.position2D);
+		Assert.False(hero.hasTargetPosition);
+
+		// A tap on the road sends it there over the map's walkable grid.
+		TapMap(start + Vector2.up * 20f);
+		Vector2 road = new Vector2(300f, 560f);
+		TapMap(road);
+		Assert.True(hero.hasTargetPosition);
+		List<Vector2> walked = new List<Vector2>();
+		Assert.True(RunFramesUntil(() =>
+		{
+			walked.Add(hero.position2D);
+			return !hero.hasTargetPosition;
+		}, 30 * 20), "the hero never arrived");
+		Assert.True((hero.position2D - road).magnitude < 1f, "the hero stopped at " + hero.position2D);
+		// It walked at its movement speed: no step longer than a frame's walk.
+		for (int i = 1; i < walked.Count; i++)
+		{
+			Assert.True((walked[i] - walked[i - 1]).magnitude <= hero.movementSpeed * frame + 0.01f);
+		}
+	}
+
+	[Fact]
+	public void TheMissionIsWonWhenTheLastWaveIsClearedAndTheServerRecordsTheWin()
+	{
+		StartBattle(true);
+		Build(Spot("towerPoint0"), "TL");
+		Build(Spot("towerPoint2"), "TL");
+		Build(Spot("towerPoint3"), "TL");
+		CallFirstWave();
+		bool finished = RunFramesUntil(() =>
+		{
+			CloseNewEnemyCards();
+			return MissionController.instance.missionFinished;
+		}, 30 * 120);
+		Assert.True(finished, "the mission never ended");
+		EscapeRuleBook rules = (EscapeRuleBook)MiniGameManager.instance.ruleBook;
+		Assert.True(rules.currentLives > 0);
+		Assert.False(MissionController.instance.HasPendingWaves());
+		Assert.DoesNotContain(EntityFactory.instance.characters, c => c.team == Entity.TEAM.ENEMY);
+		Assert.True(RunFramesUntil(() => server.Account.Profile.missions.ContainsKey(MissionId), 300), "the server never recorded the win");
+		Assert.NotNull(GameObject.Find(SceneRegistry.MiniGameEndingPopUpScene.ToString()));
+	}
+
+	[Fact]
+	public void TheMissionIsLostWhenTheEnemiesThatGetThroughTakeTheLastLives()
+	{
+		StartBattle(false);
+		EscapeRuleBook rules = (EscapeRuleBook)MiniGameManager.instance.ruleBook;
+		// A consumable's way of setting the lives: one left.
+		rules.SetLives(1);
+		Assert.Equal(1, rules.currentLives);
+		CallFirstWave();
+		Assert.True(RunFramesUntil(() =>
+		{
+			CloseNewEnemyCards();
+			return MissionController.instance.missionFinished;
+		}, 30 * 60), "the mission never ended");
+		Assert.Equal(0, rules.currentLives);
+		Assert.True(MissionController.instance.HasPendingWaves());
+		RunFrames(60);
+		Assert.False(server.Account.Profile.missions.ContainsKey(MissionId));
+	}
+
+	[Fact]
+	public void AnObjectiveMissionIsLostWhenItsTimeRunsOutAfterTheFirstWave()
+	{
+		MissionDM mission = null;
+		try
+		{
+			StartBattle(false);
+			// The same map and waves played by the objective rules: no enemy escapes, the clock runs from the first wave.
+			mission = ClientDataModel.current.missionsDM[MissionId];
+			mission.missionType = MissionType.OBJECTIVE;
+			mission.missionDurationSeconds = 5f;
+			ObjectiveRuleBook rules = new ObjectiveRuleBook();
+			MiniGameManager.instance.ruleBook = rules;
+			rules.Initialize();
+			CallFirstWave();
+			RunFrames((int)(4.5f / frame));
+			Assert.False(MissionController.instance.missionFinished);
+			Assert.True(RunFramesUntil(() => MissionController.instance.missionFinished, 30), "the time ran out without ending the mission");
+			Assert.Equal(0, rules.remainingHp);
+		}
+		finally
+		{
+			if (mission != null)
+			{
+				mission.missionType = MissionType.ESCAPE;
+				mission.missionDurationSeconds = 600f;
+			}
+		}
+	}
+}
