@@ -10,7 +10,9 @@ using UnityEngine;
 /// Loading a scene builds its root as the scene would hold it: an NGUI UIRoot (the UI hangs under
 /// it, and UIRoot.Broadcast reaches it), for a popup its camera, and the controller, whose
 /// serialized references get blank placeholders; the menu scenes get what else their files hold
-/// from MenuScenes. No scene file is read.
+/// from MenuScenes; the mission scenes get the objects listed here (the map's containers, the
+/// camera, the battle's managers and UI) with the settings their file gives them. No scene file is
+/// read.
 /// </summary>
 public static class SceneTable
 {
@@ -121,6 +123,8 @@ public static class SceneTable
 		public string layer;
 		/// <summary>The text of the object's label (its localized text, with the {0}… the code fills in).</summary>
 		public string text;
+		/// <summary>The prefab (resource path) the object is a copy of, when it is one.</summary>
+		public string prefab;
 
 		public SceneObject(string path, params Type[] scripts)
 		{
@@ -144,12 +148,14 @@ public static class SceneTable
 		new SceneObject("/Game/Entities/Spawns"),
 		new SceneObject("/Game/Particles"),
 		new SceneObject(MissionCamera, typeof(Camera)),
-		new SceneObject("/Game/Managers", typeof(MiniGameManager), typeof(MissionController), typeof(Director), typeof(InputManager),
-			typeof(EntityFactory), typeof(Wallet), typeof(Arsenal), typeof(StatusFactory), typeof(StatusAreaFactory), typeof(SkillFactory),
-			typeof(InteractActionFactory), typeof(ConsumableFactory), typeof(SafeZoneManager), typeof(ExitIndicatorFactory),
-			typeof(BuildableSpotDisplayFactory), typeof(CharacterDisplayFactory), typeof(HpChangeNotifierService), typeof(AttackEventNotifierService)),
-		new SceneObject("/Game/Arena", typeof(EventArenaMissionController), typeof(EventArenaTimerController), typeof(EventArenaMortarController),
-			typeof(EventArenaPowerUpsController), typeof(EventArenaDeathMarkController), typeof(EventArenaCrowdAudioController)),
+		new SceneObject("/Game/Managers", typeof(MiniGameManager), typeof(MissionController), typeof(Director),
+			typeof(InputManager), typeof(EntityFactory), typeof(Wallet), typeof(Arsenal), typeof(StatusFactory),
+			typeof(StatusAreaFactory), typeof(SkillFactory), typeof(InteractActionFactory), typeof(ConsumableFactory),
+			typeof(SafeZoneManager), typeof(ExitIndicatorFactory), typeof(BuildableSpotDisplayFactory),
+			typeof(CharacterDisplayFactory), typeof(HpChangeNotifierService), typeof(AttackEventNotifierService)),
+		new SceneObject("/Game/Arena", typeof(EventArenaMissionController), typeof(EventArenaTimerController),
+			typeof(EventArenaMortarController), typeof(EventArenaPowerUpsController), typeof(EventArenaDeathMarkController),
+			typeof(EventArenaCrowdAudioController)),
 		new SceneObject("UI", typeof(UIManager), typeof(WaveMarkerUI), typeof(ConsumablesUIManager)),
 		new SceneObject("UI/Camera", typeof(Camera)) { layer = "UI" },
 		new SceneObject("UI/SelectAllHeroesButton", typeof(SelectAllHeroesButtonBehaviour), typeof(UIButton)),
@@ -200,8 +206,24 @@ public static class SceneTable
 		"UIManager.fastForwardStuff.fastForwardUpgrades = 1, 2",
 	};
 
+	/// <summary>
+	/// The battle's ending popup: the animation of the stars won, one trigger per star count.
+	/// </summary>
+	private static readonly SceneObject[] missionEndingObjects =
+	{
+		new SceneObject("Stars") { prefab = "Battle/EndingStars" },
+	};
+
+	private static readonly string[] missionEndingSettings =
+	{
+		"MiniGameEndingPopUpController.animator = ./Stars",
+		"MiniGameEndingPopUpController.animatorIdleState = idle",
+		"MiniGameEndingPopUpController.animatorTriggers = Stars0, Stars1, Stars2, Stars3",
+	};
+
 	private static readonly Dictionary<SceneRegistry, KeyValuePair<SceneObject[], string[]>> sceneObjects = new Dictionary<SceneRegistry, KeyValuePair<SceneObject[], string[]>>
 	{
+		{ SceneRegistry.MiniGameEndingPopUpScene, new KeyValuePair<SceneObject[], string[]>(missionEndingObjects, missionEndingSettings) },
 		{ SceneRegistry.BattleScene, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
 		{ SceneRegistry.MiniGameScene, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
 		{ SceneRegistry.SwtdGame, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
@@ -250,8 +272,13 @@ public static class SceneTable
 		}
 		MenuScenes.AddFirst(scene, root);
 		MonoBehaviour controller = (MonoBehaviour)EngineHost.AddFilledComponent(root, type);
+		if (sceneObjects.TryGetValue(scene, out objects))
+		{
+			SetOnController(root, controller, objects.Value);
+		}
 		MenuScenes.AddContents(scene, root, controller);
 		SocialScenes.AddContents(scene, root, controller);
+		StoreScenes.AddContents(scene, root, controller);
 		WireButtons(root, controller);
 		return root;
 	}
@@ -266,7 +293,18 @@ public static class SceneTable
 		List<Component> scripts = new List<Component>();
 		foreach (SceneObject sceneObject in objects)
 		{
-			GameObject go = ObjectAt(root, sceneObject.path, asleep);
+			GameObject go;
+			if (sceneObject.prefab != null)
+			{
+				int slash = sceneObject.path.LastIndexOf('/');
+				go = (GameObject)UnityEngine.Object.Instantiate(Resources.LoadAsync<GameObject>(sceneObject.prefab).asset);
+				go.name = sceneObject.path.Substring(slash + 1);
+				go.transform.parent = slash > 0 ? ObjectAt(root, sceneObject.path.Substring(0, slash), asleep).transform : root.transform;
+			}
+			else
+			{
+				go = ObjectAt(root, sceneObject.path, asleep);
+			}
 			if (sceneObject.layer != null)
 			{
 				go.layer = LayerMask.NameToLayer(sceneObject.layer);
@@ -292,7 +330,10 @@ public static class SceneTable
 				continue;
 			}
 			Component script = scripts.Find(c => c.GetType().Name == member[0]);
-			Set(script, member, 1, value, root, asleep);
+			if (script != null)
+			{
+				Set(script, member, 1, value, root, asleep);
+			}
 		}
 		foreach (Component script in scripts)
 		{
@@ -314,6 +355,22 @@ public static class SceneTable
 		foreach (GameObject go in asleep)
 		{
 			go.SetActive(true);
+		}
+	}
+
+	/// <summary>
+	/// Applies the scene's settings on its controller (which the scene's objects are built before).
+	/// </summary>
+	private static void SetOnController(GameObject root, MonoBehaviour controller, string[] settings)
+	{
+		foreach (string setting in settings)
+		{
+			int equals = setting.IndexOf('=');
+			string[] member = setting.Substring(0, equals).Trim().Split('.');
+			if (member[0] == controller.GetType().Name)
+			{
+				Set(controller, member, 1, setting.Substring(equals + 1).Trim(), root, new List<GameObject>());
+			}
 		}
 	}
 

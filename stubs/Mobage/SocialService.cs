@@ -23,8 +23,13 @@ namespace Mobage
 		/// Premium currency of the local test user; only a purchase that a test lets through adds to it.
 		public static int balance { get; set; }
 
-		/// The store's items. Empty unless a test adds some.
-		public static List<ItemData> ascItems { get; } = new List<ItemData>();
+		/// The store's items: the crystal packs registered for the app (those the game server's data model
+		/// sells), each with the crystals it gives and its price in the device's currency.
+		public static List<ItemData> ascItems { get; } = new List<ItemData>
+		{
+			new ItemData { itemId = "crystals_pack_small", price = 50, originPrice = 0.99f, originCurrencyLabel = "USD" },
+			new ItemData { itemId = "crystals_pack_large", price = 300, originPrice = 4.99f, originCurrencyLabel = "USD" },
+		};
 
 		/// Whether the device keeps a signed-in session, which the establish_session login restores. Kept
 		/// unless a test sets it otherwise; a logout ends it and any other login starts it.

@@ -8,14 +8,14 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	/// A prefab file describes one object: "name", "position", "rotation" (Euler angles), "scale", "active", "layer" (a name),
-	/// "tag", "components" (each {"type": "ScriptName" (with its namespace, if any), field: value, ...}) and "children" (objects). A field's value is a number,
-	/// boolean, string or enum name; an array for a vector, colour, array or list; an object for a serializable class or an
-	/// asset of the prefab's own (an animator's controller); for a reference to an object or component, the path of its object
-	/// from the prefab's root ("" for the root itself), or null for none.
-	/// References a file leaves out get blank placeholders, as in a scene. The asset "A/B/C" is the file Prefabs/A/B/C.json, or
-	/// else the nearest _Default.json of its folders (Prefabs/A/B/_Default.json, then Prefabs/A/_Default.json): the look every
-	/// asset of that folder shares.
+	/// A prefab file describes one object: "name", "position", "rotation" (Euler angles), "scale", "active", "layer" (a
+	/// name), "tag", "components" (each {"type": "ScriptName" (with its namespace, if any), field: value, ...}) and
+	/// "children" (objects). A field's value is a number, boolean, string or enum name; an array for a vector, colour, array
+	/// or list; an object for a serializable class or an asset of the prefab's own (an animator's controller); for a reference
+	/// to an object or component, the path of its object from the prefab's root ("" for the root itself), or null for none.
+	/// References a file leaves out get blank placeholders, as in a scene. The asset "A/B/C" is the file Prefabs/A/B/C.json,
+	/// or else the nearest _Default.json of its folders (Prefabs/A/B/_Default.json, then Prefabs/A/_Default.json): the look
+	/// every asset of that folder shares.
 	internal static class PrefabFile
 	{
 		const string Folder = "Prefabs";

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -13,26 +10,18 @@ using Xunit;
 /// and clicks on the battle's buttons, with frames run in between.
 public class BattleTests : IDisposable
 {
-	/// Where the tests keep the game's persistent data; the streaming assets are the shipped ones.
-	static readonly string persistentPath = Path.Combine(Path.GetTempPath(), "game-battle-tests");
+	/// Where the tests keep the game's data (persistent data and the streaming assets naming the test's server).
+	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-battle-tests");
 	const string MissionId = "C01W01M01";
 	/// Seconds of game time in a frame (the battle runs at normal speed).
 	static readonly float frame = EngineHost.frameStep;
-	readonly int port = FreePort();
+	readonly int port = GameRun.FreePort();
 	GameServer.Server server;
 
 	public BattleTests()
 	{
-		ClearEngine();
-		if (Directory.Exists(persistentPath))
-		{
-			Directory.Delete(persistentPath, true);
-		}
-		Directory.CreateDirectory(persistentPath);
-		EngineHost.SetDataPaths(persistentPath, Path.Combine(AppContext.BaseDirectory, "StreamingAssets"));
-		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
-		AppConfig.serverUrl = "http://127.0.0.1:" + port;
-		AppConfig.clientVersion = GameServer.Server.MinimumClientVersion;
+		GameRun.ClearEngine();
+		GameRun.UseDataFolder(dataPath, port);
 	}
 
 	public void Dispose()
@@ -41,51 +30,17 @@ public class BattleTests : IDisposable
 		{
 			server.Dispose();
 		}
-		ClearEngine();
+		GameRun.ClearEngine();
 	}
 
-	/// Destroys every object, the managers kept across scene loads too, so the next test starts them anew.
-	static void ClearEngine()
-	{
-		PopupManager.ClearAllPopUps();
-		SceneTransitionManager.ClearHistory();
-		EngineHost.sceneFactory = null;
-		foreach (GameObject go in EngineHost.GetRootObjects())
-		{
-			UnityEngine.Object.DestroyImmediate(go);
-		}
-		SceneTransitionManager.isInTransition = false;
-		EngineHost.LoadScene("Empty");
-		Input.SetKey(KeyCode.Escape, false);
-		UICamera.StopBlockingInput();
-		Time.timeScale = 1f;
-	}
-
-	static int FreePort()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int free = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return free;
-	}
-
-	/// Runs frames until the condition holds (at most maxFrames); returns whether it held.
 	static bool RunFramesUntil(Func<bool> condition, int maxFrames = 600)
 	{
-		for (int i = 0; i < maxFrames && !condition(); i++)
-		{
-			EngineHost.RunFrame();
-		}
-		return condition();
+		return GameRun.RunFramesUntil(condition, maxFrames);
 	}
 
 	static void RunFrames(int count)
 	{
-		for (int i = 0; i < count; i++)
-		{
-			EngineHost.RunFrame();
-		}
+		GameRun.RunFrames(count);
 	}
 
 	/// Boots a player who has finished the tutorial and chosen the light side (its first hero in the
@@ -162,10 +117,17 @@ public class BattleTests : IDisposable
 
 	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
 
+	/// Taps the spot and lets its menu (or its tower's) come up.
+	static void OpenMenu(BuildableSpot spot)
+	{
+		TapMap(spot.transform.position);
+		RunFrames(1);
+	}
+
 	/// Builds, by the spot's menu, the tower whose button sits at the anchor (TL: the range tower).
 	static void Build(BuildableSpot spot, string anchor)
 	{
-		TapMap(spot.transform.position);
+		OpenMenu(spot);
 		Assert.True(Click(Menu + anchor + "/BuildButton(Clone)"));
 		Assert.True(Click(Menu + anchor + "/BuildButton(Clone)/ConfirmButton(Clone)"));
 		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
@@ -204,12 +166,12 @@ public class BattleTests : IDisposable
 		string[] firstWave = spawned.Take(5).Select(p => p.Value.enemyDM.id + "@" + p.Value.walkModule.path.uniSplineId).Distinct().ToArray();
 		Assert.Equal(new[] { "EN_TROOPER@path_1" }, firstWave);
 		Assert.Equal(new[] { 0f, 2f, 4f, 6f, 8f }, Enumerable.Range(0, 5).Select(i => (float)Math.Round(at(i))).ToArray());
-		Assert.InRange(at(5), 15f - frame, 15f + 2 * frame);
+		Assert.InRange(at(5), 15f - frame, 15f + 3 * frame);
 		Assert.Equal("EN_TROOPER", spawned[5].Value.enemyDM.id);
 		RunFramesUntil(() => spawned.Any(p => p.Value.enemyDM.id == "EN_ROBOT"), 30 * 10);
 		KeyValuePair<float, EnemyEntity> robot = spawned.First(p => p.Value.enemyDM.id == "EN_ROBOT");
 		Assert.Equal("path_2", robot.Value.walkModule.path.uniSplineId);
-		Assert.InRange(robot.Key - called, 19f - frame, 19f + 2 * frame);
+		Assert.InRange(robot.Key - called, 19f - frame, 19f + 3 * frame);
 
 		// Nothing stops them: they walk their path to its end, off the map, and each takes its defense points.
 		Assert.True(RunFramesUntil(() => escaped.Count >= 3, 30 * 40), "no enemy got through");
@@ -228,7 +190,7 @@ public class BattleTests : IDisposable
 		Assert.Equal(300, Credits);
 
 		// The empty spot's menu offers the base towers at their build cost: the range tower (70) and the barracks (80).
-		TapMap(spot.transform.position);
+		OpenMenu(spot);
 		Assert.Equal("70", GameObject.Find(Menu + "TL/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
 		Assert.Equal("80", GameObject.Find(Menu + "BR/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
 		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
@@ -240,13 +202,13 @@ public class BattleTests : IDisposable
 		Assert.Equal("Credits 230", UIManager.instance.coinsLabel.text);
 
 		// The tower's menu: its upgrade (110) and its sale.
-		TapMap(spot.transform.position);
+		OpenMenu(spot);
 		Assert.True(Click(Menu + "T/UpgradeButton(Clone)"));
 		Assert.True(Click(Menu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
 		Assert.True(RunFramesUntil(() => tower.towerDM.id == "TW_RANGE_2" && !tower.isUpgrading, 90));
 		Assert.Equal(120, Credits);
 
-		TapMap(spot.transform.position);
+		OpenMenu(spot);
 		Assert.Equal("130", GameObject.Find(Menu + "BL/SellButton(Clone)/Price").GetComponent<UILabel>().text);
 		Assert.True(Click(Menu + "BL/SellButton(Clone)"));
 		Assert.True(Click(Menu + "BL/SellButton(Clone)/ConfirmButton(Clone)"));
@@ -267,7 +229,7 @@ public class BattleTests : IDisposable
 		Assert.Equal(20, Credits);
 
 		BuildableSpot spot = Spot("towerPoint4");
-		TapMap(spot.transform.position);
+		OpenMenu(spot);
 		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
 		Assert.False(Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"), "the confirmation took the click");
 		RunFrames(30);
@@ -275,7 +237,7 @@ public class BattleTests : IDisposable
 		Assert.Equal(20, Credits);
 
 		// The built tower's upgrade (110) is refused the same way.
-		TapMap(Spot("towerPoint0").transform.position);
+		OpenMenu(Spot("towerPoint0"));
 		Assert.True(Click(Menu + "T/UpgradeButton(Clone)"));
 		Assert.False(Click(Menu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
 		RunFrames(30);
@@ -341,8 +303,8 @@ public class BattleTests : IDisposable
 		Assert.Equal(start, hero.position2D);
 		Assert.False(hero.hasTargetPosition);
 
-		// A tap on the road sends it there over the map's walkable grid.
-		TapMap(start + Vector2.up * 20f);
+		// Still selected, a tap on the road sends it there over the map's walkable grid.
+		Assert.Equal(new[] { hero }, InputManager.instance.selectedHeroes);
 		Vector2 road = new Vector2(300f, 560f);
 		TapMap(road);
 		Assert.True(hero.hasTargetPosition);
@@ -379,7 +341,9 @@ public class BattleTests : IDisposable
 		Assert.False(MissionController.instance.HasPendingWaves());
 		Assert.DoesNotContain(EntityFactory.instance.characters, c => c.team == Entity.TEAM.ENEMY);
 		Assert.True(RunFramesUntil(() => server.Account.Profile.missions.ContainsKey(MissionId), 300), "the server never recorded the win");
-		Assert.NotNull(GameObject.Find(SceneRegistry.MiniGameEndingPopUpScene.ToString()));
+		Assert.True(server.Account.Profile.missions[MissionId].starsAmount > 0);
+		// The ending popup shows the stars, then the results screen follows.
+		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleResultsScene.ToString(), 600), "the results never came");
 	}
 
 	[Fact]

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class MenuTests : IDisposable
 {
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-menu-tests");
-	static readonly string persistentPath = Path.Combine(dataPath, "Persistent");
-	static readonly string streamingAssetsPath = Path.Combine(dataPath, "StreamingAssets");
 	/// Screen points of the planet map's first and second planets (the planet camera looks at the first).
 	static readonly Vector3 firstPlanet = new Vector3(568f, 320f, 0f);
 	static readonly Vector3 secondPlanet = new Vector3(754f, 320f, 0f);
@@ -25,19 +21,7 @@ public class MenuTests : IDisposable
 	public MenuTests()
 	{
 		ClearEngine();
-		if (Directory.Exists(persistentPath))
-		{
-			Directory.Delete(persistentPath, true);
-		}
-		Directory.CreateDirectory(persistentPath);
-		CopyFolder(Path.Combine(AppContext.BaseDirectory, "StreamingAssets"), streamingAssetsPath);
-		string url = "http://127.0.0.1:" + port;
-		string shippedConfig = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", AppConfig.FILE_NAME));
-		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), shippedConfig.Replace("http://127.0.0.1:8740", url));
-		EngineHost.SetDataPaths(persistentPath, streamingAssetsPath);
-		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
-		AppConfig.serverUrl = url;
-		AppConfig.clientVersion = GameServer.Server.MinimumClientVersion;
+		UseDataFolder(dataPath, port);
 		Mobage.SocialService.balance = 0;
 	}
 
@@ -49,58 +33,6 @@ public class MenuTests : IDisposable
 		}
 		ClearEngine();
 		Mobage.SocialService.balance = 0;
-	}
-
-	static void CopyFolder(string from, string to)
-	{
-		foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(to, Path.GetRelativePath(from, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy, true);
-		}
-	}
-
-	static void ClearEngine()
-	{
-		PopupManager.ClearAllPopUps();
-		SceneTransitionManager.ClearHistory();
-		EngineHost.sceneFactory = null;
-		foreach (GameObject go in EngineHost.GetRootObjects())
-		{
-			UnityEngine.Object.DestroyImmediate(go);
-		}
-		SceneTransitionManager.isInTransition = false;
-		EngineHost.LoadScene("Empty");
-		Input.SetMouseButton(0, false);
-		UICamera.StopBlockingInput();
-		Time.timeScale = 1f;
-	}
-
-	static int FreePort()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
-	static bool RunFramesUntil(Func<bool> condition, int maxFrames = 600)
-	{
-		for (int i = 0; i < maxFrames && !condition(); i++)
-		{
-			EngineHost.RunFrame();
-		}
-		return condition();
-	}
-
-	static void RunFrames(int count)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			EngineHost.RunFrame();
-		}
 	}
 
 	static GameObject SceneRoot(SceneRegistry scene)
@@ -163,11 +95,6 @@ public class MenuTests : IDisposable
 		EngineHost.RunFrame();
 		Input.SetMouseButton(0, false);
 		EngineHost.RunFrame();
-	}
-
-	static UserProfile Profile
-	{
-		get { return Singleton<UserProfileManager>.instance.userProfile; }
 	}
 
 	/// Plays the game from the splash scene until side selection (the server's user has ended the

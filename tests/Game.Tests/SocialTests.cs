@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class SocialTests : IDisposable
 {
@@ -64,54 +63,6 @@ public class SocialTests : IDisposable
 		{
 			KeyValueStorage.Instance(storage).RemoveAllKeys();
 		}
-	}
-
-	static void ClearEngine()
-	{
-		PopupManager.ClearAllPopUps();
-		SceneTransitionManager.ClearHistory();
-		// A scene move cut short by the objects' end does not hold up the next run's.
-		SceneTransitionManager.isInTransition = false;
-		EngineHost.sceneFactory = null;
-		foreach (GameObject go in EngineHost.GetRootObjects())
-		{
-			UnityEngine.Object.DestroyImmediate(go);
-		}
-		EngineHost.LoadScene("Empty");
-		Input.SetKey(KeyCode.Escape, false);
-		UICamera.StopBlockingInput();
-		Time.timeScale = 1f;
-	}
-
-	static int FreePort()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
-	static bool RunFramesUntil(Func<bool> condition, int maxFrames = 600)
-	{
-		for (int i = 0; i < maxFrames && !condition(); i++)
-		{
-			EngineHost.RunFrame();
-		}
-		return condition();
-	}
-
-	static void RunFrames(int count)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			EngineHost.RunFrame();
-		}
-	}
-
-	static UserProfile Profile
-	{
-		get { return Singleton<UserProfileManager>.instance.userProfile; }
 	}
 
 	/// Plays the game from the splash scene (the server, started on the first run, has the tutorial done) until it
