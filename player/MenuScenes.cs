@@ -213,13 +213,13 @@ public static class MenuScenes
 	}
 
 	/// <summary>
-	/// The boosters screen: a slot for each consumable (its click shows the consumable, its shop
-	/// button buys more) and for each passive item (its click picks it for the soft currency the
+	/// The boosters screen: a slot for each consumable the store sells (its click shows the consumable,
+	/// its shop button buys more) and for each passive item (its click picks it for the soft currency the
 	/// screen's counter shows).
 	/// </summary>
 	private static void PreBattleThird(GameObject root, PreBattleThirdController controller)
 	{
-		controller.activeBoosters = Items<ConsumableSelectionSlot>(root, "consumable", ClientDataModel.current.consumablesDM.Count);
+		controller.activeBoosters = Items<ConsumableSelectionSlot>(root, "consumable", ClientDataModel.current.consumablesStoreItems.Count);
 		foreach (ConsumableSelectionSlot slot in controller.activeBoosters)
 		{
 			// Locked and restricted only in an event challenge that allows no consumables.

@@ -279,6 +279,7 @@ public static class SceneTable
 		MenuScenes.AddContents(scene, root, controller);
 		SocialScenes.AddContents(scene, root, controller);
 		StoreScenes.AddContents(scene, root, controller);
+		BattleScenes.AddContents(scene, root, controller);
 		WireButtons(root, controller);
 		return root;
 	}

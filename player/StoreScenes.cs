@@ -4,7 +4,8 @@ using UnityEngine;
 /// What the store's scenes hold besides the controller's own references, added to a scene's root
 /// as it loads: the rows of their lists (prefabs under the scene's inactive "prefabs" object, so
 /// their scripts do not run until Instantiate copies them), each row's buy button, and the soft
-/// currency counter of the boosters screen, whose click opens the credits store.
+/// currency counter, energy indicator and event tickets counter of the boosters screen, whose
+/// clicks open the credits, energy and tickets stores.
 /// </summary>
 public static class StoreScenes
 {
@@ -34,12 +35,40 @@ public static class StoreScenes
 			case SceneRegistry.HardCurrencyPurchasePopUpScene:
 				Offers<HardCurrencyListItemController>(root, ((HardCurrencyPurchaseController)controller).table);
 				break;
+			case SceneRegistry.FirstTimePurchasePopup:
+				// Each offer's click buys it.
+				FirstTimePurchasePopupController firstPurchase = (FirstTimePurchasePopupController)controller;
+				foreach (FTUPofferItemController item in new[] { firstPurchase.offerItem1, firstPurchase.offerItem2, firstPurchase.offerItem3 })
+				{
+					Wire(item.gameObject, item, "OnBuyClick");
+				}
+				break;
+			case SceneRegistry.PreBattleShopPopUpScene:
+				Offers<ConsumableShopListItem>(root, ((PreBattleShopPopUpController)controller).table);
+				break;
 			case SceneRegistry.PreBattleThirdScene:
 				Transform counter = root.transform.Find("softCurrency");
 				if (counter != null)
 				{
 					Wire(counter.gameObject, counter.GetComponent<SoftCurrencyAmountController>(), "OnSoftCurrencyClicked");
 				}
+				// The energy indicator: a sprite per point up to the refill cap and the animator
+				// its purchases trigger (the points' own spend animators are left out: they
+				// would wait for states no controller here describes); its click opens the
+				// energy store.
+				EnergyIndicatorController energy = ((PreBattleThirdController)controller).energyIndicator;
+				int points = ClientDataModel.current.generalConfigDM.maxAutoRefillEnergy;
+				energy.normalLimitSprites = new GameObject[points];
+				for (int i = 0; i < points; i++)
+				{
+					energy.normalLimitSprites[i] = new GameObject("energy" + (i + 1));
+					energy.normalLimitSprites[i].transform.parent = energy.normalLimitContainer.transform;
+				}
+				energy.animators = new Animator[] { energy.gameObject.GetComponent<Animator>() ?? energy.gameObject.AddComponent<Animator>() };
+				Wire(energy.gameObject, energy, "OnButtonClick");
+				// The event tickets counter's click opens the tickets store.
+				EventCurrencyAmountController tickets = ((PreBattleThirdController)controller).eventCurrencyAmountController;
+				Wire(tickets.gameObject, tickets, "OnEventCurrencyClicked");
 				break;
 		}
 	}

@@ -4,9 +4,9 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Creates the battle's entities (heroes, enemies, towers, spawns, drones) from the common entity
-/// prefab, configures them, and keeps the lists and counters of what is on the map. Characters
-/// leave the lists through RemoveEntity when they die or escape; a sold tower stays listed as a
+/// Creates the battle's entities (heroes, enemies, towers, headquarters, spawns, drones) from the
+/// common entity prefab, configures them, and keeps the lists and counters of what is on the map.
+/// Characters leave the lists through RemoveEntity when they die or escape; a sold tower stays listed as a
 /// destroyed object, which callers skip.
 /// </summary>
 public class EntityFactory : DisposableSingleton<EntityFactory>
@@ -111,6 +111,11 @@ public class EntityFactory : DisposableSingleton<EntityFactory>
 	{
 		HeroEntity hero = CreateEntity<HeroEntity>(heroInstance.heroId, MissionController.instance.heroesContainer, position2D);
 		yield return StartCoroutine(hero.ConfigureCoroutine(heroInstance, position2D));
+		// The hero's skill (its evolution's), fired from its icon.
+		if (heroInstance.skillDM != null)
+		{
+			SkillFactory.instance.CreateSkill(hero, heroInstance.skillDM);
+		}
 
 		AddEntity(hero);
 		// The battle's UI gives the hero its icon (scenes without the battle UI have none).
@@ -130,6 +135,14 @@ public class EntityFactory : DisposableSingleton<EntityFactory>
 	{
 		EnemyEntity enemy = CreateEntity<EnemyEntity>(enemyParams.enemyDM.id, MissionController.instance.enemiesContainer, enemyParams.position2D);
 		yield return StartCoroutine(enemy.ConfigureCoroutine(enemyParams));
+		// The enemy's skills, each set off by its own trigger.
+		if (enemy.allSkillsDM != null)
+		{
+			foreach (SkillDM skillDM in enemy.allSkillsDM)
+			{
+				SkillFactory.instance.CreateSkill(enemy, skillDM);
+			}
+		}
 
 		if (enemy.walkModule != null)
 		{
@@ -249,6 +262,42 @@ public class EntityFactory : DisposableSingleton<EntityFactory>
 			return CreateEntity<SupportTowerEntity>(towerDM.id, container, position2D);
 		}
 		return CreateEntity<RangeTowerEntity>(towerDM.id, container, position2D);
+	}
+
+	/// <summary>
+	/// The player's headquarters of the data model's id, which the mission's map places (objective
+	/// missions); it stands with the buildings.
+	/// </summary>
+	public void CreatePlayerHQ(string headQuartersId, Vector2 position2D, Action<PlayerHQEntity> cb)
+	{
+		StartCoroutine(CreatePlayerHQCoroutine(headQuartersId, position2D, cb));
+	}
+
+	private IEnumerator CreatePlayerHQCoroutine(string headQuartersId, Vector2 position2D, Action<PlayerHQEntity> cb)
+	{
+		PlayerHQEntity hq = CreateEntity<PlayerHQEntity>(headQuartersId, MissionController.instance.towersContainer, position2D);
+		yield return StartCoroutine(hq.ConfigureCoroutine(ClientDataModel.current.headquartersDM[headQuartersId]));
+
+		AddEntity(hq);
+		cb(hq);
+	}
+
+	/// <summary>
+	/// The enemy's headquarters of the data model's id, which the mission's map places (objective
+	/// missions).
+	/// </summary>
+	public void CreateEnemyHQ(string headQuartersId, Vector2 position2D, Action<EnemyHQEntity> cb)
+	{
+		StartCoroutine(CreateEnemyHQCoroutine(headQuartersId, position2D, cb));
+	}
+
+	private IEnumerator CreateEnemyHQCoroutine(string headQuartersId, Vector2 position2D, Action<EnemyHQEntity> cb)
+	{
+		EnemyHQEntity hq = CreateEntity<EnemyHQEntity>(headQuartersId, MissionController.instance.towersContainer, position2D);
+		yield return StartCoroutine(hq.ConfigureCoroutine(ClientDataModel.current.headquartersDM[headQuartersId]));
+
+		AddEntity(hq);
+		cb(hq);
 	}
 
 	public void CreateSpawn(CreateSpawnParams spawnParams, Action<SpawnEntity> cb)

@@ -88,9 +88,10 @@ public class SWTDEventManager : Singleton<SWTDEventManager>
 		}
 	}
 
+	/// <summary>The event's hero offer (none without an event).</summary>
 	public string heroOfferId
 	{
-		get { return managerController.heroOfferId(); }
+		get { return managerController != null ? managerController.heroOfferId() : null; }
 	}
 
 	public string heroRewardId
@@ -100,7 +101,7 @@ public class SWTDEventManager : Singleton<SWTDEventManager>
 
 	public long heroOfferEndTs
 	{
-		get { return managerController.heroOfferEndTs(); }
+		get { return managerController != null ? managerController.heroOfferEndTs() : 0; }
 	}
 
 	public int currentBracket
@@ -113,14 +114,15 @@ public class SWTDEventManager : Singleton<SWTDEventManager>
 		get { return managerController.currentDayId(); }
 	}
 
+	/// <summary>The mission a side must have won to take part (none without an event: no one can).</summary>
 	public string missionGateLS
 	{
-		get { return managerController.missionGateLS(); }
+		get { return managerController != null ? managerController.missionGateLS() : string.Empty; }
 	}
 
 	public string missionGateDS
 	{
-		get { return managerController.missionGateDS(); }
+		get { return managerController != null ? managerController.missionGateDS() : string.Empty; }
 	}
 
 	public string eventMainRewardHowToGetHelpPageId

@@ -14,9 +14,13 @@ namespace GameServer
 			Currency(model, "virtualCoin", "Crystals");
 			Currency(model, "playingEnergy", "Energy");
 			Currency(model, "EPBoost", "Boosters");
+			Currency(model, EventTicketsId, "Tickets");
 
 			model.consumablesDM["CONS_BOMB"] = new ConsumableDM { id = "CONS_BOMB", skillId = "SK_CONS_BOMB", storeIndex = 1, asset2dOn = "Icons/CONS_BOMB_On", asset2dOff = "Icons/CONS_BOMB_Off" };
 			model.consumablesDM["CONS_FREEZE"] = new ConsumableDM { id = "CONS_FREEZE", skillId = "SK_CONS_FREEZE", storeIndex = 2, asset2dOn = "Icons/CONS_FREEZE_On", asset2dOff = "Icons/CONS_FREEZE_Off" };
+			// The support card the tutorial's battle offers (one, while the tutorial runs): a bombardment. No store
+			// sells it (store index 0), so neither the pre-battle boosters nor the battle list it after the tutorial.
+			model.consumablesDM["AB001"] = new ConsumableDM { id = "AB001", skillId = "SK_CONS_BOMB", storeIndex = 0, asset2dOn = "Icons/AB001_On", asset2dOff = "Icons/AB001_Off" };
 			model.passiveItemsDM["PI_CREDITS"] = new PassiveItemDM { id = "PI_CREDITS", skillId = "SK_PASSIVE_CREDITS", cost = 50, storeIndex = 1 };
 			model.passiveItemsDM["PI_XP"] = new PassiveItemDM { id = "PI_XP", skillId = "SK_PASSIVE_XP", cost = 80, storeIndex = 2 };
 
@@ -35,6 +39,24 @@ namespace GameServer
 			model.storeRewardsDM["RS_ENERGY_5"] = Rewards(Reward(RewardType.CURRENCY, "playingEnergy", 5));
 			model.storeRewardsDM["RS_CREDITS_500"] = Rewards(Reward(RewardType.CURRENCY, "softCurrency", 500));
 			model.storeRewardsDM["RS_CREDITS_1500"] = Rewards(Reward(RewardType.CURRENCY, "softCurrency", 1500));
+			model.energyStoreDM["OFFER_ENERGY_2"] = Offer("OFFER_ENERGY_2", "RS_ENERGY_2", 200, 0, 2);
+			model.storeRewardsDM["RS_ENERGY_2"] = Rewards(Reward(RewardType.CURRENCY, "playingEnergy", 2));
+			// Event tickets, the currency an event's challenges cost (no event runs in this model).
+			model.eventCurrencyStoreDM["OFFER_TICKETS_3"] = Offer("OFFER_TICKETS_3", "RS_TICKETS_3", 300, 0, 1);
+			model.eventCurrencyStoreDM["OFFER_TICKETS_10"] = Offer("OFFER_TICKETS_10", "RS_TICKETS_10", 0, 15, 2);
+			model.storeRewardsDM["RS_TICKETS_3"] = Rewards(Reward(RewardType.CURRENCY, EventTicketsId, 3));
+			model.storeRewardsDM["RS_TICKETS_10"] = Rewards(Reward(RewardType.CURRENCY, EventTicketsId, 10));
+
+			// The first-purchase offer of each side: a new player may buy one of them once, in
+			// crystals, within ftupDurationInHours of registering.
+			model.featuresDM["FTUP"] = new FeatureDM { id = "FTUP", featureType = FeatureType.FTUP, minimumBinaryVersion = Server.MinimumClientVersion, enabledAndroid = true, enablediOS = true, enabledAmazon = true };
+			model.ftupStoreDM["FTUP_LIGHT"] = FirstPurchase("FTUP_LIGHT", ForceSide.LIGHT_SIDE, "RS_FTUP");
+			model.ftupStoreDM["FTUP_DARK"] = FirstPurchase("FTUP_DARK", ForceSide.DARK_SIDE, "RS_FTUP");
+			model.storeRewardsDM["RS_FTUP"] = Rewards(Reward(RewardType.CURRENCY, "softCurrency", 3000), Reward(RewardType.CONSUMABLE, "CONS_BOMB", 3));
+
+			// A promotion shown before the planet map to players whose heroes reach level 2, at
+			// most twice and a day apart.
+			model.promotionsDM["PROMO_HEROES"] = new PromotionDM { id = "PROMO_HEROES", assetName = "Promotions/PROMO_HEROES", bundleId = UiBundle, priority = 1, minLvl = 2, maxLvl = 10, maxTimes = 2, frequency = 86400000 };
 
 			// Crystal packs sold by the platform's bank.
 			model.hardCurrencyStoreDM["crystals_pack_small"] = new HardCurrencyOfferDM { assetName = "Store/CrystalsSmall", bundleId = UiBundle, sortIndex = 1 };
@@ -73,6 +95,14 @@ namespace GameServer
 		private static void Currency(ClientDataModel model, string id, string name)
 		{
 			model.currenciesDM[id] = new CurrencyDM { id = id, name = name, assetName = "Icons/Currency_" + id, bundleId = UiBundle };
+		}
+
+		/// <summary>The currency id of the event tickets.</summary>
+		public const string EventTicketsId = "eventTickets";
+
+		private static FTUPStoreOfferDM FirstPurchase(string sku, ForceSide side, string rewardSetId)
+		{
+			return new FTUPStoreOfferDM { id = sku, sKU = sku, forceSide = side, sortIndex = 1, offerType = "FTUP", hardCurrencyCost = 20, limitPerUser = 1, rewardSetId = rewardSetId };
 		}
 
 		private static StoreOfferDM Offer(string sku, string rewardSetId, int softCost, int hardCost, int sortIndex)
@@ -231,6 +261,10 @@ namespace GameServer
 				enableAndroidMonetization = true,
 				enableiOSMonetization = true,
 				ftupDurationInHours = 48,
+				ftupBannerAssetName = "Store/FTUP_Banner",
+				ftupBannerBundleId = UiBundle,
+				ftupIconAssetName = "Store/FTUP_Icon",
+				ftupIconBundleId = UiBundle,
 				maxRateThisAppIntents = 3,
 				defaultSpawnMaxDistanceFromCaster = 2f,
 				orbitalBombardmentConsumableId = "CONS_BOMB",

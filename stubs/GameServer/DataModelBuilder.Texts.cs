@@ -170,6 +170,13 @@ namespace GameServer
 				"OFFER_ENERGY_5_name", "5 Energy", "5 de energía", "5 d'énergie", "5 di energia", "5 Energie",
 				"OFFER_CREDITS_500_name", "500 Credits", "500 créditos", "500 crédits", "500 crediti", "500 Credits",
 				"OFFER_CREDITS_1500_name", "1500 Credits", "1500 créditos", "1500 crédits", "1500 crediti", "1500 Credits",
+				"OFFER_ENERGY_2_name", "2 Energy", "2 de energía", "2 d'énergie", "2 di energia", "2 Energie",
+				"OFFER_TICKETS_3_name", "3 Tickets", "3 entradas", "3 tickets", "3 biglietti", "3 Tickets",
+				"OFFER_TICKETS_10_name", "10 Tickets", "10 entradas", "10 tickets", "10 biglietti", "10 Tickets",
+				"FTUP_LIGHT_name", "Starter Pack", "Pack de inicio", "Pack de départ", "Pacchetto iniziale", "Startpaket",
+				"FTUP_LIGHT_description", "3000 credits and 3 bombardments", "3000 créditos y 3 bombardeos", "3000 crédits et 3 bombardements", "3000 crediti e 3 bombardamenti", "3000 Credits und 3 Bombardements",
+				"FTUP_DARK_name", "Starter Pack", "Pack de inicio", "Pack de départ", "Pacchetto iniziale", "Startpaket",
+				"FTUP_DARK_description", "3000 credits and 3 bombardments", "3000 créditos y 3 bombardeos", "3000 crédits et 3 bombardements", "3000 crediti e 3 bombardamenti", "3000 Credits und 3 Bombardements",
 				"GACHA_LIGHT_name", "Light Side Heroes", "Héroes del lado luminoso", "Héros du côté lumineux", "Eroi del lato chiaro", "Helden der hellen Seite",
 				"GACHA_DARK_name", "Dark Side Heroes", "Héroes del lado oscuro", "Héros du côté obscur", "Eroi del lato oscuro", "Helden der dunklen Seite");
 
@@ -204,6 +211,8 @@ namespace GameServer
 				"UI_BinaryUpdate_Update", "Update", "Actualizar", "Mettre à jour", "Aggiorna", "Aktualisieren",
 				"UI_PurchaseSuccessTitle", "Purchase complete", "Compra completada", "Achat effectué", "Acquisto completato", "Kauf abgeschlossen",
 				"UI_PurchaseSuccessDescription", "Enjoy your items!", "¡Disfruta de tus objetos!", "Profitez de vos objets !", "Goditi i tuoi oggetti!", "Viel Spaß mit deinen Gegenständen!",
+				"UI_CantParticipateInEventPopup_Title", "Not yet", "Todavía no", "Pas encore", "Non ancora", "Noch nicht",
+				"UI_CantParticipateInEventPopup_Message", "Win more missions to take part in events.", "Gana más misiones para participar en eventos.", "Gagnez plus de missions pour participer aux événements.", "Vinci altre missioni per partecipare agli eventi.", "Gewinne mehr Missionen, um an Events teilzunehmen.",
 				"UI_PurchaseErrorTitle", "Purchase failed", "Compra fallida", "Échec de l'achat", "Acquisto non riuscito", "Kauf fehlgeschlagen",
 				"UI_PurchaseErrorDescription", "The purchase could not be completed.", "No se pudo completar la compra.", "L'achat n'a pas pu aboutir.", "Impossibile completare l'acquisto.", "Der Kauf konnte nicht abgeschlossen werden.",
 				"HeroPurchase_Title", "New hero slot", "Nueva ranura de héroe", "Nouvel emplacement de héros", "Nuovo slot eroe", "Neuer Heldenplatz",

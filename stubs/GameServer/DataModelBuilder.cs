@@ -45,6 +45,7 @@ namespace GameServer
 			AddTowers(model);
 			AddHeroes(model);
 			AddSkills(model);
+			AddBattleSkills(model);
 			AddEconomy(model);
 			AddProgression(model);
 			AddConfiguration(model);
@@ -179,6 +180,13 @@ namespace GameServer
 			AddMission(model, "C01W02M02", 2, "C01W02M01", WorldBundle, 1, 400, new[] { 5, 7, 9 }, new[] { 90, 130, 180 }, new[] { 1f, 1.5f, 2f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 1, 10)))),
 				Wave("W2", 20f, Sub("S1", "path_1", 0, 3f, Group("G1", Chunk("EN_STRIDER", 1, 2))), Sub("S2", "path_2", 4, 1.5f, Group("G2", Chunk("EN_SCOUT", 1, 6)))));
+			// The gate is played by the objective rules: its map holds both headquarters (HQ_PLAYER by the exit,
+			// HQ_ENEMY by the first path's start); won when the enemy's falls, lost when the player's falls or the
+			// time runs out; the stars count the share of the player's headquarters' health left.
+			MissionDM gate = model.missionsDM["C01W02M02"];
+			gate.missionType = MissionType.OBJECTIVE;
+			gate.twoStarsRatingCondition = 0.5f;
+			gate.threeStarsRatingCondition = 0.8f;
 
 			// Towers open up as the planet's missions are played (the tutorials have them all).
 			model.towersUnlockedByMissionDM["C01W01M01"] = new TowersUnlockedByMissionDM { towerIds = new[] { "TW_RANGE_1", "TW_RANGE_2", "TW_SPAWNER_1", "TW_SPAWNER_2" } };

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Animator: keeps its parameters and the state each layer is in, timed by game time; with a controller that describes its states it moves between them as the parameters and clip lengths say; animates nothing.
+// Stand-in for the engine's Animator: keeps its parameters and the state each layer is in, timed by game time; with a controller that describes its states it moves between them as the parameters and clip lengths say and calls their clips' events; animates nothing.
 using System.Collections.Generic;
 using System.Text;
 
@@ -12,6 +12,8 @@ namespace UnityEngine
 			public AnimationClip clip;
 			public float normalizedTime;
 			public float lastTime;
+			/// The play time up to which the clip's events were called.
+			public float eventTime;
 			/// The controller's state the layer is in (null for a state put by Play).
 			public RuntimeAnimatorController.State controllerState;
 			/// The frame the controller last moved the layer on.
@@ -149,6 +151,7 @@ namespace UnityEngine
 			state.frame = EngineHost.frameCount;
 			Advance(state);
 			RuntimeAnimatorController.State current = state.controllerState;
+			FireEvents(state);
 			// A trigger pulled for the state the layer is already in is taken up by it.
 			Wants(current.condition);
 			if (!current.loop && !current.hold && state.normalizedTime >= 1f)
@@ -194,6 +197,22 @@ namespace UnityEngine
 			state.frame = EngineHost.frameCount;
 			layers[layerIndex] = state;
 			return state;
+		}
+
+		/// Calls the events of the state's clip that its play time has passed since they were last looked at.
+		private void FireEvents(LayerState state)
+		{
+			float from = state.eventTime;
+			float to = state.normalizedTime;
+			state.eventTime = to;
+			foreach (RuntimeAnimatorController.Event animationEvent in state.controllerState.events)
+			{
+				float at = state.clip.length > 0f ? animationEvent.time / state.clip.length : 0f;
+				if (at > from && at <= to)
+				{
+					gameObject.SendMessage(animationEvent.function, animationEvent.intParameter, SendMessageOptions.DontRequireReceiver);
+				}
+			}
 		}
 
 		/// Moves a layer's play time on by the game time since it was last looked at, while the animator runs.

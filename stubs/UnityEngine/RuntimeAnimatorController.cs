@@ -1,4 +1,4 @@
-// Stand-in for the engine's RuntimeAnimatorController: the state machine asset an Animator runs, in the plain form a prefab file gives it (layers of timed states entered by a parameter); blank when no file describes it.
+// Stand-in for the engine's RuntimeAnimatorController: the state machine asset an Animator runs, in the plain form a prefab file gives it (layers of timed states entered by a parameter, their clips' events); blank when no file describes it.
 using System;
 using System.Collections.Generic;
 
@@ -27,6 +27,17 @@ namespace UnityEngine
 			public float length;
 			public bool loop;
 			public bool hold;
+			/// The clip's events: each calls its function on the animator's object when the clip plays past its time.
+			public List<Event> events = new List<Event>();
+		}
+
+		/// An animation event: the function (with its int parameter) called at a time (seconds) of the clip.
+		[Serializable]
+		public class Event
+		{
+			public float time;
+			public string function;
+			public int intParameter;
 		}
 	}
 }

@@ -13,6 +13,9 @@ public class BattleTests : IDisposable
 	/// Where the tests keep the game's data (persistent data and the streaming assets naming the test's server).
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-battle-tests");
 	const string MissionId = "C01W01M01";
+	/// The objective mission: its map holds both headquarters.
+	const string ObjectiveMissionId = "C01W02M02";
+	static readonly IEnumerable<string> DataModelBuilderMissions = GameServer.DataModelBuilder.CampaignMissionIds.Concat(GameServer.DataModelBuilder.SecondWorldMissionIds);
 	/// Seconds of game time in a frame (the battle runs at normal speed).
 	static readonly float frame = EngineHost.frameStep;
 	readonly int port = GameRun.FreePort();
@@ -46,9 +49,14 @@ public class BattleTests : IDisposable
 	/// Boots a player who has finished the tutorial and chosen the light side (its first hero in the
 	/// deck, or none), begins the mission on the server and opens the mission scene as the pre-battle
 	/// screen's start does, then runs frames until the battle waits for its first wave to be called.
-	void StartBattle(bool withHero = true)
+	void StartBattle(bool withHero = true, string missionId = MissionId)
 	{
 		server = GameServer.Server.Start(port, true);
+		// A later mission is open to a player who has won every mission before it.
+		foreach (string before in DataModelBuilderMissions.TakeWhile(id => id != missionId))
+		{
+			server.Account.Profile.missions[before] = new MissionProgress { id = before, difficulty = 1, starsAmount = StarsAmount.THREE, forceSide = ForceSide.LIGHT_SIDE };
+		}
 		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 		if (!withHero)
 		{
@@ -60,15 +68,15 @@ public class BattleTests : IDisposable
 
 		UserProfile profile = Singleton<UserProfileManager>.instance.userProfile;
 		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(MissionId, profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
+		Singleton<SessionManager>.instance.BeginMission(missionId, profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
 		Assert.True(RunFramesUntil(() => begun), "the server never began the mission");
 		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
 		{
-			missionId = MissionId,
+			missionId = missionId,
 			difficulty = 1,
 			towerLevel = 1,
 			selectedPassiveItems = new List<string>(),
-			missionUid = profile.basicUserData._id + MissionId,
+			missionUid = profile.basicUserData._id + missionId,
 		});
 		Assert.True(RunFramesUntil(() => WaveMarkerUI.instance != null && WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
 	}
@@ -366,33 +374,87 @@ public class BattleTests : IDisposable
 		Assert.False(server.Account.Profile.missions.ContainsKey(MissionId));
 	}
 
+	/// Starts the objective mission, whose map's spots hold both headquarters; the rules found them when the battle began.
+	ObjectiveRuleBook StartObjectiveBattle(bool withHero)
+	{
+		StartBattle(withHero, ObjectiveMissionId);
+		ObjectiveRuleBook rules = (ObjectiveRuleBook)MiniGameManager.instance.ruleBook;
+		Assert.NotNull(rules.playerHQ);
+		Assert.NotNull(rules.enemyHQ);
+		Assert.Same(rules.playerHQ, Spot("playerHQ").occupant);
+		Assert.Same(rules.enemyHQ, Spot("enemyHQ").occupant);
+		Assert.Equal(1000, rules.remainingHp);
+		return rules;
+	}
+
 	[Fact]
 	public void AnObjectiveMissionIsLostWhenItsTimeRunsOutAfterTheFirstWave()
 	{
 		MissionDM mission = null;
 		try
 		{
-			StartBattle(false);
-			// The same map and waves played by the objective rules: no enemy escapes, the clock runs from the first wave.
-			mission = ClientDataModel.current.missionsDM[MissionId];
-			mission.missionType = MissionType.OBJECTIVE;
+			ObjectiveRuleBook rules = StartObjectiveBattle(false);
+			// The clock runs from the first wave, for the mission's time (here cut short).
+			mission = ClientDataModel.current.missionsDM[ObjectiveMissionId];
 			mission.missionDurationSeconds = 5f;
-			ObjectiveRuleBook rules = new ObjectiveRuleBook();
-			MiniGameManager.instance.ruleBook = rules;
-			rules.Initialize();
 			CallFirstWave();
 			RunFrames((int)(4.5f / frame));
 			Assert.False(MissionController.instance.missionFinished);
 			Assert.True(RunFramesUntil(() => MissionController.instance.missionFinished, 30), "the time ran out without ending the mission");
-			Assert.Equal(0, rules.remainingHp);
+			Assert.False(rules.playerHQ.deadFlag);
+			RunFrames(60);
+			Assert.False(server.Account.Profile.missions.ContainsKey(ObjectiveMissionId));
 		}
 		finally
 		{
 			if (mission != null)
 			{
-				mission.missionType = MissionType.ESCAPE;
 				mission.missionDurationSeconds = 600f;
 			}
 		}
+	}
+
+	[Fact]
+	public void AnObjectiveMissionIsLostWhenTheEnemiesDestroyThePlayersHeadquarters()
+	{
+		ObjectiveRuleBook rules = StartObjectiveBattle(false);
+		// A consumable's way of setting the headquarters' health: little left.
+		rules.SetLives(30);
+		CallFirstWave();
+		Assert.True(RunFramesUntil(() =>
+		{
+			CloseNewEnemyCards();
+			return MissionController.instance.missionFinished;
+		}, 30 * 90), "the mission never ended");
+		Assert.True(rules.playerHQ.deadFlag);
+		Assert.Equal(0, rules.remainingHp);
+		Assert.False(rules.enemyHQ.deadFlag);
+		RunFrames(60);
+		Assert.False(server.Account.Profile.missions.ContainsKey(ObjectiveMissionId));
+	}
+
+	[Fact]
+	public void AnObjectiveMissionIsWonWhenTheHeroesDestroyTheEnemysHeadquarters()
+	{
+		ObjectiveRuleBook rules = StartObjectiveBattle(true);
+		HeroEntity hero = EntityFactory.instance.heroes.Single();
+		// The enemy's headquarters nearly down (the test's shortcut past a long siege).
+		rules.enemyHQ.currentHp = 40;
+		// Once the battle has begun, the hero, sent along the road to the enemy's headquarters, attacks it when it is in reach.
+		CallFirstWave();
+		RunFrames(30);
+		CloseNewEnemyCards();
+		TapMap(hero.position2D + Vector2.up * 20f);
+		TapMap(new Vector2(150f, 580f));
+		Assert.True(RunFramesUntil(() =>
+		{
+			CloseNewEnemyCards();
+			return MissionController.instance.missionFinished;
+		}, 30 * 60), "the mission never ended");
+		Assert.True(rules.enemyHQ.deadFlag);
+		Assert.False(rules.playerHQ.deadFlag);
+		// The stars count the share of the player's headquarters' health left: all of it, three stars.
+		Assert.True(RunFramesUntil(() => server.Account.Profile.missions.ContainsKey(ObjectiveMissionId), 300), "the server never recorded the win");
+		Assert.Equal(StarsAmount.THREE, server.Account.Profile.missions[ObjectiveMissionId].starsAmount);
 	}
 }

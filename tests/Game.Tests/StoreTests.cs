@@ -197,4 +197,141 @@ public class StoreTests : IDisposable
 		Assert.True(RunFramesUntil(() => server.Account.Profile.currencies["softCurrency"] == 1000), "no credits");
 		Assert.Equal(0, server.Account.Profile.currencies["virtualCoin"]);
 	}
+
+	static GameObject[] Offers(GameObject store)
+	{
+		Assert.True(RunFramesUntil(() => store.transform.Find("OfferItem(Clone)") != null), "no offers in " + store.name);
+		return Enumerable.Range(0, store.transform.childCount).Select(i => store.transform.GetChild(i).gameObject).Where(go => go.name == "OfferItem(Clone)").ToArray();
+	}
+
+	static string PopupTitle()
+	{
+		return WaitForPopup(SceneRegistry.PopUpScene).transform.Find("title").GetComponent<UILabel>().text;
+	}
+
+	static int Currency(GameServer.Server server, string id)
+	{
+		int amount;
+		return server.Account.Profile.currencies.TryGetValue(id, out amount) ? amount : 0;
+	}
+
+	[Fact]
+	public void EnergyIsBoughtWithCreditsAndRefusedWhenTheCrystalsAreShort()
+	{
+		ToPlanets(500, 4);
+		int energy = Currency(server, "playingEnergy");
+		PopupManager.ShowPopup(PopupDataModel.EmptyModel(SceneRegistry.EnergyPurchasePopUpScene));
+		GameObject[] offers = Offers(WaitForPopup(SceneRegistry.EnergyPurchasePopUpScene));
+		// 5 energy for 5 crystals (one more than the wallet holds), 2 for 200 credits.
+		Assert.Equal("5", offers[0].transform.Find("priceLabel").GetComponent<UILabel>().text);
+		Assert.True(UICamera.Click(offers[0].transform.Find("purchaseOfferButton").gameObject));
+		WaitForPopup(SceneRegistry.HardCurrencyPurchasePopUpScene);
+		Assert.Equal(energy, Currency(server, "playingEnergy"));
+		Click(SceneRegistry.HardCurrencyPurchasePopUpScene, "leftButton");
+		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.HardCurrencyPurchasePopUpScene) == null), "the crystal store stayed");
+
+		Assert.True(UICamera.Click(offers[1].transform.Find("purchaseOfferButton").gameObject));
+		Assert.Equal("2 ENERGY", PopupTitle());
+		Click(SceneRegistry.PopUpScene, "rightButton");
+		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.PopUpScene) != null && SceneRoot(SceneRegistry.EnergyPurchasePopUpScene) == null), "no purchase answer");
+		Assert.Equal("Purchase complete", PopupTitle());
+		Assert.Equal(energy + 2, Currency(server, "playingEnergy"));
+		Assert.Equal(300, Currency(server, "softCurrency"));
+		Assert.Equal(energy + 2, Profile.missionEnergy);
+	}
+
+	[Fact]
+	public void ConsumableIsBoughtWithCreditsAndRefusedWhenTheCrystalsAreShort()
+	{
+		ToPlanets(500, 0);
+		int bombs = ClientDataModel.current.consumablesDM["CONS_BOMB"].quantity;
+		string bought = null;
+		PopupManager.ShowPopup(PopupDataModel.PreBattleShop("CONS_BOMB", id => bought = id, null, SceneRegistry.PreBattleShopPopUpScene));
+		GameObject[] offers = Offers(WaitForPopup(SceneRegistry.PreBattleShopPopUpScene));
+		// 5 bombardments for 10 crystals: the purchase fails and nothing is spent.
+		Assert.True(UICamera.Click(offers[1].transform.Find("purchaseOfferButton").gameObject));
+		WaitForPopup(SceneRegistry.PopUpScene);
+		Click(SceneRegistry.PopUpScene, "rightButton");
+		Assert.Equal("Purchase failed", PopupTitle());
+		Click(SceneRegistry.PopUpScene, "rightButton");
+		Assert.Equal(bombs, ClientDataModel.current.consumablesDM["CONS_BOMB"].quantity);
+		Assert.Equal(500, Currency(server, "softCurrency"));
+
+		// 1 bombardment for 100 credits; the caller hears of it once the success is confirmed.
+		Assert.True(UICamera.Click(offers[0].transform.Find("purchaseOfferButton").gameObject));
+		WaitForPopup(SceneRegistry.PopUpScene);
+		Click(SceneRegistry.PopUpScene, "rightButton");
+		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.PreBattleShopPopUpScene) == null), "the shop stayed");
+		Assert.Equal("Purchase complete", PopupTitle());
+		Click(SceneRegistry.PopUpScene, "rightButton");
+		Assert.Equal("CONS_BOMB", bought);
+		Assert.Equal(bombs + 1, ClientDataModel.current.consumablesDM["CONS_BOMB"].quantity);
+		Assert.Equal(400, Currency(server, "softCurrency"));
+	}
+
+	[Fact]
+	public void EventTicketsAreRefusedToAPlayerWhoCannotTakePartInAnEvent()
+	{
+		// No event runs: the tickets store lists its offers, but no one can take part.
+		ToPlanets(500, 30);
+		PopupManager.ShowPopup(PopupDataModel.EmptyModel(SceneRegistry.EventCurrencyPurchasePopUpScene));
+		GameObject[] offers = Offers(WaitForPopup(SceneRegistry.EventCurrencyPurchasePopUpScene));
+		Assert.Equal(2, offers.Length);
+		Assert.True(UICamera.Click(offers[0].transform.Find("purchaseOfferButton").gameObject));
+		Assert.Equal("Not yet", PopupTitle());
+		Assert.Equal(500, Currency(server, "softCurrency"));
+		Assert.Equal(0, Currency(server, GameServer.DataModelBuilder.EventTicketsId));
+	}
+
+	[Fact]
+	public void FirstPurchaseOfferShowsToANewPlayerUntilBought()
+	{
+		ToPlanets(500, 20);
+		Click(SceneRegistry.PlanetSelectionScene, "mainMenu/heroesButton");
+		WaitForScreen(SceneRegistry.GachaScene);
+		GameObject offerButton = SceneRoot(SceneRegistry.GachaScene).GetComponent<GachaController>().specialOfferButton;
+		Assert.True(offerButton.activeSelf);
+		Click(SceneRegistry.GachaScene, "specialOfferButton");
+		GameObject popup = WaitForPopup(SceneRegistry.FirstTimePurchasePopup);
+		Assert.Equal("Starter Pack", popup.transform.Find("offerItem1/titleLabel").GetComponent<UILabel>().text);
+		Assert.Equal("20", popup.transform.Find("offerItem1/priceLabel").GetComponent<UILabel>().text);
+		Assert.False(popup.transform.Find("offerItem2").gameObject.activeSelf);
+		Click(SceneRegistry.FirstTimePurchasePopup, "offerItem1");
+
+		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.FirstTimePurchasePopup) == null), "the offer stayed");
+		Assert.Equal(3500, Currency(server, "softCurrency"));
+		Assert.Equal(0, Currency(server, "virtualCoin"));
+		RunFrames(2);
+		Assert.False(offerButton.activeSelf);
+		Assert.False(Singleton<FirstTimePurchaseManager>.instance.isActive());
+	}
+
+	[Fact]
+	public void FirstPurchaseOfferEndsWhenItsHoursSinceRegistrationArePast()
+	{
+		ToPlanets(500, 20);
+		Assert.True(Singleton<FirstTimePurchaseManager>.instance.isActive());
+		long hours = ClientDataModel.current.generalConfigDM.ftupDurationInHours;
+		Profile.basicUserData.registrationTs = TimeUtility.ServerTs - hours * 3600000 - 1000;
+		Singleton<FirstTimePurchaseManager>.instance.UpdateStatus();
+		Assert.False(Singleton<FirstTimePurchaseManager>.instance.isActive());
+	}
+
+	[Fact]
+	public void PromotionShowsBeforeTheNextScreenToHeroesOfItsLevelsOnceADay()
+	{
+		ToPlanets(500, 0);
+		// Heroes at level 1: below the promotion's levels.
+		Assert.Empty(PromotionSceneController.GetAvailablePromotions());
+		bool levelled = false;
+		Singleton<SessionManager>.instance.DebugLevelUpHeroes((error, response) => levelled = error == null);
+		Assert.True(RunFramesUntil(() => levelled && Profile.heroes.Values.All(hero => hero.level == 2)), "no level 2");
+
+		SceneTransitionManager.PushWithPromotions(SceneRegistry.GachaScene);
+		WaitForScreen(SceneRegistry.PromotionScene);
+		Click(SceneRegistry.PromotionScene, "nextButton");
+		WaitForScreen(SceneRegistry.GachaScene);
+		// Seen once: not again within its day.
+		Assert.Empty(PromotionSceneController.GetAvailablePromotions());
+	}
 }

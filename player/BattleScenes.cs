@@ -1,0 +1,173 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// What the scenes after a battle hold besides the controller's own references, added to a scene's
+/// root as it loads: the results screen's panels (each an animator that shows its panel and settles
+/// in its idle state; the points and credits panels count up when their trigger plays), its labels
+/// (difficulty, points and their multipliers), its stars and rating stars, and the tap on the
+/// screen that skips the counting.
+/// </summary>
+public static class BattleScenes
+{
+	const string Idle = "idle";
+
+	/// <summary>Adds what the scene's file holds; scenes of other areas get nothing.</summary>
+	public static void AddContents(SceneRegistry scene, GameObject root, MonoBehaviour controller)
+	{
+		switch (scene)
+		{
+			case SceneRegistry.BattleScene:
+			case SceneRegistry.MiniGameScene:
+			case SceneRegistry.SwtdGame:
+				// The battle's pause button, on its UI.
+				Wire(Child(root.transform.Find("UI").gameObject, "pauseButton"), root.GetComponentInChildren<UIManager>(true), "OnPauseButton");
+				break;
+			case SceneRegistry.PostBattleResultsScene:
+				PostBattleResults(root, (PostBattleResultsController)controller);
+				break;
+		}
+	}
+
+	private static void PostBattleResults(GameObject root, PostBattleResultsController results)
+	{
+		foreach (Animator panel in new[] { results.titleAnimator, results.eventTitleAnimator, results.difficultyAnimator, results.ratingAnimator,
+			results.nextButtonAnimator, results.eventNextButtonAnimator })
+		{
+			panel.runtimeAnimatorController = Panel();
+		}
+		results.softCurrencyTrigger = "SoftCurrency";
+		results.pointsTrigger = "Points";
+		results.eventPointsFrenzyTrigger = "Frenzy";
+		results.eventPointsSpecialWaveTrigger = "SpecialWave";
+		results.eventPointsBoostTrigger = "Boost";
+		results.eventPointsEliteTrigger = "Elite";
+		// The counting panels' clips call the counting as they play: the points (times the server's two
+		// multipliers) and then the credits won, the passive items' credits, the event points' bonuses.
+		results.pointsAnimator.runtimeAnimatorController = Panel(results.pointsTrigger);
+		Events(results.pointsAnimator, results.pointsTrigger, "UpdatePoints", 1, "UpdatePoints", 0, "UpdateSoftCurrency", 0);
+		results.softCurrencyAnimator.runtimeAnimatorController = Panel(results.softCurrencyTrigger);
+		Events(results.softCurrencyAnimator, results.softCurrencyTrigger, "UpdateSoftCurrency", 1);
+		results.eventPointsAnimator.runtimeAnimatorController = Panel(results.eventPointsFrenzyTrigger, results.eventPointsSpecialWaveTrigger,
+			results.eventPointsBoostTrigger, results.eventPointsEliteTrigger);
+		Events(results.eventPointsAnimator, results.eventPointsFrenzyTrigger, "UpdateEventPoints", 0);
+		Events(results.eventPointsAnimator, results.eventPointsSpecialWaveTrigger, "UpdateEventPoints", 1);
+		Events(results.eventPointsAnimator, results.eventPointsBoostTrigger, "UpdateEventPoints", 2);
+		Events(results.eventPointsAnimator, results.eventPointsEliteTrigger, "UpdateEventPoints", 3);
+		foreach (Animator counting in new[] { results.pointsAnimator, results.softCurrencyAnimator, results.eventPointsAnimator })
+		{
+			counting.gameObject.AddComponent<PostBattleResultsAnimationEvent>().controller = results;
+			// In its idle state from the scene's load, so the trigger the results pull plays when the panel shows.
+			counting.GetCurrentAnimatorStateInfo(0);
+		}
+		results.titleIdleState = Idle;
+		results.eventTitleIdleState = Idle;
+		results.softCurrencyIdleState = Idle;
+		results.difficultyIdleState = Idle;
+		results.pointsIdleState = Idle;
+		results.eventPointsIdleState = Idle;
+		results.ratingIdleState = Idle;
+		results.nextButtonIdleState = Idle;
+
+		// The panels' labels: the difficulty's name and number, points per source and their kill counts.
+		results.difficultyLabels = Labels(results.difficultyAnimator.gameObject, "difficulty", "{0}", "{0}");
+		results.duplicateDifficultyLabels = Labels(results.difficultyAnimator.gameObject, "duplicateDifficulty", "{0}", "{0}");
+		results.pointsLabels = Labels(results.pointsAnimator.gameObject, "points", "Heroes {0}", "Towers {0}", "Boosters {0}");
+		results.pointsMultLabels = Labels(results.pointsAnimator.gameObject, "kills", "x{0}", "x{0}", "x{0}");
+		results.totalPointsLabel.text = "Total {0}";
+		results.softCurrencyBonusLabel.text = "+{0}%";
+		Stars(results.starsController);
+		Stars(results.duplicateStars);
+
+		// Five rating stars: a tap on one rates the mission with its number.
+		List<UISprite> rateStars = new List<UISprite>();
+		for (int i = 1; i <= 5; i++)
+		{
+			GameObject star = Child(results.ratingAnimator.gameObject, "rateStar" + i);
+			rateStars.Add(star.AddComponent<UISprite>());
+			star.AddComponent<RateStarIndex>().starIndex = i;
+			star.AddComponent<BoxCollider>();
+			star.AddComponent<UIEventTrigger>().onClick.Add(new EventDelegate(results, "OnRatingButton"));
+		}
+		results.rateStars = rateStars.ToArray();
+
+		// The screen takes taps: the first skips the counting.
+		root.AddComponent<BoxCollider>();
+		Wire(results.nextButtonAnimator.gameObject, results, "OnNextButton");
+	}
+
+	/// <summary>
+	/// A panel's animator: it rests in its idle state; each trigger plays its state (a second) and
+	/// goes back to idle.
+	/// </summary>
+	private static RuntimeAnimatorController Panel(params string[] triggers)
+	{
+		RuntimeAnimatorController animator = new RuntimeAnimatorController();
+		RuntimeAnimatorController.Layer layer = new RuntimeAnimatorController.Layer { name = "Base Layer" };
+		layer.states.Add(new RuntimeAnimatorController.State { name = Idle, loop = true });
+		foreach (string trigger in triggers)
+		{
+			layer.states.Add(new RuntimeAnimatorController.State { name = trigger, condition = trigger, length = 1f });
+		}
+		animator.layers.Add(layer);
+		return animator;
+	}
+
+	/// <summary>
+	/// Gives the state of the animator's controller a clip whose events call the functions (with their
+	/// int parameters) one after another, 0.3 s apart.
+	/// </summary>
+	private static void Events(Animator animator, string stateName, params object[] calls)
+	{
+		RuntimeAnimatorController.State state = animator.runtimeAnimatorController.layers[0].states.Find(s => s.name == stateName);
+		for (int i = 0; i < calls.Length; i += 2)
+		{
+			state.events.Add(new RuntimeAnimatorController.Event { time = 0.3f * (i / 2 + 1), function = (string)calls[i], intParameter = (int)calls[i + 1] });
+		}
+		state.length = 0.3f * (calls.Length / 2 + 1);
+	}
+
+	/// <summary>Labels name1 … nameN under the panel, with their texts.</summary>
+	private static UILabel[] Labels(GameObject panel, string name, params string[] texts)
+	{
+		UILabel[] labels = new UILabel[texts.Length];
+		for (int i = 0; i < texts.Length; i++)
+		{
+			labels[i] = Child(panel, name + (i + 1)).AddComponent<UILabel>();
+			labels[i].text = texts[i];
+		}
+		return labels;
+	}
+
+	/// <summary>Three stars, each lit or dark.</summary>
+	private static void Stars(PreBattleFirstStarsController stars)
+	{
+		stars.OnSprites = new GameObject[3];
+		stars.OffSprites = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			stars.OnSprites[i] = Child(stars.gameObject, "star" + (i + 1));
+			stars.OffSprites[i] = Child(stars.gameObject, "noStar" + (i + 1));
+		}
+	}
+
+	private static GameObject Child(GameObject parent, string name)
+	{
+		Transform found = parent.transform.Find(name);
+		if (found != null)
+		{
+			return found.gameObject;
+		}
+		GameObject child = new GameObject(name);
+		child.layer = parent.layer;
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	/// <summary>A button on the object whose click calls the script's handler.</summary>
+	private static void Wire(GameObject go, MonoBehaviour target, string handler)
+	{
+		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+		button.onClick.Add(new EventDelegate(target, handler));
+	}
+}

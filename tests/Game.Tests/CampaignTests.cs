@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// A campaign mission from the start of its battle to the screens after it: the results screen with
+/// what the server gave for the mission, the defeat, the pause, and the popups the battle shows.
+public class CampaignTests : IDisposable
+{
+	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-campaign-tests");
+	const string MissionId = "C01W01M01";
+	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
+	readonly int port = GameRun.FreePort();
+	GameServer.Server server;
+
+	public CampaignTests()
+	{
+		GameRun.ClearEngine();
+		GameRun.UseDataFolder(dataPath, port);
+	}
+
+	public void Dispose()
+	{
+		if (server != null)
+		{
+			server.Dispose();
+		}
+		GameRun.ClearEngine();
+	}
+
+	/// Boots a player who has finished the tutorial on the light side, then begins the mission (with
+	/// the side's first hero, or none) as the pre-battle screen's start does, up to the first wave's call.
+	void StartBattle(bool withHero)
+	{
+		if (server == null)
+		{
+			server = GameServer.Server.Start(port, true);
+			server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
+			if (!withHero)
+			{
+				server.Account.Profile.decks.lightSide = new string[0];
+			}
+			SceneTable.Install();
+			EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+			Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition));
+		}
+		bool begun = false;
+		Singleton<SessionManager>.instance.BeginMission(MissionId, GameRun.Profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
+		Assert.True(GameRun.RunFramesUntil(() => begun), "the server never began the mission");
+		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
+		{
+			missionId = MissionId,
+			difficulty = 1,
+			towerLevel = 1,
+			selectedPassiveItems = new List<string>(),
+			missionUid = GameRun.Profile.basicUserData._id + MissionId,
+		});
+		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
+			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+	}
+
+	static bool Click(string path)
+	{
+		GameObject target = GameObject.Find(path);
+		Assert.True(target != null, "nothing at " + path);
+		bool clicked = UICamera.Click(target);
+		GameRun.RunFrames(1);
+		return clicked;
+	}
+
+	/// Builds the range tower on the spot from its menu's buttons.
+	static void Build(string spotName)
+	{
+		BuildableSpot spot = MissionController.instance.map.GetBuildableSpot(spotName);
+		spot.OnTap();
+		GameRun.RunFrames(1);
+		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
+		Assert.True(Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(GameRun.RunFramesUntil(() => spot.isOccupied, 60));
+	}
+
+	/// Calls the first wave and plays on, closing the new enemies' cards, until the results screen shows.
+	/// Gives back the names of the enemies whose card showed.
+	static List<string> PlayToResults()
+	{
+		List<string> cards = new List<string>();
+		List<NewEnemyPopupController> shown = new List<NewEnemyPopupController>();
+		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
+		Assert.True(UICamera.Click(marker));
+		GameRun.RunFrames(1);
+		Assert.True(UICamera.Click(marker));
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			NewEnemyPopupController card = UnityEngine.Object.FindObjectOfType<NewEnemyPopupController>();
+			if (card != null && GameObject.Find("NewEnemyPopUpScene/leftButton") != null)
+			{
+				if (!shown.Contains(card))
+				{
+					shown.Add(card);
+					cards.Add(((NewEnemyPopupController.Model)card.model).enemyDM.id);
+				}
+				Click("NewEnemyPopUpScene/leftButton");
+			}
+			return EngineHost.currentScene == SceneRegistry.PostBattleResultsScene.ToString() && !SceneTransitionManager.isInTransition;
+		}, 30 * 180), "the battle never ended");
+		return cards;
+	}
+
+	static PostBattleResultsController Results
+	{
+		get { return UnityEngine.Object.FindObjectOfType<PostBattleResultsController>(); }
+	}
+
+	[Fact]
+	public void AWonMissionShowsTheStarsAndCreditsTheServerGaveThenGoesBackToTheStageMap()
+	{
+		StartBattle(true);
+		Build("towerPoint0");
+		Build("towerPoint2");
+		PlayToResults();
+		PostBattleResultsController results = Results;
+		// The panels show one after another; the credits count up with the points panel.
+		Assert.True(GameRun.RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
+
+		MissionProgress progress = server.Account.Profile.missions[MissionId];
+		int stars = (int)progress.starsAmount + 1;
+		Assert.Equal("Victory!", results.titleLabel.text);
+		Assert.Equal(stars, results.starsController.OnSprites.Count(star => star.activeSelf));
+		int credits = ClientDataModel.current.softCurrencyBaseRewardsDM[MissionId].difficultyLevels[0];
+		Assert.Equal(credits.ToString(), results.softCurrencyLabel.text);
+		Assert.Equal("Total " + progress.score, results.totalPointsLabel.text);
+
+		Assert.True(Click("PostBattleResultsScene/nextButtonAnimator"));
+		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleExperienceScene.ToString() && !SceneTransitionManager.isInTransition));
+		Assert.True(Click("PostBattleExperienceScene/nextButton"));
+		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.StageSelectionScene.ToString() && !SceneTransitionManager.isInTransition));
+	}
+
+	[Fact]
+	public void ALostMissionShowsTheDefeatAndNoRewards()
+	{
+		StartBattle(false);
+		int creditsBefore = GameRun.Profile.softCurrencyAmount;
+		PlayToResults();
+		PostBattleResultsController results = Results;
+		Assert.True(GameRun.RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
+
+		Assert.Equal("Defeat", results.titleLabel.text);
+		Assert.Equal("0", results.softCurrencyLabel.text);
+		Assert.False(server.Account.Profile.missions.ContainsKey(MissionId));
+		Assert.Equal(creditsBefore, GameRun.Profile.softCurrencyAmount);
+		// After a defeat the results screen goes to the reward roulette.
+		Assert.True(Click("PostBattleResultsScene/nextButtonAnimator"));
+		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleRewardsRouletteScene.ToString()));
+	}
+
+	[Fact]
+	public void TheNewEnemyCardShowsOnlyForAnEnemyNotMetBefore()
+	{
+		StartBattle(true);
+		Build("towerPoint0");
+		Build("towerPoint2");
+		Assert.Equal(new[] { "EN_TROOPER", "EN_ROBOT" }, PlayToResults());
+
+		// The same mission again: both enemies were met, no card shows.
+		StartBattle(true);
+		Build("towerPoint0");
+		Build("towerPoint2");
+		Assert.Empty(PlayToResults());
+	}
+
+	[Fact]
+	public void ThePauseButtonStopsTheBattleUntilContinue()
+	{
+		StartBattle(false);
+		Click("SwtdGame/UI/pauseButton");
+		Assert.True(GameRun.RunFramesUntil(() => GameObject.Find("PausePopUpScene/leftButton") != null, 60));
+		float paused = Singleton<MiniGameRealTime>.instance.time;
+		GameRun.RunFrames(30);
+		Assert.Equal(paused, Singleton<MiniGameRealTime>.instance.time);
+
+		Click("PausePopUpScene/leftButton");
+		Assert.True(GameRun.RunFramesUntil(() => Singleton<MiniGameRealTime>.instance.time > paused, 60), "the battle did not go on");
+		Assert.False(Singleton<MiniGameRealTime>.instance.isInPause);
+	}
+}
