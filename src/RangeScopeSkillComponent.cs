@@ -1,8 +1,15 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// Acts only as a common base type for range-based scopes and adds no behaviour of its own.
+/// The entities in the caster's range, as its range detector sees them; the base of the scopes that
+/// choose among them.
 /// </summary>
 public class RangeScopeSkillComponent : ScopeSkillComponent
 {
+	public override List<Entity> entityList {
+		get {
+			return new List<Entity>(skill.interacterEntity.rangeDetector.entitiesInRange);
+		}
+	}
 }

@@ -5,10 +5,11 @@ namespace GameServer
 	{
 		/// <summary>
 		/// Skills for heroes and towers beside the heroes' own: one of each trigger (time, hit
-		/// points, on hit, on battle, double tap), scope (self, cone, last, splash, random position,
-		/// touch position, allies everywhere) and effect (typed attack, heal, skill energy, troops,
-		/// enemies, drones, dash, fly attack), and a status of each kind with the skill that applies
-		/// it to the enemies around (SK_STATUS_ + the status's name).
+		/// points, on hit, on battle, double tap), scope (self, the caster's range, the weakest in
+		/// range, cone, last, splash, random position, touch position, allies everywhere) and effect
+		/// (typed attack, heal, skill energy, troops, enemies, drones, dash, fly attack), and a
+		/// status of each kind with the skill that applies it to the enemies around (SK_STATUS_ +
+		/// the status's name).
 		/// </summary>
 		private static void AddBattleSkills(ClientDataModel model)
 		{
@@ -25,6 +26,8 @@ namespace GameServer
 			model.skillTriggersDM["TR_ON_BATTLE"] = new SkillTriggerDM { skillTriggerType = SkillTriggerType.ONBATTLE, amountIds = new[] { "AM_BATTLE_MAX", "AM_BATTLE_COOLDOWN", "AM_BATTLE_ENGAGED", "AM_BATTLE_ATTACKERS", "AM_BATTLE_HP" } };
 
 			model.skillScopesDM["SC_SELF"] = new SkillScopeDM { skillScopeType = SkillScopeType.SELF, skillScopeTeam = SkillScopeTeam.SELF_TEAM };
+			model.skillScopesDM["SC_RANGE"] = new SkillScopeDM { skillScopeType = SkillScopeType.RANGE, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM };
+			model.skillScopesDM["SC_WEAKEST"] = new SkillScopeDM { skillScopeType = SkillScopeType.WEAKEST, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM };
 			model.skillScopesDM["SC_CONE"] = new SkillScopeDM { skillScopeType = SkillScopeType.CONE, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 200f, angle = 60f };
 			model.skillScopesDM["SC_LAST"] = new SkillScopeDM { skillScopeType = SkillScopeType.LAST, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM };
 			model.skillScopesDM["SC_SPLASH"] = new SkillScopeDM { skillScopeType = SkillScopeType.SPLASH, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 60f };
@@ -65,6 +68,8 @@ namespace GameServer
 			model.skillsDM["SK_TOUCH_HIT"].skillApplyMethod = SkillApplyMethod.DOUBLE_TAP;
 			Skill(model, "SK_CONE_HIT", "TR_MANUAL", "SC_CONE", 10f, false, "EF_HIT");
 			Skill(model, "SK_LAST_HIT", "TR_MANUAL", "SC_LAST", 10f, false, "EF_HIT");
+			Skill(model, "SK_RANGE_HIT", "TR_MANUAL", "SC_RANGE", 10f, false, "EF_HIT");
+			Skill(model, "SK_WEAKEST_HIT", "TR_MANUAL", "SC_WEAKEST", 10f, false, "EF_HIT");
 			Skill(model, "SK_RANDOM_HIT", "TR_MANUAL", "SC_RANDOM", 10f, false, "EF_HIT");
 			Skill(model, "SK_ALLIES_HEAL", "TR_MANUAL", "SC_ALLIES", 10f, false, "EF_HEAL");
 			Skill(model, "SK_TYPE_ATTACK", "TR_MANUAL", "SC_AREA", 10f, false, "EF_TYPE_ATTACK");

@@ -278,4 +278,39 @@ public class SkillTests : IDisposable
 		GiveSkill(hero, "SK_TYPE_ATTACK").Execute();
 		Assert.Equal(hp - enemy.maxHp * 0.25f, enemy.currentHp, 1);
 	}
+
+	/// The weakest scope hits only the enemy in the caster's range with the lowest share of its hit
+	/// points; the range scope hits every enemy the caster's range holds and none beyond it.
+	[Fact]
+	public void RangeScopesHitTheEnemiesInTheCastersRange()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		List<EnemyEntity> enemies = CallWaveUntilEnemies(4);
+		// The battle's clock stopped, so the enemies stay where they are put.
+		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
+		Vector2 at = hero.position2D;
+		Place(enemies[0], at + new Vector2(hero.detectionRange * 0.5f, 0f));
+		Place(enemies[1], at + new Vector2(0f, hero.detectionRange * 0.25f));
+		Place(enemies[2], at);
+		Place(enemies[3], at + new Vector2(hero.detectionRange + 200f, 0f));
+		RunFrames(2);
+		Assert.Equal(3, hero.rangeDetector.entitiesInRange.OfType<EnemyEntity>().Count());
+		// The enemy beyond the range is the weakest of all.
+		float[] shares = { 0.9f, 0.95f, 0.5f, 0.1f };
+		for (int i = 0; i < 4; i++)
+		{
+			enemies[i].currentHp = enemies[i].maxHp * shares[i];
+		}
+		GiveSkill(hero, "SK_WEAKEST_HIT").Execute();
+		Assert.True(enemies[2].currentHp < enemies[2].maxHp * 0.5f, "the weakest in range was missed");
+		foreach (int i in new[] { 0, 1, 3 })
+		{
+			Assert.Equal(enemies[i].maxHp * shares[i], enemies[i].currentHp);
+		}
+
+		GiveSkill(hero, "SK_RANGE_HIT").Execute();
+		Assert.True(enemies[0].currentHp < enemies[0].maxHp * 0.9f && enemies[1].currentHp < enemies[1].maxHp * 0.95f, "an enemy in range was missed");
+		Assert.Equal(enemies[3].maxHp * 0.1f, enemies[3].currentHp);
+	}
 }
