@@ -6,7 +6,8 @@ using UnityEngine;
 /// root as it loads: the results screen's panels (each an animator that shows its panel and settles
 /// in its idle state; the points and credits panels count up when their trigger plays), its labels
 /// (difficulty, points and their multipliers), its stars and rating stars, and the tap on the
-/// screen that skips the counting.
+/// screen that skips the counting; the roulette's spin and its continue button; the new enemy card's
+/// preview models; the leaderboard's list of friends.
 /// </summary>
 public static class BattleScenes
 {
@@ -25,6 +26,21 @@ public static class BattleScenes
 				break;
 			case SceneRegistry.PostBattleResultsScene:
 				PostBattleResults(root, (PostBattleResultsController)controller);
+				break;
+			case SceneRegistry.NewEnemyPopUpScene:
+				NewEnemyPopup((NewEnemyPopupController)controller);
+				break;
+			case SceneRegistry.PostBattleLeaderboardScene:
+				PostBattleLeaderboard(root, (PostBattleLeaderboardController)controller);
+				break;
+			case SceneRegistry.PostBattleRewardsRouletteScene:
+				// The roulette rests until its reward is set ("init"), then spins (two seconds) and holds on
+				// the reward; the continue button it then shows goes on.
+				RouletteController roulette = (RouletteController)controller;
+				RuntimeAnimatorController spin = Panel();
+				spin.layers[0].states.Add(new RuntimeAnimatorController.State { name = "RewardRoulette", condition = "init", length = 2f, hold = true });
+				roulette.roulleteAnimator.runtimeAnimatorController = spin;
+				Wire(roulette.continueButton.gameObject, roulette, "OnNextButton");
 				break;
 		}
 	}
@@ -94,6 +110,49 @@ public static class BattleScenes
 		// The screen takes taps: the first skips the counting.
 		root.AddComponent<BoxCollider>();
 		Wire(results.nextButtonAnimator.gameObject, results, "OnNextButton");
+	}
+
+	/// <summary>
+	/// The new enemy's card previews the enemy's models: a model proxy under the previewer's character
+	/// for each copy an enemy shows (the most any enemy of the data model shows).
+	/// </summary>
+	private static void NewEnemyPopup(NewEnemyPopupController card)
+	{
+		int models = 0;
+		foreach (EnemyDM enemy in ClientDataModel.current.enemiesDM.Values)
+		{
+			models = System.Math.Max(models, enemy.enemyCollectionAmount);
+		}
+		CharacterPreviewer previewer = card.characterPreviewer;
+		previewer.prefabProxyList = new List<PrefabProxy>();
+		for (int i = 0; i < models; i++)
+		{
+			GameObject model = Child(previewer.characterTransform.gameObject, "model" + (i + 1));
+			previewer.prefabProxyList.Add((PrefabProxy)EngineHost.AddFilledComponent(model, typeof(PrefabProxy)));
+		}
+	}
+
+	/// <summary>
+	/// The leaderboard after a battle: the friends' list is one that moves to a row (with the camera
+	/// that takes its touches), a row per player from the scene's row prefab; the notice for no
+	/// friends' scores is hidden until the code shows it.
+	/// </summary>
+	private static void PostBattleLeaderboard(GameObject root, PostBattleLeaderboardController leaderboard)
+	{
+		PreBattleFirstController.LeaderboardData properties = leaderboard.leaderboardProperties;
+		GameObject table = properties.friendsLeaderboardTable.gameObject;
+		UnityEngine.Object.DestroyImmediate(properties.friendsLeaderboardTable);
+		AnimatedScrollableList friends = (AnimatedScrollableList)EngineHost.AddFilledComponent(table, typeof(AnimatedScrollableList));
+		table.AddComponent<UICamera>();
+		GameObject holder = Child(root, "prefabs");
+		holder.SetActive(false);
+		GameObject row = friends.listItemPrefab.gameObject;
+		row.name = "FriendScoreRow";
+		row.transform.parent = holder.transform;
+		((UserListItemController)EngineHost.AddFilledComponent(row, typeof(UserListItemController))).userRankData.userNameLabel.text = "{0}";
+		properties.friendsLeaderboardTable = friends;
+		properties.noFriendsDataContainer.SetActive(false);
+		leaderboard.leaderboardProperties = properties;
 	}
 
 	/// <summary>

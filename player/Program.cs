@@ -15,6 +15,7 @@ using UnityEngine;
 ///   click PATH  click the active object at a scene path (Root/Child/Button), as a touch would;
 ///               NAME#N in a path is the N-th active object of that name among its siblings
 ///   tap X Y     touch the screen point (press one frame, release the next)
+///   load SCENE  load the scene of that name (e.g. a test scene, which nothing in the game opens)
 ///   print       print the active objects as a tree, with the text of their labels
 ///   quit        stop
 /// Lines that are blank or start with # are skipped. From a file or a redirected stdin the lines run
@@ -172,6 +173,10 @@ public static class Program
 			case "tap":
 				Tap(argument);
 				return true;
+			case "load":
+				// Loads a scene by its name, as a developer opens a test scene.
+				EngineHost.LoadScene(argument);
+				return true;
 			case "print":
 				foreach (GameObject root in EngineHost.GetRootObjects())
 				{
@@ -181,7 +186,7 @@ public static class Program
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("Player: unknown command '" + command + "' (wait N, click PATH, tap X Y, print, quit)");
+				Console.WriteLine("Player: unknown command '" + command + "' (wait N, click PATH, tap X Y, load SCENE, print, quit)");
 				return true;
 		}
 	}

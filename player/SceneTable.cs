@@ -66,6 +66,17 @@ public static class SceneTable
 		{ SceneRegistry.EventRewardScene, typeof(EventRewardSceneController) },
 	};
 
+	/// <summary>
+	/// The test scenes, which have no SceneRegistry name: a developer opens them by loading the scene
+	/// by its name (the player's `load NAME`), once the game is online.
+	/// </summary>
+	private static readonly Dictionary<string, Type> testScenes = new Dictionary<string, Type>
+	{
+		{ ToolScenes.ConeTestScene, typeof(ConeTestSceneController) },
+		{ ToolScenes.ListTestScene, typeof(ListTestController) },
+		{ ToolScenes.ParticleTesterScene, typeof(ParticleTesterController) },
+	};
+
 	/// <summary>Popup scenes: their root also holds the popup's own camera (its depth places the popup).</summary>
 	private static readonly Dictionary<SceneRegistry, Type> popups = new Dictionary<SceneRegistry, Type>
 	{
@@ -221,6 +232,42 @@ public static class SceneTable
 		"MiniGameEndingPopUpController.animatorTriggers = Stars0, Stars1, Stars2, Stars3",
 	};
 
+	/// <summary>
+	/// The particle tester: the mission scene's containers, camera and the managers its entities use
+	/// (no map, no waves, no battle UI), and the parameters object naming the character to test.
+	/// </summary>
+	private static readonly SceneObject[] particleTesterObjects =
+	{
+		new SceneObject("/Game/Entities/Heroes"),
+		new SceneObject("/Game/Entities/Enemies"),
+		new SceneObject("/Game/Entities/Towers"),
+		new SceneObject("/Game/Entities/Spawns"),
+		new SceneObject("/Game/Particles"),
+		new SceneObject(MissionCamera, typeof(Camera)),
+		new SceneObject("/Game/Managers", typeof(MiniGameManager), typeof(MissionController), typeof(InputManager),
+			typeof(EntityFactory), typeof(StatusFactory), typeof(StatusAreaFactory), typeof(SkillFactory), typeof(InteractActionFactory),
+			typeof(CharacterDisplayFactory), typeof(HpChangeNotifierService), typeof(AttackEventNotifierService)),
+		new SceneObject("/ParticleTesterParams", typeof(ParticleTesterParams)),
+	};
+
+	private static readonly string[] particleTesterSettings =
+	{
+		"EntityFactory.entityPrefab = @Battle/Entity",
+		"MiniGameManager.rangeDetectorPrefab = @Battle/RangeIndicator",
+		"InputManager.minigameCamera = " + MissionCamera,
+		"InputManager.selectedSpot = null",
+		"ParticleTesterParams.characterId = HD0001",
+		"ParticleTesterParams.entityType = Hero",
+		"ParticleTesterParams.level = 1",
+		"ParticleTesterController.minigameCamera = " + MissionCamera,
+		"ParticleTesterController.entityPrefab = @Battle/Entity",
+	};
+
+	private static readonly Dictionary<string, KeyValuePair<SceneObject[], string[]>> testSceneObjects = new Dictionary<string, KeyValuePair<SceneObject[], string[]>>
+	{
+		{ ToolScenes.ParticleTesterScene, new KeyValuePair<SceneObject[], string[]>(particleTesterObjects, particleTesterSettings) },
+	};
+
 	private static readonly Dictionary<SceneRegistry, KeyValuePair<SceneObject[], string[]>> sceneObjects = new Dictionary<SceneRegistry, KeyValuePair<SceneObject[], string[]>>
 	{
 		{ SceneRegistry.MiniGameEndingPopUpScene, new KeyValuePair<SceneObject[], string[]>(missionEndingObjects, missionEndingSettings) },
@@ -241,7 +288,7 @@ public static class SceneTable
 		{
 			return type;
 		}
-		return null;
+		return testScenes.TryGetValue(sceneName, out type) ? type : null;
 	}
 
 	/// <summary>
@@ -260,19 +307,22 @@ public static class SceneTable
 		Debug.Log("SceneTable: loading scene " + sceneName + " (" + type.Name + ")");
 		GameObject root = new GameObject(sceneName);
 		root.AddComponent<UIRoot>();
-		SceneRegistry scene = (SceneRegistry)Enum.Parse(typeof(SceneRegistry), sceneName);
+		// A test scene has no SceneRegistry name (_NULL): only ToolScenes adds to it.
+		SceneRegistry scene;
+		Enum.TryParse(sceneName, false, out scene);
 		if (popups.ContainsKey(scene))
 		{
 			root.AddComponent<Camera>();
 		}
 		KeyValuePair<SceneObject[], string[]> objects;
-		if (sceneObjects.TryGetValue(scene, out objects))
+		bool hasObjects = sceneObjects.TryGetValue(scene, out objects) || testSceneObjects.TryGetValue(sceneName, out objects);
+		if (hasObjects)
 		{
 			AddSceneObjects(root, objects.Key, objects.Value);
 		}
 		MenuScenes.AddFirst(scene, root);
 		MonoBehaviour controller = (MonoBehaviour)EngineHost.AddFilledComponent(root, type);
-		if (sceneObjects.TryGetValue(scene, out objects))
+		if (hasObjects)
 		{
 			SetOnController(root, controller, objects.Value);
 		}
@@ -280,6 +330,7 @@ public static class SceneTable
 		SocialScenes.AddContents(scene, root, controller);
 		StoreScenes.AddContents(scene, root, controller);
 		BattleScenes.AddContents(scene, root, controller);
+		ToolScenes.AddContents(sceneName, root, controller);
 		WireButtons(root, controller);
 		return root;
 	}
@@ -370,7 +421,8 @@ public static class SceneTable
 			string[] member = setting.Substring(0, equals).Trim().Split('.');
 			if (member[0] == controller.GetType().Name)
 			{
-				Set(controller, member, 1, setting.Substring(equals + 1).Trim(), root, new List<GameObject>());
+				// A path from the top of the scene names one of the scene's objects, already built.
+				Set(controller, member, 1, setting.Substring(equals + 1).Trim(), root, new List<GameObject>(EngineHost.GetRootObjects()));
 			}
 		}
 	}

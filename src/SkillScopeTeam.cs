@@ -1,10 +1,11 @@
 /// <summary>
-/// Which team a skill's effects reach. NONE leaves it to the effect's own default scope.
+/// Which team a skill's effects reach. NONE (also named DEFAULT) leaves it to the effect's own
+/// default scope.
 /// </summary>
 public enum SkillScopeTeam
 {
 	NONE = 0,
-	DEFAULT = 1,
+	DEFAULT = 0,
 	SELF_TEAM = 2,
 	OPPOSITE_TEAM = 3,
 	ALL = 4,

@@ -50,7 +50,13 @@ public class SynergyStatsManager
 
 	private static bool IsInDeck(string heroId)
 	{
-		foreach (HeroInstance hero in DisposableSingleton<MiniGameManager>.instance.selectedDeck.Values)
+		// A scene that plays no mission (the particle tester) has no deck.
+		Dictionary<string, HeroInstance> deck = DisposableSingleton<MiniGameManager>.instance.selectedDeck;
+		if (deck == null)
+		{
+			return false;
+		}
+		foreach (HeroInstance hero in deck.Values)
 		{
 			if (hero.heroDM.id == heroId)
 			{

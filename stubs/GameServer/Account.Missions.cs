@@ -7,6 +7,12 @@ namespace GameServer
 {
 	public partial class Account
 	{
+		/// <summary>What the first win of the day multiplies the mission's credits and experience by.</summary>
+		public const float FirstWinMultiplier = 2f;
+
+		/// <summary>How long after a first-win bonus the next one can be earned (a day, in milliseconds).</summary>
+		public const long FirstWinInterval = 86400000;
+
 		/// <summary>
 		/// Begins a mission: it must be unlocked (its world playable, the mission before it won,
 		/// the difficulty at most one above the highest won), the deck must be heroes the user
@@ -71,7 +77,8 @@ namespace GameServer
 		/// worth its coin drop, times the mission's multiplier for the difficulty), gives the stars
 		/// the remaining defense points (or headquarters' health) earn, the mission's credits for
 		/// the difficulty, one of its rewards (each in turn, win after win), experience to the deck's heroes and the side's
-		/// towers, records the progress and opens hero slots; any other end gives nothing.
+		/// towers, records the progress and opens hero slots. A loss gives only the roulette's reward shown after it, the
+		/// same turn of the mission's rewards; any other end gives nothing.
 		/// </summary>
 		public MissionCompleteResponse CompleteMission(ClientSession session, MissionCompleteRequest request)
 		{
@@ -97,18 +104,12 @@ namespace GameServer
 				payload.totalPoints = (int)Math.Ceiling(total * payload.multi2);
 
 				payload.baseSoftCurrencyEarned = PerDifficulty(dm.softCurrencyBaseRewardsDM, mission.id, difficulty);
-				Add(KnownCurrency.softCurrency.ToString(), payload.baseSoftCurrencyEarned);
+				payload.firstWinMultiplier = FirstWinOfTheDay();
+				Add(KnownCurrency.softCurrency.ToString(), (int)(payload.baseSoftCurrencyEarned * payload.firstWinMultiplier));
 
-				RewardSetDM rewards;
-				if (dm.missionRewardsDM.TryGetValue(mission.id, out rewards) && rewards.rewardItems != null && rewards.rewardItems.Length > 0)
-				{
-					int won;
-					wins.TryGetValue(mission.id, out won);
-					payload.rewardItem = rewards.rewardItems[won % rewards.rewardItems.Length];
-					Give(payload.rewardItem);
-				}
+				payload.rewardItem = GiveMissionReward(mission);
 
-				int xp = (int)Math.Ceiling(payload.totalPoints * ExperienceMultiplier(begun.passiveItems));
+				int xp = (int)Math.Ceiling(payload.totalPoints * ExperienceMultiplier(begun.passiveItems) * payload.firstWinMultiplier);
 				foreach (string heroId in begun.deck ?? new string[0])
 				{
 					HeroInstance hero;
@@ -123,7 +124,43 @@ namespace GameServer
 				wins[mission.id] = wins.TryGetValue(mission.id, out int before) ? before + 1 : 1;
 				OpenHeroSlots(mission);
 			}
+			else if (request.missionResult == MissionResult.LOSE)
+			{
+				payload.rewardItem = GiveMissionReward(mission);
+			}
 			return new MissionCompleteResponse { payload = payload, user = Profile };
+		}
+
+		/// <summary>
+		/// The first win once firstWinTs has passed (with the data model's first-win feature on)
+		/// earns FirstWinMultiplier times the credits and experience and moves firstWinTs a day on;
+		/// any other win earns 1.
+		/// </summary>
+		private float FirstWinOfTheDay()
+		{
+			bool enabled = dm.featuresDM.Values.Any(feature => feature.featureType == FeatureType.FIRSTWIN);
+			long now = Now;
+			if (!enabled || Profile.basicUserData.firstWinTs > now)
+			{
+				return 1f;
+			}
+			Profile.basicUserData.firstWinTs = now + FirstWinInterval;
+			return FirstWinMultiplier;
+		}
+
+		/// <summary>Gives the mission's reward for its wins so far (its rewards each in turn), if it has any.</summary>
+		private RewardItem GiveMissionReward(MissionDM mission)
+		{
+			RewardSetDM rewards;
+			if (!dm.missionRewardsDM.TryGetValue(mission.id, out rewards) || rewards.rewardItems == null || rewards.rewardItems.Length == 0)
+			{
+				return null;
+			}
+			int won;
+			wins.TryGetValue(mission.id, out won);
+			RewardItem reward = rewards.rewardItems[won % rewards.rewardItems.Length];
+			Give(reward);
+			return reward;
 		}
 
 		public DefaultResponse RateMission(MissionRateRequest request)

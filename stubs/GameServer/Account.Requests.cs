@@ -782,13 +782,14 @@ namespace GameServer
 			return Answer();
 		}
 
+		/// <summary>Each side's towers one level up, within the towers' level cap.</summary>
 		public DefaultResponse DebugUpgradeTowers()
 		{
 			int cap = dm.entitiesControlVarsDM.towerLevelCap;
 			foreach (ForceSideTowers towers in Profile.towers.Values)
 			{
-				towers.level = cap;
-				towers.xp = Math.Max(towers.xp, UserProgression.TowerLevelToXp(dm, cap));
+				towers.level = Math.Min(towers.level + 1, cap);
+				towers.xp = Math.Max(towers.xp, UserProgression.TowerLevelToXp(dm, towers.level));
 			}
 			return Answer();
 		}

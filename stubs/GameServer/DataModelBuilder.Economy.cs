@@ -47,6 +47,14 @@ namespace GameServer
 			model.storeRewardsDM["RS_TICKETS_3"] = Rewards(Reward(RewardType.CURRENCY, EventTicketsId, 3));
 			model.storeRewardsDM["RS_TICKETS_10"] = Rewards(Reward(RewardType.CURRENCY, EventTicketsId, 10));
 
+			// The first win of each day earns a bonus (the server's FirstWinMultiplier); the screens
+			// that tell of it load their first-win icon.
+			model.featuresDM["FIRSTWIN"] = new FeatureDM { id = "FIRSTWIN", featureType = FeatureType.FIRSTWIN, minimumBinaryVersion = Server.MinimumClientVersion, enabledAndroid = true, enablediOS = true, enabledAmazon = true };
+			foreach (string icon in new[] { "FirstWinIcon", "FirstWinSmall", "FirstWinSideSelection", "FirstWinStartMission" })
+			{
+				model.generalAssetsDM[icon] = new AssetScreenDM { assetName = "FirstWin/" + icon, bundleId = UiBundle };
+			}
+
 			// The first-purchase offer of each side: a new player may buy one of them once, in
 			// crystals, within ftupDurationInHours of registering.
 			model.featuresDM["FTUP"] = new FeatureDM { id = "FTUP", featureType = FeatureType.FTUP, minimumBinaryVersion = Server.MinimumClientVersion, enabledAndroid = true, enablediOS = true, enabledAmazon = true };

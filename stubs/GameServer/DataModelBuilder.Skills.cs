@@ -31,8 +31,10 @@ namespace GameServer
 			model.skillScopesDM["SC_CONE"] = new SkillScopeDM { skillScopeType = SkillScopeType.CONE, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 200f, angle = 60f };
 			model.skillScopesDM["SC_LAST"] = new SkillScopeDM { skillScopeType = SkillScopeType.LAST, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM };
 			model.skillScopesDM["SC_SPLASH"] = new SkillScopeDM { skillScopeType = SkillScopeType.SPLASH, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 60f };
-			model.skillScopesDM["SC_RANDOM"] = new SkillScopeDM { skillScopeType = SkillScopeType.RANDOM_AREA, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 80f, distanceLimit = 150f };
+			// A random point on a path, a tenth of the path's length kept off each of its ends.
+			model.skillScopesDM["SC_RANDOM"] = new SkillScopeDM { skillScopeType = SkillScopeType.RANDOM_AREA, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 80f, distanceLimit = 0.1f };
 			model.skillScopesDM["SC_TOUCH"] = new SkillScopeDM { skillScopeType = SkillScopeType.MOUSE_POS, skillScopeTeam = SkillScopeTeam.SELF_TEAM };
+			model.skillScopesDM["SC_TOUCH_POS"] = new SkillScopeDM { skillScopeType = SkillScopeType.MOUSE_POS_EXPLOSION, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 80f };
 			model.skillScopesDM["SC_TOUCH_AREA"] = new SkillScopeDM { skillScopeType = SkillScopeType.AREA, skillScopeTeam = SkillScopeTeam.OPPOSITE_TEAM, radius = 80f };
 			// The team left to each effect's own rule (a damage-received factor lands on the other side).
 			model.skillScopesDM["SC_AROUND"] = new SkillScopeDM { skillScopeType = SkillScopeType.AREA, skillScopeTeam = SkillScopeTeam.NONE, radius = 100f };
@@ -66,6 +68,7 @@ namespace GameServer
 			Skill(model, "SK_ON_BATTLE_HIT", "TR_ON_BATTLE", "SC_AREA", 0f, false, "EF_HIT");
 			Skill(model, "SK_TOUCH_HIT", "TR_MANUAL", "SC_TOUCH_AREA", 10f, false, "EF_HIT");
 			model.skillsDM["SK_TOUCH_HIT"].skillApplyMethod = SkillApplyMethod.DOUBLE_TAP;
+			Skill(model, "SK_TOUCH_POS_HIT", "TR_MANUAL", "SC_TOUCH_POS", 10f, false, "EF_HIT");
 			Skill(model, "SK_CONE_HIT", "TR_MANUAL", "SC_CONE", 10f, false, "EF_HIT");
 			Skill(model, "SK_LAST_HIT", "TR_MANUAL", "SC_LAST", 10f, false, "EF_HIT");
 			Skill(model, "SK_RANGE_HIT", "TR_MANUAL", "SC_RANGE", 10f, false, "EF_HIT");
@@ -78,7 +81,7 @@ namespace GameServer
 			Skill(model, "SK_ENEMIES", "TR_HP", "SC_SELF", 0f, false, "EF_ENEMIES");
 			Skill(model, "SK_DRONES", "TR_MANUAL", "SC_SELF", 10f, false, "EF_DRONES");
 			Skill(model, "SK_DASH", "TR_MANUAL", "SC_LAST", 10f, false, "EF_DASH");
-			Skill(model, "SK_FLY_ATTACK", "TR_MANUAL", "SC_LAST", 10f, false, "EF_FLY_ATTACK");
+			Skill(model, "SK_FLY_ATTACK", "TR_MANUAL", "SC_TOUCH_AREA", 10f, false, "EF_FLY_ATTACK");
 
 			// Statuses: a 3 s one of each kind, put on the enemies around by SK_STATUS_<name>
 			// (the buffs on the caster's own side by a self scope).
@@ -98,6 +101,19 @@ namespace GameServer
 			Status(model, "UNTARGETABLE", EffectType.UNTARGETABLE_STATUS, "SC_SELF");
 			Status(model, "IGNORE_ENEMIES", EffectType.IGNORE_ENEMIES_STATUS, "SC_AREA");
 			Status(model, "MORE_HP", EffectType.HP_MODIFY_STATUS, "SC_SELF", "AM_PLUS_50");
+			// Statuses that act at death: a blast of 30 within 100 when the bearer dies, double
+			// coins for killing it, death when the countdown ends (its asset holds the countdown's sounds).
+			Amount(model, "AM_RADIUS_100", AmountType.QUANTITY, 100f, AmountReference.SELF);
+			Amount(model, "AM_BLAST_30", AmountType.QUANTITY, 30f, AmountReference.SELF);
+			Status(model, "EXPLOSIVE", EffectType.EXPLOSIVE_DEATH_STATUS, "SC_AREA", "AM_RADIUS_100", "AM_BLAST_30");
+			Status(model, "COINS", EffectType.COIN_DROP_STATUS, "SC_AREA", "AM_DOUBLE");
+			Status(model, "DEATH_MARK", EffectType.DEATH_MARK_COUNTDOWN_STATUS, "SC_AREA");
+			model.effectsDM["EF_DEATH_MARK"].assetDefId = "AD_BLAST";
+			// The special attack and alternate animations for its time; and an aura giving the
+			// bearer's allies within 100 double attack damage while they stay in it.
+			Status(model, "STANCE", EffectType.STANCE_CHANGE_STATUS, "SC_SELF");
+			Status(model, "AURA", EffectType.APPLY_STATUS_IN_RANGE_STATUS, "SC_SELF", "AM_RADIUS_100");
+			model.effectsDM["EF_AURA"].statusIds = new[] { "ST_STRONGER" };
 		}
 
 		/// <summary>

@@ -28,6 +28,12 @@ public class CampaignTests : IDisposable
 			server.Dispose();
 		}
 		GameRun.ClearEngine();
+		// The leaderboard's test connects with Facebook: the next test's device starts as a guest's.
+		FB.Logout();
+		foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
+		{
+			KeyValueStorage.Instance(storage).RemoveAllKeys();
+		}
 	}
 
 	/// Boots a player who has finished the tutorial on the light side, then begins the mission (with
@@ -128,14 +134,75 @@ public class CampaignTests : IDisposable
 		int stars = (int)progress.starsAmount + 1;
 		Assert.Equal("Victory!", results.titleLabel.text);
 		Assert.Equal(stars, results.starsController.OnSprites.Count(star => star.activeSelf));
+		// The day's first win: the first-win icon shows and the credits count up to the bonus.
 		int credits = ClientDataModel.current.softCurrencyBaseRewardsDM[MissionId].difficultyLevels[0];
-		Assert.Equal(credits.ToString(), results.softCurrencyLabel.text);
+		Assert.True(results.firstWinProxy.gameObject.activeSelf);
+		Assert.Equal(((int)(credits * GameServer.Account.FirstWinMultiplier)).ToString(), results.softCurrencyLabel.text);
 		Assert.Equal("Total " + progress.score, results.totalPointsLabel.text);
 
 		Assert.True(Click("PostBattleResultsScene/nextButtonAnimator"));
 		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleExperienceScene.ToString() && !SceneTransitionManager.isInTransition));
 		Assert.True(Click("PostBattleExperienceScene/nextButton"));
 		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.StageSelectionScene.ToString() && !SceneTransitionManager.isInTransition));
+	}
+
+	[Fact]
+	public void ASecondWinTheSameDayEarnsNoFirstWinBonus()
+	{
+		StartBattle(true);
+		Build("towerPoint0");
+		Build("towerPoint2");
+		PlayToResults();
+		long nextFirstWin = server.Account.Profile.basicUserData.firstWinTs;
+		Assert.InRange(nextFirstWin - TimeUtility.ServerTs, GameServer.Account.FirstWinInterval - 60000, GameServer.Account.FirstWinInterval);
+		Assert.True(GameRun.Profile.FirstWinDeltaTime > 0);
+
+		StartBattle(true);
+		Build("towerPoint0");
+		Build("towerPoint2");
+		int creditsBefore = server.Account.Profile.softCurrencyAmount;
+		PlayToResults();
+		PostBattleResultsController results = Results;
+		Assert.True(GameRun.RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
+
+		int credits = ClientDataModel.current.softCurrencyBaseRewardsDM[MissionId].difficultyLevels[0];
+		Assert.False(results.firstWinProxy.gameObject.activeSelf);
+		Assert.Equal(credits.ToString(), results.softCurrencyLabel.text);
+		Assert.Equal(creditsBefore + credits, server.Account.Profile.softCurrencyAmount);
+		Assert.Equal(nextFirstWin, server.Account.Profile.basicUserData.firstWinTs);
+	}
+
+	[Fact]
+	public void AWinThatPassesAFacebookFriendShowsTheMissionLeaderboard()
+	{
+		StartBattle(true);
+		// Connected with Facebook, with a friend's score on the mission below what the win scores.
+		bool? failed = null;
+		Singleton<FacebookManager>.instance.SyncSocialAccount(false, error => failed = error);
+		Assert.True(GameRun.RunFramesUntil(() => failed != null && server.Account.FacebookId != null), "the account never linked");
+		server.Account.Friends[0].scores[MissionId] = 10;
+		// The friends' scores of the world, as the stage map loads them.
+		string worldId = ClientDataModel.current.missionsDM[MissionId].worldDM.id;
+		Singleton<WorkQueue>.instance.StartCoroutine(LeaderBoards.FriendsMissions.GetNewFacebookFriendsWorldRanking(worldId, GameRun.Profile.socialData.facebookAccessToken));
+		Assert.True(GameRun.RunFramesUntil(() => !LeaderBoards.FriendsMissions.isLoadingFacebookWorldRanking));
+
+		Build("towerPoint0");
+		Build("towerPoint2");
+		PlayToResults();
+		PostBattleResultsController results = Results;
+		Assert.True(GameRun.RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
+		Assert.True(Click("PostBattleResultsScene/nextButtonAnimator"));
+		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleExperienceScene.ToString() && !SceneTransitionManager.isInTransition));
+		Assert.True(Click("PostBattleExperienceScene/nextButton"));
+		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleLeaderboardScene.ToString() && !SceneTransitionManager.isInTransition));
+
+		// The player now ranks above the friend, and the friends' list shows the player's row.
+		MissionLeaderboard board = LeaderBoards.FriendsMissions.GetMissionLeaderBoard(worldId, MissionId);
+		UserScore player = board.scores.Single(score => score.userId == GameRun.Profile.basicUserData._id.ToString());
+		UserScore passed = board.scores.Single(score => score.name == server.Account.Friends[0].name);
+		Assert.True(player.rankPosition < passed.rankPosition);
+		GameRun.RunFrames(60);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType(typeof(UserListItemController)).Cast<UserListItemController>(), row => row.userRankData.userNameLabel.text == GameRun.Profile.basicUserData.name);
 	}
 
 	[Fact]
@@ -150,7 +217,8 @@ public class CampaignTests : IDisposable
 		Assert.Equal("Defeat", results.titleLabel.text);
 		Assert.Equal("0", results.softCurrencyLabel.text);
 		Assert.False(server.Account.Profile.missions.ContainsKey(MissionId));
-		Assert.Equal(creditsBefore, GameRun.Profile.softCurrencyAmount);
+		// Only the roulette's reward is given: the mission's first reward, its credits.
+		Assert.Equal(creditsBefore + ClientDataModel.current.missionRewardsDM[MissionId].rewardItems[0].rewardAmount, GameRun.Profile.softCurrencyAmount);
 		// After a defeat the results screen goes to the reward roulette.
 		Assert.True(Click("PostBattleResultsScene/nextButtonAnimator"));
 		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleRewardsRouletteScene.ToString()));
@@ -162,7 +230,19 @@ public class CampaignTests : IDisposable
 		StartBattle(true);
 		Build("towerPoint0");
 		Build("towerPoint2");
-		Assert.Equal(new[] { "EN_TROOPER", "EN_ROBOT" }, PlayToResults());
+		// The cards preview the enemies' models without errors.
+		TextWriter original = Console.Error;
+		StringWriter errors = new StringWriter();
+		Console.SetError(TextWriter.Synchronized(errors));
+		try
+		{
+			Assert.Equal(new[] { "EN_TROOPER", "EN_ROBOT" }, PlayToResults());
+		}
+		finally
+		{
+			Console.SetError(original);
+		}
+		Assert.DoesNotContain("Exception", errors.ToString());
 
 		// The same mission again: both enemies were met, no card shows.
 		StartBattle(true);
@@ -177,6 +257,10 @@ public class CampaignTests : IDisposable
 		StartBattle(false);
 		Click("SwtdGame/UI/pauseButton");
 		Assert.True(GameRun.RunFramesUntil(() => GameObject.Find("PausePopUpScene/leftButton") != null, 60));
+		PopupController popup = GameObject.Find("PausePopUpScene").GetComponent<PopupController>();
+		GameRun.RunFrames(1);
+		Assert.Equal("Paused", popup.title.text);
+		Assert.Equal("The battle waits until you go on.", popup.message.text);
 		float paused = Singleton<MiniGameRealTime>.instance.time;
 		GameRun.RunFrames(30);
 		Assert.Equal(paused, Singleton<MiniGameRealTime>.instance.time);

@@ -334,4 +334,62 @@ public class StoreTests : IDisposable
 		// Seen once: not again within its day.
 		Assert.Empty(PromotionSceneController.GetAvailablePromotions());
 	}
+
+	/// <summary>
+	/// A lost mission (no hero, no tower): the results screen goes to the roulette, which spins to the
+	/// reward the server gave for the loss (the mission's first reward in the data model) and shows it;
+	/// its continue button goes on to the experience screen.
+	/// </summary>
+	[Fact]
+	public void TheRouletteAfterALostMissionShowsTheRewardTheServerGave()
+	{
+		const string missionId = "C01W01M01";
+		server = GameServer.Server.Start(port, true);
+		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
+		server.Account.Profile.decks.lightSide = new string[0];
+		SceneTable.Install();
+		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		WaitForScreen(SceneRegistry.SideSelectionScene);
+		bool begun = false;
+		Singleton<SessionManager>.instance.BeginMission(missionId, new System.Collections.Generic.List<string>(), 1, new System.Collections.Generic.List<string>(), response => begun = true);
+		Assert.True(RunFramesUntil(() => begun), "the mission was not begun");
+		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
+		{
+			missionId = missionId,
+			difficulty = 1,
+			towerLevel = 1,
+			selectedPassiveItems = new System.Collections.Generic.List<string>(),
+			missionUid = Profile.basicUserData._id + missionId,
+		});
+		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
+			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+		int creditsBefore = server.Account.Profile.currencies["softCurrency"];
+		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
+		UICamera.Click(marker);
+		RunFrames(1);
+		UICamera.Click(marker);
+		Assert.True(RunFramesUntil(() =>
+		{
+			if (SceneRoot(SceneRegistry.NewEnemyPopUpScene) != null && SceneRoot(SceneRegistry.NewEnemyPopUpScene).transform.Find("leftButton") != null)
+			{
+				Click(SceneRegistry.NewEnemyPopUpScene, "leftButton");
+			}
+			return EngineHost.currentScene == SceneRegistry.PostBattleResultsScene.ToString() && !SceneTransitionManager.isInTransition;
+		}, 30 * 180), "the battle never ended");
+		PostBattleResultsController results = UnityEngine.Object.FindObjectOfType<PostBattleResultsController>();
+		Assert.True(RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
+		UICamera.Click(results.nextButtonAnimator.gameObject);
+
+		WaitForScreen(SceneRegistry.PostBattleRewardsRouletteScene);
+		RouletteController roulette = SceneRoot(SceneRegistry.PostBattleRewardsRouletteScene).GetComponent<RouletteController>();
+		Assert.False(roulette.continueButton.gameObject.activeSelf);
+		Assert.True(RunFramesUntil(() => roulette.continueButton.gameObject.activeSelf, 30 * 5), "the roulette never stopped");
+		RewardItem reward = ClientDataModel.current.missionRewardsDM[missionId].rewardItems[0];
+		Assert.Equal(reward.rewardAmount + " credits", roulette.rewardLabel.text);
+		Assert.Equal(creditsBefore + reward.rewardAmount, server.Account.Profile.currencies["softCurrency"]);
+		Assert.Equal(creditsBefore + reward.rewardAmount, Profile.softCurrencyAmount);
+
+		UICamera.Click(roulette.continueButton.gameObject);
+		WaitForScreen(SceneRegistry.PostBattleExperienceScene);
+	}
 }

@@ -10,17 +10,12 @@ public class UiTests
 	/// Where the game's managers (started by the scene moves) keep their files during the tests.
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-ui-tests");
 
-	/// Starts a test from an empty scene: no scene objects but those kept across loads, no popups, no blocked input.
+	/// Starts a test from an empty engine, with the test's data folder.
 	static void ClearScene()
 	{
+		GameRun.ClearEngine();
 		Directory.CreateDirectory(dataPath);
 		EngineHost.SetDataPaths(dataPath, dataPath);
-		PopupManager.ClearAllPopUps();
-		EngineHost.sceneFactory = null;
-		EngineHost.LoadScene("Empty");
-		Input.SetKey(KeyCode.Escape, false);
-		UICamera.StopBlockingInput();
-		Time.timeScale = 1f;
 	}
 
 	static void RunFrames(int count)
