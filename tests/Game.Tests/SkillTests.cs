@@ -2,19 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using GameServer;
+using StatusOnMap;
 using UnityEngine;
 using Xunit;
 
-/// Skills and statuses in the battle of the first mission: the hero's skill fired from its icon,
-/// the data model's skills of each trigger, scope and effect put on the battle's hero or a tower as
-/// the skill factory does, and the statuses they leave, run for their time and end.
 public class SkillTests : IDisposable
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-skill-tests");
-	const string MissionId = "C01W01M01";
-	static readonly float frame = EngineHost.frameStep;
-	readonly int port = GameRun.FreePort();
-	GameServer.Server server;
+	private static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-skill-tests");
+
+	private const string MissionId = "C01W01M01";
+
+	private static readonly float frame = EngineHost.frameStep;
+
+	private readonly int port = GameRun.FreePort();
+
+	private Server server;
+
+	private static HeroEntity Hero => DisposableSingleton<EntityFactory>.instance.heroes.Single();
 
 	public SkillTests()
 	{
@@ -31,65 +36,64 @@ public class SkillTests : IDisposable
 		GameRun.ClearEngine();
 	}
 
-	/// Boots a light-side player past the tutorial with its first hero, begins the mission on the
-	/// server and opens the mission scene as the pre-battle screen does, until the first wave waits.
-	void StartBattle()
+	private void StartBattle()
 	{
-		server = GameServer.Server.Start(port, true);
-		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
+		server = Server.Start(port, tutorialDone: true);
+		server.Account.ChangeForceSide(new UserChangeForceSideRequest
+		{
+			forceSide = ForceSide.LIGHT_SIDE
+		});
 		SceneTable.Install();
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "the boot never reached side selection");
 		UserProfile profile = GameRun.Profile;
 		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(MissionId, profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
+		Singleton<SessionManager>.instance.BeginMission("C01W01M01", profile.currentDeck.Keys.ToList(), 1, new List<string>(), (DefaultResponse response) =>
+		{
+			begun = true;
+		});
 		Assert.True(GameRun.RunFramesUntil(() => begun), "the server never began the mission");
 		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
 		{
-			missionId = MissionId,
+			missionId = "C01W01M01",
 			difficulty = 1,
 			towerLevel = 1,
 			selectedPassiveItems = new List<string>(),
-			missionUid = profile.basicUserData._id + MissionId,
+			missionUid = profile.basicUserData._id + "C01W01M01"
 		});
-		Assert.True(GameRun.RunFramesUntil(() => WaveMarkerUI.instance != null && WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+		Assert.True(GameRun.RunFramesUntil(() => DisposableSingleton<WaveMarkerUI>.instance != null && DisposableSingleton<WaveMarkerUI>.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
 	}
 
-	static HeroEntity Hero
-	{
-		get { return EntityFactory.instance.heroes.Single(); }
-	}
-
-	/// Calls the first wave and runs frames until n enemies walk the map (new enemies' cards closed).
-	static List<EnemyEntity> CallWaveUntilEnemies(int n)
+	private static List<EnemyEntity> CallWaveUntilEnemies(int n)
 	{
 		List<EnemyEntity> enemies = new List<EnemyEntity>();
-		EntityFactory.instance.OnEnemySpawned += enemy => enemies.Add(enemy);
-		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
-		Assert.True(UICamera.Click(marker));
+		DisposableSingleton<EntityFactory>.instance.OnEnemySpawned += (EnemyEntity enemy) =>
+		{
+			enemies.Add(enemy);
+		};
+		GameObject gameObject = DisposableSingleton<WaveMarkerUI>.instance.waveMarkers[0].gameObject;
+		Assert.True(UICamera.Click(gameObject));
 		GameRun.RunFrames(1);
-		Assert.True(UICamera.Click(marker));
+		Assert.True(UICamera.Click(gameObject));
 		Assert.True(GameRun.RunFramesUntil(() =>
 		{
 			CloseNewEnemyCard();
 			return enemies.Count >= n;
-		}, 30 * 30), "the enemies never came");
+		}, 900), "the enemies never came");
 		RunFrames(10);
 		return enemies;
 	}
 
-	/// Closes the card the battle shows (paused) for an enemy the player meets for the first time.
-	static void CloseNewEnemyCard()
+	private static void CloseNewEnemyCard()
 	{
-		GameObject close = GameObject.Find("NewEnemyPopUpScene/leftButton");
-		if (close != null)
+		GameObject gameObject = GameObject.Find("NewEnemyPopUpScene/leftButton");
+		if (gameObject != null)
 		{
-			UICamera.Click(close);
+			UICamera.Click(gameObject);
 		}
 	}
 
-	/// Runs frames, closing the new enemies' cards.
-	static void RunFrames(int count)
+	private static void RunFrames(int count)
 	{
 		for (int i = 0; i < count; i++)
 		{
@@ -98,161 +102,149 @@ public class SkillTests : IDisposable
 		}
 	}
 
-	static SkillDM SkillDM(string id)
+	private static SkillDM SkillDM(string id)
 	{
 		return ClientDataModel.current.skillsDM[id];
 	}
 
-	/// The skill of the data model on the entity, as the skill factory gives a tower its skill.
-	static Skill GiveSkill(InteracterEntity entity, string skillId)
+	private static Skill GiveSkill(InteracterEntity entity, string skillId)
 	{
-		return SkillFactory.instance.CreateSkill(entity, SkillDM(skillId));
+		return DisposableSingleton<SkillFactory>.instance.CreateSkill(entity, SkillDM(skillId));
 	}
 
-	/// Puts a character at a map point (an enemy keeps walking its path from where it was).
-	static void Place(CharacterEntity character, Vector2 point)
+	private static void Place(CharacterEntity character, Vector2 point)
 	{
 		character.position2D = point;
 	}
 
-	/// The hero's skill fires from its icon: a tap selects the hero, a second tap with the skill bar
-	/// full uses it; the blast (2.5 times the hero's attack) hits the enemies around the hero.
 	[Fact]
 	public void TheHerosSkillFiresFromItsIconAndHitsTheEnemiesAroundIt()
 	{
 		StartBattle();
 		HeroEntity hero = Hero;
-		Skill skill = hero.activeSkill;
-		Assert.Equal("SK_HERO_BLAST", skill.datamodel.id);
-		List<EnemyEntity> enemies = CallWaveUntilEnemies(1);
-		EnemyEntity enemy = enemies[0];
+		Skill activeSkill = hero.activeSkill;
+		Assert.Equal("SK_HERO_BLAST", activeSkill.datamodel.id);
+		List<EnemyEntity> list = CallWaveUntilEnemies(1);
+		EnemyEntity enemy = list[0];
 		float hp = enemy.currentHp;
-		HeroIconSelector icon = UIManager.instance.heroIconSelectorUIManager.heroIconSelectorDictionary.Values.Single();
-
-		// With the bar not full, the second tap does nothing.
-		Assert.True(UICamera.Click(icon.gameObject));
+		HeroIconSelector heroIconSelector = DisposableSingleton<UIManager>.instance.heroIconSelectorUIManager.heroIconSelectorDictionary.Values.Single();
+		Assert.True(UICamera.Click(heroIconSelector.gameObject));
 		RunFrames(1);
-		Assert.True(icon.skillBar < 1f);
-		Assert.True(UICamera.Click(icon.gameObject));
+		Assert.True(heroIconSelector.skillBar < 1f);
+		Assert.True(UICamera.Click(heroIconSelector.gameObject));
 		RunFrames(45);
 		Assert.Equal(hp, enemy.currentHp);
-
-		// Still selected, the next tap with the bar full uses the skill.
-		Assert.Equal(new[] { hero }, InputManager.instance.selectedHeroes);
-		icon.skillBar = 1f;
+		Assert.Equal(new HeroEntity[1] { hero }, DisposableSingleton<InputManager>.instance.selectedHeroes);
+		heroIconSelector.skillBar = 1f;
 		Place(hero, enemy.position2D);
-		Assert.True(UICamera.Click(icon.gameObject));
-		Assert.False(icon.isSkillBarFull);
-		// The skill's animation (1 s) plays, then the blast.
+		Assert.True(UICamera.Click(heroIconSelector.gameObject));
+		Assert.False(heroIconSelector.isSkillBarFull);
 		RunFrames(20);
 		Assert.Equal(hp, enemy.currentHp);
 		Assert.True(GameRun.RunFramesUntil(() => enemy.currentHp < hp || enemy.deadFlag, 30), "the blast never hit");
 	}
 
-	/// A skill of each trigger other than the manual one, put on the battle's hero or a tower:
-	/// time (every 3 s), hit points (once under half, again only after it rose above), on hit
-	/// (each of the hero's attacks), on battle (the hero fought for 2 s).
 	[Fact]
 	public void SkillsFireOnTheirTriggers()
 	{
 		StartBattle();
 		HeroEntity hero = Hero;
 		int timeHits = 0;
-		Skill timed = GiveSkill(hero, "SK_TIME_HIT");
-		Assert.IsType<TimeBasedTriggerSkillComponent>(timed.trigger);
-		timed.effectList[0].onExecuted += e => timeHits++;
+		Skill skill = GiveSkill(hero, "SK_TIME_HIT");
+		Assert.IsType<TimeBasedTriggerSkillComponent>(skill.trigger);
+		EffectSkillComponent effectSkillComponent = skill.effectList[0];
+		effectSkillComponent.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		{
+			timeHits++;
+		}));
 		RunFrames((int)(3f / frame) + 2);
 		Assert.Equal(1, timeHits);
 		RunFrames((int)(3f / frame) + 2);
 		Assert.Equal(2, timeHits);
-		UnityEngine.Object.Destroy(timed.gameObject);
-
+		UnityEngine.Object.Destroy(skill.gameObject);
 		int heals = 0;
-		Skill hpSkill = GiveSkill(hero, "SK_HP_HEAL");
-		Assert.IsType<HpBasedTriggerSkillComponent>(hpSkill.trigger);
-		hpSkill.effectList[0].onExecuted += e => heals++;
-		float max = hero.maxHp;
-		// (the hero also heals slowly by itself)
-		hero.currentHp = max * 0.6f;
+		Skill skill2 = GiveSkill(hero, "SK_HP_HEAL");
+		Assert.IsType<HpBasedTriggerSkillComponent>(skill2.trigger);
+		EffectSkillComponent effectSkillComponent2 = skill2.effectList[0];
+		effectSkillComponent2.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent2.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		{
+			heals++;
+		}));
+		float num = hero.maxHp;
+		hero.currentHp = num * 0.6f;
 		RunFrames(2);
 		Assert.Equal(0, heals);
-		hero.currentHp = max * 0.4f;
+		hero.currentHp = num * 0.4f;
 		RunFrames(2);
 		Assert.Equal(1, heals);
-		Assert.InRange(hero.currentHp, max * 0.4f + 100f, max * 0.4f + 105f);
-		// The heal took it back over half: it fires again the next time it falls under.
-		hero.currentHp = max * 0.3f;
+		Assert.InRange(hero.currentHp, num * 0.4f + 100f, num * 0.4f + 105f);
+		hero.currentHp = num * 0.3f;
 		RunFrames(2);
 		Assert.Equal(2, heals);
-
-		List<EnemyEntity> enemies = CallWaveUntilEnemies(1);
-		EnemyEntity enemy = enemies[0];
-		Skill onHit = GiveSkill(hero, "SK_ON_HIT_LAST");
-		Assert.IsType<OnHitTriggerSkillComponent>(onHit.trigger);
+		List<EnemyEntity> list = CallWaveUntilEnemies(1);
+		EnemyEntity enemyEntity = list[0];
+		Skill skill3 = GiveSkill(hero, "SK_ON_HIT_LAST");
+		Assert.IsType<OnHitTriggerSkillComponent>(skill3.trigger);
 		int hits = 0;
-		onHit.effectList[0].onExecuted += e => hits++;
-		// The trooper walks by the hero, which shoots it: the shot and the skill's hit (40) on the
-		// hero's target kill it (40 hit points).
-		Assert.True(GameRun.RunFramesUntil(() => { CloseNewEnemyCard(); return hits > 0; }, 30 * 25), "the hero's hit never fired the skill");
-		Assert.True(enemy.deadFlag);
+		EffectSkillComponent effectSkillComponent3 = skill3.effectList[0];
+		effectSkillComponent3.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent3.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		{
+			hits++;
+		}));
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return hits > 0;
+		}, 750), "the hero's hit never fired the skill");
+		Assert.True(enemyEntity.deadFlag);
 	}
 
-	/// Casts a status skill of the data model from the hero standing on the enemy.
-	static Status Cast(HeroEntity hero, string name, CharacterEntity target, EnemyEntity near)
+	private static Status Cast(HeroEntity hero, string name, CharacterEntity target, EnemyEntity near)
 	{
 		Place(hero, near.position2D);
 		Skill skill = GiveSkill(hero, "SK_STATUS_" + name);
 		skill.Execute();
-		return target.statusList.SingleOrDefault(status => status.datamodel.id == "ST_" + name);
+		return target.statusList.SingleOrDefault((Status status) => status.datamodel.id == "ST_" + name);
 	}
 
-	/// Statuses put on by skills run their 3 s and end, undoing what they did: slowed (half
-	/// speed), stunned (frozen, targets nothing), invincible, damage over time (60 over 3 s).
 	[Fact]
 	public void StatusesRunForTheirTimeAndEnd()
 	{
 		StartBattle();
 		HeroEntity hero = Hero;
 		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
-		float speed = enemy.movementSpeed;
-
-		Status slowed = Cast(hero, "SLOWED", enemy, enemy);
-		Assert.NotNull(slowed);
-		Assert.IsType<MovementSpeedEffectStatusComponent>(slowed.effect);
-		Assert.Equal(speed * 0.5f, enemy.movementSpeed, 3);
-		Status stun = Cast(hero, "STUN", enemy, enemy);
+		float movementSpeed = enemy.movementSpeed;
+		Status status = Cast(hero, "SLOWED", enemy, enemy);
+		Assert.NotNull(status);
+		Assert.IsType<MovementSpeedEffectStatusComponent>(status.effect);
+		Assert.Equal(movementSpeed * 0.5f, enemy.movementSpeed, 3);
+		Status status2 = Cast(hero, "STUN", enemy, enemy);
 		Assert.True(enemy.isFrozen);
 		Assert.False(enemy.isAbleToTarget);
-		Vector2 at = enemy.position2D;
+		Vector2 position2D = enemy.position2D;
 		RunFrames(30);
-		Assert.Equal(at, enemy.position2D);
-		// Invincible is for the caster's own side: the hero, not the enemy beside it.
-		Status invincible = Cast(hero, "INVINCIBLE", hero, enemy);
+		Assert.Equal(position2D, enemy.position2D);
+		Status status3 = Cast(hero, "INVINCIBLE", hero, enemy);
 		Assert.True(hero.isInvincible);
 		Assert.False(enemy.isInvincible);
 		RunFrames((int)(2f / frame) + 10);
-		Assert.True(slowed == null && stun == null, "the statuses outlived their time");
+		Assert.True(status == null && status2 == null, "the statuses outlived their time");
 		Assert.Empty(enemy.statusList);
-		Assert.Equal(speed, enemy.movementSpeed, 3);
+		Assert.Equal(movementSpeed, enemy.movementSpeed, 3);
 		Assert.False(enemy.isFrozen);
 		Assert.True(enemy.isAbleToTarget);
 		RunFrames(5);
-		Assert.True(enemy.position2D != at, "the enemy never walked on");
+		Assert.True(enemy.position2D != position2D, "the enemy never walked on");
 		RunFrames(30);
-		Assert.True(invincible == null);
+		Assert.True(status3 == null);
 		Assert.False(hero.isInvincible);
-
-		// Damage over time: a third of it each second.
-		float hp = enemy.currentHp;
+		float currentHp = enemy.currentHp;
 		Assert.NotNull(Cast(hero, "DOT", enemy, enemy));
 		RunFrames((int)(0.5f / frame));
-		Assert.InRange(hp - enemy.currentHp, 8f, 12f);
+		Assert.InRange(currentHp - enemy.currentHp, 8f, 12f);
 		Assert.True(GameRun.RunFramesUntil(() => enemy.deadFlag, 60), "the damage over time never killed the trooper");
 	}
 
-	/// Effects and scopes of skills cast by the hero: a heal of its whole side (global scope), the
-	/// heroes' skill energy, a typed attack (a quarter of the enemy's hit points) on the enemies
-	/// around, troops where the hero stands (self scope).
 	[Fact]
 	public void SkillEffectsActOnTheTargetsTheirScopesPick()
 	{
@@ -261,56 +253,384 @@ public class SkillTests : IDisposable
 		hero.currentHp = 50f;
 		GiveSkill(hero, "SK_ALLIES_HEAL").Execute();
 		Assert.Equal(150f, hero.currentHp, 0);
-
-		HeroIconSelector icon = UIManager.instance.heroIconSelectorUIManager.heroIconSelectorDictionary.Values.Single();
-		icon.skillBar = 0f;
+		HeroIconSelector heroIconSelector = DisposableSingleton<UIManager>.instance.heroIconSelectorUIManager.heroIconSelectorDictionary.Values.Single();
+		heroIconSelector.skillBar = 0f;
 		GiveSkill(hero, "SK_ENERGY").Execute();
-		// 5 s of the hero's 15 s cooldown.
-		Assert.Equal(1f / 3f, icon.skillBar, 2);
-
-		int spawnsBefore = EntityFactory.instance.characters.OfType<SpawnEntity>().Count();
+		Assert.Equal(1f / 3f, heroIconSelector.skillBar, 2);
+		int spawnsBefore = DisposableSingleton<EntityFactory>.instance.characters.OfType<SpawnEntity>().Count();
 		GiveSkill(hero, "SK_TROOPS").Execute();
-		Assert.True(GameRun.RunFramesUntil(() => EntityFactory.instance.characters.OfType<SpawnEntity>().Count() == spawnsBefore + 2, 60), "the troops never came");
-
-		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
-		Place(hero, enemy.position2D);
-		float hp = enemy.currentHp;
+		Assert.True(GameRun.RunFramesUntil(() => DisposableSingleton<EntityFactory>.instance.characters.OfType<SpawnEntity>().Count() == spawnsBefore + 2, 60), "the troops never came");
+		EnemyEntity enemyEntity = CallWaveUntilEnemies(1)[0];
+		Place(hero, enemyEntity.position2D);
+		float currentHp = enemyEntity.currentHp;
 		GiveSkill(hero, "SK_TYPE_ATTACK").Execute();
-		Assert.Equal(hp - enemy.maxHp * 0.25f, enemy.currentHp, 1);
+		Assert.Equal(currentHp - (float)enemyEntity.maxHp * 0.25f, enemyEntity.currentHp, 1);
 	}
 
-	/// The weakest scope hits only the enemy in the caster's range with the lowest share of its hit
-	/// points; the range scope hits every enemy the caster's range holds and none beyond it.
 	[Fact]
 	public void RangeScopesHitTheEnemiesInTheCastersRange()
 	{
 		StartBattle();
 		HeroEntity hero = Hero;
-		List<EnemyEntity> enemies = CallWaveUntilEnemies(4);
-		// The battle's clock stopped, so the enemies stay where they are put.
+		List<EnemyEntity> list = CallWaveUntilEnemies(4);
 		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
-		Vector2 at = hero.position2D;
-		Place(enemies[0], at + new Vector2(hero.detectionRange * 0.5f, 0f));
-		Place(enemies[1], at + new Vector2(0f, hero.detectionRange * 0.25f));
-		Place(enemies[2], at);
-		Place(enemies[3], at + new Vector2(hero.detectionRange + 200f, 0f));
+		Vector2 position2D = hero.position2D;
+		Place(list[0], position2D + new Vector2(hero.detectionRange * 0.5f, 0f));
+		Place(list[1], position2D + new Vector2(0f, hero.detectionRange * 0.25f));
+		Place(list[2], position2D);
+		Place(list[3], position2D + new Vector2(hero.detectionRange + 200f, 0f));
 		RunFrames(2);
 		Assert.Equal(3, hero.rangeDetector.entitiesInRange.OfType<EnemyEntity>().Count());
-		// The enemy beyond the range is the weakest of all.
-		float[] shares = { 0.9f, 0.95f, 0.5f, 0.1f };
+		float[] array = new float[4] { 0.9f, 0.95f, 0.5f, 0.1f };
 		for (int i = 0; i < 4; i++)
 		{
-			enemies[i].currentHp = enemies[i].maxHp * shares[i];
+			list[i].currentHp = (float)list[i].maxHp * array[i];
 		}
 		GiveSkill(hero, "SK_WEAKEST_HIT").Execute();
-		Assert.True(enemies[2].currentHp < enemies[2].maxHp * 0.5f, "the weakest in range was missed");
-		foreach (int i in new[] { 0, 1, 3 })
+		Assert.True(list[2].currentHp < (float)list[2].maxHp * 0.5f, "the weakest in range was missed");
+		int[] array2 = new int[3] { 0, 1, 3 };
+		foreach (int num in array2)
 		{
-			Assert.Equal(enemies[i].maxHp * shares[i], enemies[i].currentHp);
+			Assert.Equal((float)list[num].maxHp * array[num], list[num].currentHp);
 		}
-
 		GiveSkill(hero, "SK_RANGE_HIT").Execute();
-		Assert.True(enemies[0].currentHp < enemies[0].maxHp * 0.9f && enemies[1].currentHp < enemies[1].maxHp * 0.95f, "an enemy in range was missed");
-		Assert.Equal(enemies[3].maxHp * 0.1f, enemies[3].currentHp);
+		Assert.True(list[0].currentHp < (float)list[0].maxHp * 0.9f && list[1].currentHp < (float)list[1].maxHp * 0.95f, "an enemy in range was missed");
+		Assert.Equal((float)list[3].maxHp * 0.1f, list[3].currentHp);
+	}
+
+	private static int[] HitBy(Skill skill, SkillParams aim, List<EnemyEntity> enemies)
+	{
+		foreach (EnemyEntity enemy in enemies)
+		{
+			enemy.damageReceivedFactor = 0.5f;
+			enemy.currentHp = enemy.maxHp;
+		}
+		skill.skillParams = aim;
+		skill.Execute();
+		return (from i in Enumerable.Range(0, enemies.Count)
+			where enemies[i].currentHp < (float)enemies[i].maxHp
+			select i).ToArray();
+	}
+
+	[Fact]
+	public void AimedScopesHitTheEnemiesAroundTheirPoint()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		List<EnemyEntity> enemies = CallWaveUntilEnemies(4);
+		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
+		Vector2 position2D = hero.position2D;
+		Vector2[] array = new Vector2[4]
+		{
+			new Vector2(100f, 0f),
+			new Vector2(-100f, 0f),
+			new Vector2(0f, 100f),
+			new Vector2(150f, 20f)
+		};
+		for (int i = 0; i < 4; i++)
+		{
+			Place(enemies[i], position2D + array[i]);
+		}
+		RunFrames(2);
+		Assert.Equal(new int[2] { 0, 3 }, HitBy(GiveSkill(hero, "SK_CONE_HIT"), new SkillParams(position2D + new Vector2(50f, 0f)), enemies));
+		Vector2 vector = position2D + new Vector2(400f, 0f);
+		array = new Vector2[4]
+		{
+			Vector2.zero,
+			new Vector2(30f, 0f),
+			new Vector2(150f, 0f),
+			new Vector2(0f, -40f)
+		};
+		for (int j = 0; j < 4; j++)
+		{
+			Place(enemies[j], vector + array[j]);
+		}
+		RunFrames(2);
+		hero.targetCharacter = enemies[0];
+		Assert.Equal(new int[3] { 0, 1, 3 }, HitBy(GiveSkill(hero, "SK_SPLASH_HIT"), new SkillParams(enemies[0]), enemies));
+		Assert.Equal(new int[1] { 2 }, HitBy(GiveSkill(hero, "SK_TOUCH_POS_HIT"), new SkillParams(vector + new Vector2(170f, 30f)), enemies));
+		Skill skill = GiveSkill(hero, "SK_RANDOM_HIT");
+		RandomPositionAreaScopeSkillComponent randomPositionAreaScopeSkillComponent = Assert.IsType<RandomPositionAreaScopeSkillComponent>(skill.scope);
+		List<Vector2> list = new List<Vector2>();
+		for (int k = 0; k < 2; k++)
+		{
+			int[] actual = HitBy(skill, null, enemies);
+			Vector2 center = randomPositionAreaScopeSkillComponent.center;
+			list.Add(center);
+			Assert.Equal((from index in Enumerable.Range(0, 4)
+				where (enemies[index].position2D - center).magnitude <= 80f
+				select index).ToArray(), actual);
+			Assert.Equal(center, skill.skillParams.GetPosition());
+		}
+		Assert.NotEqual(list[0], list[1]);
+	}
+
+	[Fact]
+	public void EffectsMoveTheCasterAndBringFighters()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		List<EnemyEntity> enemies = CallWaveUntilEnemies(1);
+		EnemyEntity enemy = enemies[0];
+		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
+		Vector2 position2D = hero.position2D;
+		Place(enemy, position2D + new Vector2(200f, 0f));
+		RunFrames(2);
+		hero.targetCharacter = enemy;
+		GiveSkill(hero, "SK_DASH").Execute();
+		RunFrames(10);
+		Assert.True((hero.position2D - enemy.position2D).magnitude < 1f, "the dash never reached the target");
+		Vector2 point = hero.position2D + new Vector2(0f, 150f);
+		float y = hero.transform.position.y;
+		Place(enemy, point);
+		enemy.damageReceivedFactor = 0.5f;
+		float hp = enemy.currentHp;
+		Skill skill = GiveSkill(hero, "SK_FLY_ATTACK");
+		skill.skillParams = new SkillParams(point);
+		skill.Execute();
+		RunFrames((int)(0.5f / frame));
+		Assert.Equal(hp, enemy.currentHp);
+		Assert.True(hero.transform.position.y > y, "the hero never rose");
+		Assert.True(GameRun.RunFramesUntil(() => enemy.currentHp < hp, 30), "the fly attack never hit");
+		Assert.True(GameRun.RunFramesUntil(() => (hero.transform.position.GetPosition2D() - point).magnitude < 1f, 40), "the hero never landed on the point");
+		Singleton<MiniGameRealTime>.instance.timeScale = 1f;
+		int count = DisposableSingleton<EntityFactory>.instance.characters.OfType<EnemyEntity>().Count();
+		GiveSkill(enemy, "SK_ENEMIES");
+		enemy.damageReceivedFactor = 0.75f;
+		enemy.currentHp = enemy.maxHp;
+		Skill skill2 = GiveSkill(hero, "SK_TOUCH_POS_HIT");
+		skill2.skillParams = new SkillParams(enemy.position2D);
+		skill2.Execute();
+		Assert.Equal(10f, enemy.currentHp, 1);
+		Assert.True(GameRun.RunFramesUntil(() => DisposableSingleton<EntityFactory>.instance.characters.OfType<EnemyEntity>().Count() == count + 2, 60), "the enemies never came");
+		List<EnemyEntity> collection = (from e in DisposableSingleton<EntityFactory>.instance.characters.OfType<EnemyEntity>()
+			where e != enemy && !enemies.Contains(e)
+			select e).ToList();
+		Assert.All(collection, (EnemyEntity e) =>
+		{
+			Assert.InRange((e.position2D - enemy.position2D).magnitude, 0f, 40f);
+		});
+		GiveSkill(hero, "SK_DRONES").Execute();
+		Assert.True(GameRun.RunFramesUntil(() => DisposableSingleton<EntityFactory>.instance.characters.OfType<DroneEntity>().Count() == 2, 30), "the drones never came");
+		RunFrames((int)(11f / frame));
+		Assert.Empty(DisposableSingleton<EntityFactory>.instance.characters.OfType<DroneEntity>());
+	}
+
+	[Fact]
+	public void TheOnBattleSkillFiresWhileTheHeroFights()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		Skill skill = GiveSkill(hero, "SK_ON_BATTLE_HIT");
+		Assert.IsType<OnBattleTriggerSkillComponent>(skill.trigger);
+		List<float> fired = new List<float>();
+		EffectSkillComponent effectSkillComponent = skill.effectList[0];
+		effectSkillComponent.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		{
+			float time2 = Singleton<MiniGameRealTime>.instance.time;
+			if (!fired.Contains(time2))
+			{
+				fired.Add(time2);
+			}
+		}));
+		RunFrames((int)(3f / frame));
+		Assert.Empty(fired);
+		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
+		enemy.damageReceivedFactor = 0f;
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return enemy.position2D.x > 100f;
+		}, 300));
+		Vector2 vector = enemy.position2D + new Vector2(50f, 0f);
+		Place(hero, vector);
+		hero.GoToPosition(vector);
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return hero.attackerCharacters.Contains(enemy);
+		}, 300), "the trooper never fought the hero");
+		float time = Singleton<MiniGameRealTime>.instance.time;
+		RunFrames((int)(20f / frame));
+		Assert.Contains((CharacterEntity)enemy, (IEnumerable<CharacterEntity>)hero.attackerCharacters);
+		Assert.Equal(3, fired.Count);
+		Assert.InRange(fired[0] - time, 2f, 2.2f);
+		Assert.InRange(fired[1] - fired[0], 5f, 5.2f);
+		Assert.InRange(fired[2] - fired[1], 5f, 5.2f);
+	}
+
+	private static void TapMap(Vector2 mapPoint)
+	{
+		Vector3 vector = DisposableSingleton<Director>.instance.miniGameCamera.WorldToScreenPoint(new Vector3(mapPoint.x, mapPoint.y, 0f));
+		Input.mousePosition = new Vector3(vector.x, vector.y, 0f);
+		Input.touches = new Touch[1]
+		{
+			new Touch
+			{
+				fingerId = 0,
+				position = new Vector2(vector.x, vector.y)
+			}
+		};
+		Input.SetMouseButton(0, held: true);
+		RunFrames(1);
+		Input.touches = new Touch[0];
+		Input.SetMouseButton(0, held: false);
+		RunFrames(1);
+	}
+
+	[Fact]
+	public void ADoubleTapSkillCastsWhereThePathIsTouched()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return enemy.position2D.x > 100f;
+		}, 300));
+		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
+		enemy.damageReceivedFactor = 0.5f;
+		float currentHp = enemy.currentHp;
+		bool ended = false;
+		bool cancelled = false;
+		Skill skill = GiveSkill(hero, "SK_TOUCH_HIT");
+		Assert.IsType<DoubleTapApplyMethodComponent>(skill.applyMethod);
+		skill.applyMethod.OnEnd += () =>
+		{
+			ended = true;
+		};
+		skill.applyMethod.OnCancel += () =>
+		{
+			cancelled = true;
+		};
+		DisposableSingleton<InputManager>.instance.isFiringSkill = true;
+		skill.applyMethod.OnStart();
+		RunFrames(5);
+		Assert.Equal(currentHp, enemy.currentHp);
+		TapMap(new Vector2(enemy.position2D.x, enemy.position2D.y + 400f));
+		Assert.True(cancelled && !ended);
+		Assert.Equal(currentHp, enemy.currentHp);
+		Assert.False(DisposableSingleton<InputManager>.instance.isFiringSkill);
+		cancelled = false;
+		skill = GiveSkill(hero, "SK_TOUCH_HIT");
+		skill.applyMethod.OnEnd += () =>
+		{
+			ended = true;
+		};
+		skill.applyMethod.OnCancel += () =>
+		{
+			cancelled = true;
+		};
+		DisposableSingleton<InputManager>.instance.isFiringSkill = true;
+		skill.applyMethod.OnStart();
+		TapMap(enemy.position2D + new Vector2(30f, 0f));
+		Assert.True(ended && !cancelled);
+		Assert.Equal(currentHp - 20f, enemy.currentHp, 1);
+		Assert.Equal(enemy.position2D.x + 30f, skill.skillParams.GetPosition().x, 0);
+	}
+
+	[Fact]
+	public void DeathStatusesActWhenTheirBearerDies()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		List<EnemyEntity> list = CallWaveUntilEnemies(3);
+		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
+		EnemyEntity enemyEntity = list[0];
+		EnemyEntity enemyEntity2 = list[1];
+		EnemyEntity marked = list[2];
+		Vector2 vector = hero.position2D + new Vector2(0f, 300f);
+		Place(enemyEntity, vector);
+		Place(enemyEntity2, vector + new Vector2(90f, 0f));
+		Place(marked, vector + new Vector2(-300f, 0f));
+		RunFrames(2);
+		Assert.IsType<ExplosiveDeathEffectStatusComponent>(DisposableSingleton<StatusFactory>.instance.AddStatus(enemyEntity, "ST_EXPLOSIVE", hero).effect);
+		enemyEntity2.damageReceivedFactor = 0.5f;
+		enemyEntity2.currentHp = enemyEntity2.maxHp;
+		Skill skill = GiveSkill(hero, "SK_TOUCH_POS_HIT");
+		skill.skillParams = new SkillParams(vector - new Vector2(10f, 0f));
+		skill.Execute();
+		Assert.True(enemyEntity.deadFlag);
+		Assert.Equal((float)enemyEntity2.maxHp - 15f, enemyEntity2.currentHp, 1);
+		int coinDrop = enemyEntity2.coinDrop;
+		Assert.NotNull(DisposableSingleton<StatusFactory>.instance.AddStatus(enemyEntity2, "ST_COINS", hero));
+		Assert.Equal(coinDrop * 2, enemyEntity2.coinDrop);
+		marked.damageReceivedFactor = 0f;
+		Assert.IsType<DeathMarkCountdownEffectStatusComponent>(DisposableSingleton<StatusFactory>.instance.AddStatus(marked, "ST_DEATH_MARK", hero).effect);
+		Singleton<MiniGameRealTime>.instance.timeScale = 1f;
+		RunFrames((int)(2.5f / frame));
+		Assert.False(marked.deadFlag);
+		Assert.True(GameRun.RunFramesUntil(() => marked.deadFlag, 30), "the death mark never killed its bearer");
+		RunFrames((int)(1f / frame));
+		Assert.Equal(coinDrop, enemyEntity2.coinDrop);
+	}
+
+	[Fact]
+	public void StanceAndAuraStatusesChangeHowFightersFight()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		List<EnemyEntity> list = CallWaveUntilEnemies(3);
+		Assert.IsType<StanceChangeEffectStatusComponent>(DisposableSingleton<StatusFactory>.instance.AddStatus(hero, "ST_STANCE", hero).effect);
+		Assert.True(hero.usingSpecialAttackAction);
+		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
+		EnemyEntity enemyEntity = list[0];
+		EnemyEntity enemyEntity2 = list[1];
+		EnemyEntity enemyEntity3 = list[2];
+		Vector2 vector = hero.position2D + new Vector2(0f, 300f);
+		Place(enemyEntity, vector);
+		Place(enemyEntity2, vector + new Vector2(50f, 0f));
+		Place(enemyEntity3, vector + new Vector2(400f, 0f));
+		RunFrames(2);
+		int attackDamage = enemyEntity3.attackDamage;
+		Assert.IsType<ApplyStatusToAlliesInRangeEffectStatusComponent>(DisposableSingleton<StatusFactory>.instance.AddStatus(enemyEntity, "ST_AURA").effect);
+		RunFrames(2);
+		Assert.Equal(attackDamage * 2, enemyEntity2.attackDamage);
+		Assert.Equal(attackDamage, enemyEntity.attackDamage);
+		Assert.Equal(attackDamage, enemyEntity3.attackDamage);
+		Place(enemyEntity3, vector + new Vector2(0f, 60f));
+		Place(enemyEntity2, vector + new Vector2(400f, 0f));
+		RunFrames(3);
+		Assert.Equal(attackDamage * 2, enemyEntity3.attackDamage);
+		Assert.Equal(attackDamage, enemyEntity2.attackDamage);
+		Singleton<MiniGameRealTime>.instance.timeScale = 1f;
+		RunFrames((int)(3f / frame) + 10);
+		Assert.False(hero.usingSpecialAttackAction);
+		Assert.Empty(enemyEntity.statusList);
+		Assert.Equal(attackDamage, enemyEntity3.attackDamage);
+	}
+
+	[Fact]
+	public void AStatusZoneOnTheMapSlowsTheEnemiesInIt()
+	{
+		StartBattle();
+		EnemyEntity enemyEntity = CallWaveUntilEnemies(1)[0];
+		Singleton<MiniGameRealTime>.instance.timeScale = 0f;
+		float movementSpeed = enemyEntity.movementSpeed;
+		Vector2 vector = enemyEntity.position2D + new Vector2(200f, 0f);
+		GameObject gameObject = new GameObject("SlowZone");
+		gameObject.SetActive(value: false);
+		gameObject.transform.position = vector.GetEntityPosition3D();
+		SphereCollider sphereCollider = gameObject.AddComponent<SphereCollider>();
+		sphereCollider.isTrigger = true;
+		sphereCollider.radius = 60f;
+		gameObject.AddComponent<Rigidbody>().isKinematic = true;
+		StatusOnMapActivator statusOnMapActivator = gameObject.AddComponent<StatusOnMapActivator>();
+		statusOnMapActivator.casterTeam = Entity.TEAM.PLAYER;
+		statusOnMapActivator.statusIds = new List<string> { "ST_SLOWED" };
+		statusOnMapActivator.useSingleCollider = true;
+		statusOnMapActivator.statusStartListeners = new List<SimpleColliderListener> { gameObject.AddComponent<SimpleColliderListener>() };
+		gameObject.SetActive(value: true);
+		RunFrames(2);
+		Assert.Empty(enemyEntity.statusList);
+		Place(enemyEntity, vector + new Vector2(20f, 0f));
+		RunFrames(2);
+		Assert.Equal("ST_SLOWED", Assert.Single(enemyEntity.statusList).datamodel.id);
+		Assert.Equal(movementSpeed * 0.5f, enemyEntity.movementSpeed, 3);
+		Place(enemyEntity, vector + new Vector2(200f, 0f));
+		RunFrames(2);
+		Assert.Empty(enemyEntity.statusList);
+		Assert.Equal(movementSpeed, enemyEntity.movementSpeed, 3);
 	}
 }
