@@ -4,6 +4,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using Xunit;
+using System.Linq;
 
 /// <summary>
 /// What the tests that play the game share: an empty engine to start from, data folders with the
@@ -93,5 +95,47 @@ public static class GameRun
 	public static UserProfile Profile
 	{
 		get { return Singleton<UserProfileManager>.instance.userProfile; }
+	}
+
+	/// The root of the named scene (the newest, when it is loaded twice), or null.
+	public static GameObject SceneRoot(SceneRegistry scene)
+	{
+		return EngineHost.GetRootObjects().LastOrDefault(go => go.name == scene.ToString());
+	}
+
+	/// Whether the screen is shown: loaded and no longer moving in.
+	public static bool Shown(SceneRegistry scene)
+	{
+		return EngineHost.currentScene == scene.ToString() && !SceneTransitionManager.isInTransition && SceneRoot(scene) != null;
+	}
+
+	/// Runs frames until the screen is shown and has started.
+	public static void WaitForScreen(SceneRegistry scene)
+	{
+		Assert.True(RunFramesUntil(() => Shown(scene)), "no " + scene);
+		RunFrames(2);
+	}
+
+	/// Runs frames until the popup is up and has started; its root.
+	public static GameObject WaitForPopup(SceneRegistry scene)
+	{
+		Assert.True(RunFramesUntil(() => SceneRoot(scene) != null), "no " + scene);
+		RunFrames(2);
+		return SceneRoot(scene);
+	}
+
+	/// Clicks the object as a touch would (it must take the click), then runs a frame.
+	public static void Click(GameObject go)
+	{
+		Assert.True(UICamera.Click(go), go.name + " refused the click");
+		EngineHost.RunFrame();
+	}
+
+	/// Clicks the object at a path under a scene's root.
+	public static void Click(SceneRegistry scene, string path)
+	{
+		Transform found = SceneRoot(scene).transform.Find(path);
+		Assert.True(found != null, "no " + path + " in " + scene);
+		Click(found.gameObject);
 	}
 }

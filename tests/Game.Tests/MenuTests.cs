@@ -35,50 +35,11 @@ public class MenuTests : IDisposable
 		Mobage.SocialService.balance = 0;
 	}
 
-	static GameObject SceneRoot(SceneRegistry scene)
-	{
-		return EngineHost.GetRootObjects().LastOrDefault(go => go.name == scene.ToString());
-	}
-
 	static T Scene<T>(SceneRegistry scene) where T : Component
 	{
 		return SceneRoot(scene).GetComponent<T>();
 	}
 
-	/// Whether the screen is shown: loaded and no longer moving in.
-	static bool Shown(SceneRegistry scene)
-	{
-		return EngineHost.currentScene == scene.ToString() && !SceneTransitionManager.isInTransition && SceneRoot(scene) != null;
-	}
-
-	/// Runs frames until the screen is shown and has started.
-	static void WaitForScreen(SceneRegistry scene)
-	{
-		Assert.True(RunFramesUntil(() => Shown(scene)), "no " + scene);
-		RunFrames(2);
-	}
-
-	/// Runs frames until the popup is up and has started.
-	static void WaitForPopup(SceneRegistry scene)
-	{
-		Assert.True(RunFramesUntil(() => SceneRoot(scene) != null), "no " + scene);
-		RunFrames(2);
-	}
-
-	/// Clicks the object as a touch would (it must take the click), then runs a frame.
-	static void Click(GameObject go)
-	{
-		Assert.True(UICamera.Click(go), go.name + " refused the click");
-		EngineHost.RunFrame();
-	}
-
-	/// Clicks the object at a path under a scene's root.
-	static void Click(SceneRegistry scene, string path)
-	{
-		Transform found = SceneRoot(scene).transform.Find(path);
-		Assert.True(found != null, "no " + path + " in " + scene);
-		Click(found.gameObject);
-	}
 
 	/// Clicks the popup's right (OK) button once it is up.
 	static void ConfirmPopup(SceneRegistry scene)

@@ -31,32 +31,6 @@ public class StoreTests : IDisposable
 		Mobage.SocialService.purchaseStatus = Mobage.CancelableAPIStatus.CancelableAPIStatusCancel;
 	}
 
-	static GameObject SceneRoot(SceneRegistry scene)
-	{
-		return EngineHost.GetRootObjects().LastOrDefault(go => go.name == scene.ToString());
-	}
-
-	static GameObject WaitForPopup(SceneRegistry scene)
-	{
-		Assert.True(RunFramesUntil(() => SceneRoot(scene) != null), "no " + scene);
-		RunFrames(2);
-		return SceneRoot(scene);
-	}
-
-	static void WaitForScreen(SceneRegistry scene)
-	{
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == scene.ToString() && !SceneTransitionManager.isInTransition && SceneRoot(scene) != null), "no " + scene);
-		RunFrames(2);
-	}
-
-	/// Clicks the object at a path under a scene's root as a touch would, then runs a frame.
-	static void Click(SceneRegistry scene, string path)
-	{
-		Transform found = SceneRoot(scene).transform.Find(path);
-		Assert.True(found != null, "no " + path + " in " + scene);
-		Assert.True(UICamera.Click(found.gameObject), path + " refused the click");
-		EngineHost.RunFrame();
-	}
 
 	/// Plays from the splash (the server's user has ended the tutorial) to the light side's
 	/// first hero and on to the planet map, with the server's wallet given before the side is chosen.
