@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
-/// What the scenes after a battle hold besides the controller's own references, added to a scene's
-/// root as it loads: the results screen's panels (each an animator that shows its panel and settles
-/// in its idle state; the points and credits panels count up when their trigger plays), its labels
+/// What the battle's scene and the scenes after a battle hold besides the controller's own
+/// references, added to a scene's root as it loads: the battle's HUD buttons and texts; the results
+/// screen's panels (each an animator that shows its panel and settles in its idle state; the points
+/// and credits panels count up when their trigger plays), its labels
 /// (difficulty, points and their multipliers), its stars and rating stars, and the tap on the
 /// screen that skips the counting; the roulette's spin and its continue button; the new enemy card's
 /// preview models; the leaderboard's list of friends.
@@ -21,8 +23,7 @@ public static class BattleScenes
 			case SceneRegistry.BattleScene:
 			case SceneRegistry.MiniGameScene:
 			case SceneRegistry.SwtdGame:
-				// The battle's pause button, on its UI.
-				Wire(Child(root.transform.Find("UI").gameObject, "pauseButton"), root.GetComponentInChildren<UIManager>(true), "OnPauseButton");
+				Battle(root);
 				break;
 			case SceneRegistry.PostBattleResultsScene:
 				PostBattleResults(root, (PostBattleResultsController)controller);
@@ -43,6 +44,27 @@ public static class BattleScenes
 				Wire(roulette.continueButton.gameObject, roulette, "OnNextButton");
 				break;
 		}
+	}
+
+	/// <summary>
+	/// The battle's UI: the pause button, the consumables folder whose tap opens and closes it, the
+	/// text of the selected consumable's or hero's skill (in the container that shows it), the credits
+	/// for a wave called early, and the texts of the wave preview (a line per enemy of the wave).
+	/// </summary>
+	private static void Battle(GameObject root)
+	{
+		UIManager ui = root.GetComponentInChildren<UIManager>(true);
+		Wire(Child(ui.gameObject, "pauseButton"), ui, "OnPauseButton");
+		ConsumablesUIManager consumables = ui.GetComponent<ConsumablesUIManager>();
+		consumables.folderButton.onClick.Add(new EventDelegate(consumables, "OnClick"));
+		ui.skillLabel.transform.parent = ui.skillLabelContainer.transform;
+		ui.skillLabel.text = "{0}: {1}";
+		WaveMarkerUI markers = ui.GetComponent<WaveMarkerUI>();
+		markers.extraCreditsLabel.text = "+{0}";
+		WavePreviewController preview = markers.wavePreview;
+		preview.enemiesLabel.text = "{0} x{1}";
+		preview.incomingWaveLabel.text = "Incoming wave";
+		preview.tapAgainToCallLabel.text = "Tap again to call it";
 	}
 
 	private static void PostBattleResults(GameObject root, PostBattleResultsController results)
@@ -208,25 +230,5 @@ public static class BattleScenes
 			stars.OnSprites[i] = Child(stars.gameObject, "star" + (i + 1));
 			stars.OffSprites[i] = Child(stars.gameObject, "noStar" + (i + 1));
 		}
-	}
-
-	private static GameObject Child(GameObject parent, string name)
-	{
-		Transform found = parent.transform.Find(name);
-		if (found != null)
-		{
-			return found.gameObject;
-		}
-		GameObject child = new GameObject(name);
-		child.layer = parent.layer;
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
-	/// <summary>A button on the object whose click calls the script's handler.</summary>
-	private static void Wire(GameObject go, MonoBehaviour target, string handler)
-	{
-		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-		button.onClick.Add(new EventDelegate(target, handler));
 	}
 }

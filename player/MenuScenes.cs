@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// What the menu scenes' files hold besides the controller's own references, added to a scene's
@@ -18,7 +19,7 @@ public static class MenuScenes
 	/// </summary>
 	public static void AddFirst(SceneRegistry scene, GameObject root)
 	{
-		if (scene == SceneRegistry.PreBattleSecondScene)
+		if (scene == SceneRegistry.PreBattleSecondScene || scene == SceneRegistry.PreBattleEventCardScene)
 		{
 			HeroSlotItems(root);
 		}
@@ -43,6 +44,7 @@ public static class MenuScenes
 				PreBattleFirst(root, (PreBattleFirstController)controller);
 				break;
 			case SceneRegistry.PreBattleSecondScene:
+			case SceneRegistry.PreBattleEventCardScene:
 				PreBattleSecond(root, (PreBattleSecondController)controller);
 				break;
 			case SceneRegistry.PreBattleThirdScene:
@@ -474,20 +476,6 @@ public static class MenuScenes
 
 	// ---- Building blocks ----
 
-	/// <summary>The child of that name (made when missing).</summary>
-	private static GameObject Child(GameObject parent, string name)
-	{
-		Transform found = parent.transform.Find(name);
-		if (found != null)
-		{
-			return found.gameObject;
-		}
-		GameObject child = new GameObject(name);
-		child.layer = parent.layer;
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	/// <summary>Children name1 … nameN.</summary>
 	private static GameObject[] Children(GameObject parent, string name, int count)
 	{
@@ -497,12 +485,6 @@ public static class MenuScenes
 			children[i] = Child(parent, name + (i + 1));
 		}
 		return children;
-	}
-
-	/// <summary>A script as the scene holds it: its references filled with placeholders.</summary>
-	private static T Add<T>(GameObject go) where T : Component
-	{
-		return (T)EngineHost.AddFilledComponent(go, typeof(T));
 	}
 
 	/// <summary>Scripts on children name1 … nameN, as the scene holds them.</summary>
@@ -516,29 +498,9 @@ public static class MenuScenes
 		return items;
 	}
 
-	/// <summary>
-	/// Makes the placeholder of a prefab reference the prefab: named, moved under the scene's
-	/// inactive prefab holder, with its script.
-	/// </summary>
-	private static T Prefab<T>(GameObject root, GameObject placeholder, string name) where T : Component
-	{
-		GameObject holder = Child(root, "prefabs");
-		holder.SetActive(false);
-		placeholder.name = name;
-		placeholder.transform.parent = holder.transform;
-		return Add<T>(placeholder);
-	}
-
 	/// <summary>Removes the placeholder a reference got where the scene holds another object or none.</summary>
 	private static void Drop(Component placeholder)
 	{
 		UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
-	}
-
-	/// <summary>A button on the object whose click calls the script's handler.</summary>
-	private static void Wire(GameObject go, MonoBehaviour target, string handler)
-	{
-		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-		button.onClick.Add(new EventDelegate(target, handler));
 	}
 }

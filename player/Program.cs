@@ -15,6 +15,7 @@ using UnityEngine;
 ///   click PATH  click the active object at a scene path (Root/Child/Button), as a touch would;
 ///               NAME#N in a path is the N-th active object of that name among its siblings
 ///   tap X Y     touch the screen point (press one frame, release the next)
+///   type PATH TEXT  type the text into the text field at a scene path, as the device's keyboard would
 ///   load SCENE  load the scene of that name (e.g. a test scene, which nothing in the game opens)
 ///   print       print the active objects as a tree, with the text of their labels
 ///   quit        stop
@@ -173,6 +174,9 @@ public static class Program
 			case "tap":
 				Tap(argument);
 				return true;
+			case "type":
+				Type(argument);
+				return true;
 			case "load":
 				// Loads a scene by its name, as a developer opens a test scene.
 				EngineHost.LoadScene(argument);
@@ -186,7 +190,7 @@ public static class Program
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("Player: unknown command '" + command + "' (wait N, click PATH, tap X Y, load SCENE, print, quit)");
+				Console.WriteLine("Player: unknown command '" + command + "' (wait N, click PATH, tap X Y, type PATH TEXT, load SCENE, print, quit)");
 				return true;
 		}
 	}
@@ -223,6 +227,24 @@ public static class Program
 			Console.WriteLine("Player: click refused by " + path + " (input blocked, or its collider or button disabled)");
 			return;
 		}
+		RunFrames(1);
+	}
+
+	/// <summary>
+	/// The keyboard's text put in the text field at the path (the path has no spaces), then a frame.
+	/// </summary>
+	private static void Type(string argument)
+	{
+		int space = argument.IndexOf(' ');
+		string path = space < 0 ? argument : argument.Substring(0, space);
+		GameObject target = Find(path);
+		UIInput input = target != null ? target.GetComponent<UIInput>() : null;
+		if (input == null)
+		{
+			Console.WriteLine("Player: no active text field at " + path);
+			return;
+		}
+		input.value = space < 0 ? string.Empty : argument.Substring(space + 1);
 		RunFrames(1);
 	}
 

@@ -215,6 +215,8 @@ public static class SceneTable
 		"UIManager.normalUISpecificStuff.wavesLabel = ./UI/Waves",
 		"HeroIconSelectorUIManager.heroIconSelectorPrefab = @Battle/HeroIcon",
 		"UIManager.fastForwardStuff.fastForwardUpgrades = 1, 2",
+		"UIManager.tutorialArrowDisplayPrefab = @Battle/TutorialArrow",
+		"UIManager.groundCrossPrefab = @Battle/GroundCross",
 	};
 
 	/// <summary>
@@ -321,6 +323,7 @@ public static class SceneTable
 			AddSceneObjects(root, objects.Key, objects.Value);
 		}
 		MenuScenes.AddFirst(scene, root);
+		EventScenes.AddFirst(scene, root);
 		MonoBehaviour controller = (MonoBehaviour)EngineHost.AddFilledComponent(root, type);
 		if (hasObjects)
 		{
@@ -330,6 +333,11 @@ public static class SceneTable
 		SocialScenes.AddContents(scene, root, controller);
 		StoreScenes.AddContents(scene, root, controller);
 		BattleScenes.AddContents(scene, root, controller);
+		ArenaScenes.AddContents(scene, root, controller);
+		AchievementScenes.AddContents(scene, root, controller);
+		TutorialScenes.AddContents(scene, root, controller);
+		MiniGameScenes.AddContents(scene, root, controller);
+		EventScenes.AddContents(scene, root, controller);
 		ToolScenes.AddContents(sceneName, root, controller);
 		WireButtons(root, controller);
 		return root;

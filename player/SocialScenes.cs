@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// What the social scenes' files hold besides the controller's own references, added to a scene's
@@ -146,26 +147,6 @@ public static class SocialScenes
 		prefab.name = name;
 		prefab.transform.parent = holder.transform;
 		return Add<T>(prefab);
-	}
-
-	/// <summary>The child of that name (made when missing).</summary>
-	private static GameObject Child(GameObject parent, string name)
-	{
-		Transform found = parent.transform.Find(name);
-		if (found != null)
-		{
-			return found.gameObject;
-		}
-		GameObject child = new GameObject(name);
-		child.layer = parent.layer;
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
-	/// <summary>A script as the scene holds it: its references filled with placeholders.</summary>
-	private static T Add<T>(GameObject go) where T : Component
-	{
-		return (T)EngineHost.AddFilledComponent(go, typeof(T));
 	}
 
 	/// <summary>A button on the object whose click calls the script's handler (once, however often the scene is wired).</summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// What the store's scenes hold besides the controller's own references, added to a scene's root
@@ -98,12 +99,5 @@ public static class StoreScenes
 		prefab.name = name;
 		prefab.transform.parent = holder;
 		return (T)EngineHost.AddFilledComponent(prefab, typeof(T));
-	}
-
-	/// <summary>A button on the object whose click calls the script's handler.</summary>
-	private static void Wire(GameObject go, MonoBehaviour target, string handler)
-	{
-		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-		button.onClick.Add(new EventDelegate(target, handler));
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 /// <summary>
 /// What the developer tools' scenes hold besides the controller's own references, added to a
@@ -70,12 +71,5 @@ public static class ToolScenes
 		placeholder.name = name;
 		placeholder.transform.parent = holder.transform;
 		return (T)EngineHost.AddFilledComponent(placeholder, typeof(T));
-	}
-
-	/// <summary>A button on the object whose click calls the script's handler.</summary>
-	private static void Wire(GameObject go, MonoBehaviour target, string handler)
-	{
-		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
-		button.onClick.Add(new EventDelegate(target, handler));
 	}
 }

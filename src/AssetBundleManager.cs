@@ -53,10 +53,15 @@ public class AssetBundleManager : Singleton<AssetBundleManager>
 	}
 
 	/// <summary>
-	/// Loads an asset (once; later calls give the kept one).
+	/// Loads an asset (once; later calls give the kept one). An asset with no name fails at once (an
+	/// arena's world names no tower decoration).
 	/// </summary>
 	public AsyncResult<Object> LoadAsset(string assetName, int bundleId)
 	{
+		if (string.IsNullOrEmpty(assetName))
+		{
+			return new AsyncResult<Object> { error = true, isDone = true };
+		}
 		string key = Key(assetName, bundleId);
 		Object asset;
 		if (loadedAssets.TryGetValue(key, out asset) && asset != null)

@@ -97,6 +97,7 @@ public sealed class FlyAttackEffectSkillComponent : AttackEffectSkillComponent {
 
 		while(!ready) yield return null;
 
+		skill.interacterEntity.position2D = skill.interacterEntity.transform.GetPosition2D();
 		var hero = skill.interacterEntity as HeroEntity;
 		if(hero != null){
 			// The hero is sent to where it landed, so its movement does not pull it back to where

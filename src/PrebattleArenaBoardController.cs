@@ -59,7 +59,7 @@ public class PrebattleArenaBoardController : SceneController {
 			// First, refresh user data
 			yield return StartCoroutine(Singleton<SWTDEventManager>.instance.RefreshCurrentEventUserDataCoroutine());
 			
-			Singleton<UserProfileManager>.instance.Updated -= UpdateUserValuesOnUI;
+			Singleton<UserProfileManager>.instance.Updated += UpdateUserValuesOnUI;
 
 			//Update score value
 			UpdateScoreLabel();

@@ -15,6 +15,16 @@ public class SWTDEventManager : Singleton<SWTDEventManager>
 	public event Action onEventUpdated;
 
 	/// <summary>
+	/// The manager holds the controller of each kind of event from the start (created at boot),
+	/// so they have started (their rankings empty, not missing) before anything reads them.
+	/// </summary>
+	private void Awake()
+	{
+		Controller<EventManagerChallengeController>();
+		Controller<EventManagerArenaController>();
+	}
+
+	/// <summary>
 	/// The event shown to the player: the first one active, else one coming soon, else one that
 	/// ended; null when there is none.
 	/// </summary>

@@ -9,6 +9,8 @@ public class TutorialButtonBypassController : TutorialElementController
 {
 	private UIButton button;
 
+	private List<EventDelegate> buttonOnClick;
+
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	protected override void Setup()
@@ -19,7 +21,8 @@ public class TutorialButtonBypassController : TutorialElementController
 			Log.Error("TutorialButtonBypass: missing target button", new object[0]);
 			return;
 		}
-		// Existing button handlers are discarded and OnClickHub becomes the only one.
+		// The button's own handlers are kept aside and OnClickHub becomes the only one.
+		this.buttonOnClick = this.button.onClick;
 		this.button.onClick = new List<EventDelegate>();
 		this.button.onClick.Add(new EventDelegate(this, "OnClickHub"));
 	}
@@ -33,8 +36,8 @@ public class TutorialButtonBypassController : TutorialElementController
 		}
 		else
 		{
-			// Off-step, this executes the button's own list, which now holds only OnClickHub.
-			EventDelegate.Execute(this.button.onClick);
+			// Off-step, the button's own handlers run.
+			EventDelegate.Execute(this.buttonOnClick);
 		}
 	}
 

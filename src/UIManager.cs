@@ -19,7 +19,7 @@ public class UIManager : DisposableSingleton<UIManager> {
 
     /// <summary>
     /// Returns null only when the game is an event of a type other than NORMAL or ARENA. A
-    /// challenge game sets eventType to CHALLENGE, so callers in that mode get null here.
+    /// challenge game sets eventType to NORMAL, so callers in that mode get the normal widgets.
     /// </summary>
     public GameObject wavesContainer {
         get {
@@ -391,7 +391,7 @@ public class UIManager : DisposableSingleton<UIManager> {
     public void SetGameType () {
         if ( DisposableSingleton<MiniGameManager>.instance.IsPlayingEventOfType( SWTDEventType.CHALLENGE ) ) {
             isNormalGame = false;
-            eventType = SWTDEventType.CHALLENGE;
+            eventType = SWTDEventType.NORMAL;
 
             arenaEventStuff.ShowContent( false );
             challengeEventStuff.ShowContent( true );

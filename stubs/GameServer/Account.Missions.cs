@@ -15,7 +15,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Begins a mission: it must be unlocked (its world playable, the mission before it won,
-		/// the difficulty at most one above the highest won), the deck must be heroes the user
+		/// the difficulty one of those open to it: OpenDifficulty), the deck must be heroes the user
 		/// owns of the mission's side within the hero slots. Takes the mission's energy and the
 		/// passive items' credits, and keeps the deck as the side's deck.
 		/// </summary>
@@ -31,9 +31,7 @@ namespace GameServer
 			{
 				throw new Refusal(ErrorCode.Exception, "mission " + mission.id + " is locked");
 			}
-			MissionProgress progress;
-			int highest = Profile.missions.TryGetValue(mission.id, out progress) ? progress.difficulty : 0;
-			if (request.difficulty < 1 || request.difficulty > dm.missionsControlVarsDM.maxDifficultyLevel || request.difficulty > highest + 1)
+			if (request.difficulty < 1 || request.difficulty > OpenDifficulty(mission))
 			{
 				throw new Refusal(ErrorCode.Exception, "difficulty " + request.difficulty + " is locked for mission " + mission.id);
 			}
@@ -77,7 +75,7 @@ namespace GameServer
 		/// worth its coin drop, times the mission's multiplier for the difficulty), gives the stars
 		/// the remaining defense points (or headquarters' health) earn, the mission's credits for
 		/// the difficulty, one of its rewards (each in turn, win after win), experience to the deck's heroes and the side's
-		/// towers, records the progress and opens hero slots. A loss gives only the roulette's reward shown after it, the
+		/// towers, records the progress, opens hero slots and counts the achievements. A loss gives only the roulette's reward shown after it, the
 		/// same turn of the mission's rewards; any other end gives nothing.
 		/// </summary>
 		public MissionCompleteResponse CompleteMission(ClientSession session, MissionCompleteRequest request)
@@ -123,6 +121,7 @@ namespace GameServer
 				RecordWin(mission, difficulty, Stars(mission, request.headQuarterHPRemaining), payload.totalPoints);
 				wins[mission.id] = wins.TryGetValue(mission.id, out int before) ? before + 1 : 1;
 				OpenHeroSlots(mission);
+				CountAchievements();
 			}
 			else if (request.missionResult == MissionResult.LOSE)
 			{

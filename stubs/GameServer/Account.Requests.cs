@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Thrift.Protocol;
 
 namespace GameServer
@@ -30,7 +29,8 @@ namespace GameServer
 				name = basic.name,
 				photo = string.Empty,
 				rankPoints = basic.rankPoints,
-				achievements = Profile.achievements.Keys.Select(id => new UserAchievement { achievementId = id, rarity = 0f }).ToArray(),
+				// The completed achievements; the one user is every player who has them.
+				achievements = Profile.achievements.Where(a => a.Value.progress >= 1f).Select(a => new UserAchievement { achievementId = a.Key, rarity = 1f }).ToArray(),
 				decks = new HeroDecks { lightSide = DeckHeroIds(Profile.decks.lightSide), darkSide = DeckHeroIds(Profile.decks.darkSide) },
 				heroSlots = new HeroSlots { lightSide = basic.heroSlots, darkSide = basic.heroSlots },
 			};
@@ -139,7 +139,9 @@ namespace GameServer
 				throw new Refusal(ErrorCode.Exception, "no consumable " + itemId);
 			}
 			Spend(itemId, 1);
-			return Answer();
+			// Used in battle: the answer carries no profile, whose towers would replace the ones the
+			// battle's tower stats were worked out for (the client counts the use down itself).
+			return new DefaultResponse();
 		}
 
 		/// <summary>
@@ -572,7 +574,7 @@ namespace GameServer
 			return Answer();
 		}
 
-		// ---- Events and arenas: the data model runs none, so each names an event that is not on ----
+		// ---- Events and arenas (the arena's rules are in Account.Arena.cs) ----
 
 		private SWTDEventDM RunningEvent(string eventId, ErrorCode code)
 		{
@@ -582,95 +584,6 @@ namespace GameServer
 				throw new Refusal(code, "event " + eventId + " is not on");
 			}
 			return ev;
-		}
-
-		/// <summary>The answer with its user set and its payload left empty (no other player).</summary>
-		private TBase WithUser(TBase response)
-		{
-			MemberInfo member = response.GetType().GetMember("user").FirstOrDefault();
-			if (member is PropertyInfo)
-			{
-				((PropertyInfo)member).SetValue(response, Profile);
-			}
-			else if (member is FieldInfo)
-			{
-				((FieldInfo)member).SetValue(response, Profile);
-			}
-			return response;
-		}
-
-		public EventLandResponse EventLand(string eventId)
-		{
-			RunningEvent(eventId, ErrorCode.Exception);
-			return new EventLandResponse { payload = Profile.challengeEventUserData, user = Profile };
-		}
-
-		public TBase EventLeaderboard(string eventId, TBase response)
-		{
-			RunningEvent(eventId, ErrorCode.Exception);
-			return WithUser(response);
-		}
-
-		public EventChallengeBeginResponse EventChallengeBegin(EventChallengeBeginRequest request)
-		{
-			RunningEvent(request.eventId, ErrorCode.Exception);
-			throw new Refusal(ErrorCode.Exception, "no challenge " + request.challengeId);
-		}
-
-		public EventChallengeCompleteResponse EventChallengeComplete(EventChallengeCompleteRequest request)
-		{
-			RunningEvent(request.eventId, ErrorCode.OutOfEventChallengeComplete);
-			throw new Refusal(ErrorCode.OutOfEventChallengeComplete, "no challenge " + request.challengeId);
-		}
-
-		public EventGetLastDayRewardsResponse EventLastDayRewards(EventGetLastDayRewardsRequest request)
-		{
-			EventDayDM day;
-			if (string.IsNullOrEmpty(request.eventDayId) || !dm.eventDaysDM.TryGetValue(request.eventDayId, out day))
-			{
-				throw new Refusal(ErrorCode.Exception, "no event day " + request.eventDayId);
-			}
-			return new EventGetLastDayRewardsResponse { payload = new EventCollectedData { rewards = new RewardItem[0] }, user = Profile };
-		}
-
-		public DefaultResponse EventUseItem(EventUseItemRequest request)
-		{
-			RunningEvent(request.eventId, ErrorCode.OutOfEventUseItem);
-			return UseItem(request.itemId);
-		}
-
-		public ArenaLandResponse ArenaLand(string eventId)
-		{
-			RunningEvent(eventId, ErrorCode.Exception);
-			return new ArenaLandResponse { payload = Profile.arenaEventUserData, user = Profile };
-		}
-
-		/// <summary>Arena rankings; with no event named (the daily top) the list is empty.</summary>
-		public TBase ArenaLeaderboard(string eventId, TBase response)
-		{
-			if (eventId != null)
-			{
-				RunningEvent(eventId, ErrorCode.Exception);
-			}
-			return WithUser(response);
-		}
-
-		public ArenaBeginResponse ArenaBegin(ArenaBeginRequest request)
-		{
-			RunningEvent(request.eventId, ErrorCode.Exception);
-			throw new Refusal(ErrorCode.Exception, "no arena waves for " + request.eventId);
-		}
-
-		public DefaultResponse ArenaUseItem(ArenaUseItemRequest request)
-		{
-			RunningEvent(request.eventId, ErrorCode.OutOfEventUseItem);
-			return UseItem(request.itemId);
-		}
-
-		public ArenaCompleteResponse ArenaComplete(ArenaCompleteRequest request)
-		{
-			RunningEvent(request.eventId, ErrorCode.OutOfEventChallengeComplete);
-			throw new Refusal(ErrorCode.OutOfEventChallengeComplete, "no arena begun for " + request.eventId);
 		}
 
 		// ---- The client's debug menu ----

@@ -70,7 +70,7 @@ namespace GameServer
 			}
 			FacebookId = (string)me["id"];
 			friends.Clear();
-			inbox.Clear();
+			inbox.RemoveAll(m => m.messageSource == InboxMessageType.FRIEND);
 			JsonData data = Graph("me/friends", accessToken)["data"];
 			for (int i = 0; i < data.Count; i++)
 			{

@@ -292,6 +292,10 @@ namespace GameServer
 			model.assetDefsDM["AD_STUN"] = Visual("Effects/Stun", StatusSpecialEffect.NONE);
 			model.assetDefsDM["AD_EXPLOSION"] = Visual("Effects/Explosion", StatusSpecialEffect.NONE);
 			model.assetDefsDM["AD_SLOW"] = Visual("Effects/Slow", StatusSpecialEffect.SLOW);
+			// The consumables' bomb and slow are cast by no one: no visual on a caster.
+			model.assetDefsDM["AD_EXPLOSION"].selfAssetName = null;
+			model.assetDefsDM["AD_EXPLOSION"].initAssetName = null;
+			model.assetDefsDM["AD_SLOW"].selfAssetName = null;
 
 			model.attackSoundsDM["SND_LASER"] = new AttackSoundDM { id = "SND_LASER", data = new[] { new AttackSoundData { soundName = "Sounds/Sfx/Laser", soundBundleId = SoundBundle } } };
 			model.generalSoundsDM["SFX_TOWER_BUILD"] = new GeneralSoundDM { assetName = "Sounds/Sfx/TowerBuild", bundleId = SoundBundle };

@@ -125,6 +125,8 @@ namespace GameServer
 			Effect(model, "EF_" + name, type, null, amountIds, new string[0]);
 			model.statusesDM["ST_" + name] = new StatusDM { id = "ST_" + name, effectId = "EF_" + name, duration = 3f, skillScopeTeam = SkillScopeTeam.NONE };
 			Effect(model, "EF_APPLY_" + name, EffectType.APPLY_STATUS, null, new string[0], new[] { "ST_" + name });
+			// A buff on the caster's own side can't be dodged (else the caster's dodge would turn it away).
+			model.effectsDM["EF_APPLY_" + name].undodgeable = scopeId == "SC_SELF";
 			Skill(model, "SK_STATUS_" + name, "TR_MANUAL", scopeId, 10f, false, "EF_APPLY_" + name);
 		}
 	}

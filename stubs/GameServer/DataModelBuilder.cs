@@ -49,7 +49,11 @@ namespace GameServer
 			AddEconomy(model);
 			AddProgression(model);
 			AddConfiguration(model);
+			AddEvents(model);
+			AddArena(model);
 			AddTexts(model);
+			AddAchievements(model);
+			AddTutorial(model);
 			return ThriftFill.Complete(model);
 		}
 
@@ -151,14 +155,19 @@ namespace GameServer
 
 		private static void AddMissions(ClientDataModel model)
 		{
-			// Tutorial A: two waves of troopers; tutorial B: troopers, then robots. A wave's delay counts from
-			// the call of the first wave.
+			// Tutorial A: three waves of troopers, the last one too many for the towers (the support card
+			// clears it); tutorial B: troopers, then a long file of troopers and robots for the hero (still
+			// coming when its skill is ready), then robots for all the heroes. A wave's delay counts from the
+			// call of the first wave; in the tutorials the steps call the waves after the first (their delays
+			// are never reached).
 			AddMission(model, "TUTORIA01", 1, null, TutorialBundle, 0, 250, new[] { 1 }, new[] { 0, 0, 0 }, new[] { 1f, 1f, 1f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 4)))),
-				Wave("W2", 10f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 6)))));
+				Wave("W2", 900f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 6)))),
+				Wave("W3", 1800f, Sub("S1", "path_1", 0, 0.5f, Group("G1", Chunk("EN_TROOPER", 0, 12)))));
 			AddMission(model, "TUTORIA02", 2, "TUTORIA01", TutorialBundle, 0, 300, new[] { 1 }, new[] { 0, 0, 0 }, new[] { 1f, 1f, 1f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 6)))),
-				Wave("W2", 12f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 4), Chunk("EN_ROBOT", 0, 2)))));
+				Wave("W2", 900f, Sub("S1", "path_1", 0, 3f, Group("G1", Chunk("EN_TROOPER", 0, 10), Chunk("EN_ROBOT", 0, 6)))),
+				Wave("W3", 1800f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_ROBOT", 0, 4)))));
 
 			AddMission(model, "C01W01M01", 1, null, WorldBundle, 1, 300, new[] { 1, 3, 5 }, new[] { 50, 75, 100 }, new[] { 1f, 1.5f, 2f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 5)))),

@@ -7,7 +7,8 @@ namespace GameServer
 	/// <summary>
 	/// dotnet run --project stubs/GameServer [-- [--port N] [--tutorial-done]]: serves on
 	/// http://127.0.0.1:N/ (8740 by default) until stopped; with --tutorial-done the new user has
-	/// the tutorial ended (the client goes to side selection and the menus).
+	/// the tutorial ended (the client goes to side selection and the menus); with --arena the arena
+	/// is the event that runs (the challenge event is not on).
 	/// dotnet run --project stubs/GameServer -- --write-datamodel PATH: writes the data model file
 	/// (src/StreamingAssets/DataModel/DataModel.bin is the one the client ships) and exits.
 	/// </summary>
@@ -36,7 +37,12 @@ namespace GameServer
 					tutorialDone = true;
 					continue;
 				}
-				Console.Error.WriteLine("usage: GameServer [--port N] [--tutorial-done] | --write-datamodel PATH");
+				if (args[i] == "--arena")
+				{
+					DataModelBuilder.runningEventType = SWTDEventType.ARENA;
+					continue;
+				}
+				Console.Error.WriteLine("usage: GameServer [--port N] [--tutorial-done] [--arena] | --write-datamodel PATH");
 				return 2;
 			}
 

@@ -347,20 +347,20 @@ namespace GameServer
 			Route<RankingWorldFbFriendsRankingRequest>("/ranking/worldFbFriendsRanking", (s, r) => a.WorldFriendsRanking(r));
 			Route<RankingMissionTopRankingRequest>("/ranking/missionTopRanking", (s, r) => a.MissionTopRanking(r));
 
-			// Events and arenas (the data model has none running).
+			// Events (Account.Events.cs) and arenas.
 			Route<EventLandRequest>("/event/land", (s, r) => a.EventLand(r.eventId));
-			Route<EventGetFriendsLeaderboardRequest>("/event/getFriendsLeaderboard", (s, r) => a.EventLeaderboard(r.eventId, new EventGetFriendsLeaderboardResponse()));
-			Route<EventGetDailyLeaderboardRequest>("/event/getDailyLeaderboard", (s, r) => a.EventLeaderboard(r.eventId, new EventGetDailyLeaderboardResponse()));
+			Route<EventGetFriendsLeaderboardRequest>("/event/getFriendsLeaderboard", (s, r) => a.EventFriendsLeaderboard(r));
+			Route<EventGetDailyLeaderboardRequest>("/event/getDailyLeaderboard", (s, r) => a.EventDailyLeaderboard(r));
 			Route<EventChallengeBeginRequest>("/Event/challengeBegin", (s, r) => a.EventChallengeBegin(r));
 			Route<EventChallengeCompleteRequest>("/Event/challengeComplete", (s, r) => a.EventChallengeComplete(r));
-			Route<EventGetHistoricalResultRequest>("/event/getHistoricalResult", (s, r) => a.EventLeaderboard(r.eventId, new EventGetHistoricalResultResponse()));
+			Route<EventGetHistoricalResultRequest>("/event/getHistoricalResult", (s, r) => a.EventHistoricalResults(r));
 			Route<EventGetLastDayRewardsRequest>("/event/getLastDayRewards", (s, r) => a.EventLastDayRewards(r));
 			Route<EventUseItemRequest>("/event/useItem", (s, r) => a.EventUseItem(r));
 			Route<ArenaLandRequest>("/arena/land", (s, r) => a.ArenaLand(r.eventId));
-			Route<ArenaGetFriendsRankingRequest>("/arena/getFriendsRanking", (s, r) => a.ArenaLeaderboard(r.eventId, new ArenaGetFriendsRankingResponse()));
-			Route<ArenaGetDailyLeaderboardRequest>("/arena/getDailyLeaderboard", (s, r) => a.ArenaLeaderboard(r.eventId, new ArenaGetDailyLeaderboardResponse()));
-			Route<DefaultRequest>("/arena/getDailyTopRanking", (s, r) => a.ArenaLeaderboard(null, new ArenaGetDailyTopRankingResponse()));
-			Route<ArenaGetHistoricalResultRequest>("/arena/getHistoricalResult", (s, r) => a.ArenaLeaderboard(r.eventId, new ArenaGetHistoricalResultResponse()));
+			Route<ArenaGetFriendsRankingRequest>("/arena/getFriendsRanking", (s, r) => a.ArenaFriendsRanking(r));
+			Route<ArenaGetDailyLeaderboardRequest>("/arena/getDailyLeaderboard", (s, r) => a.ArenaDailyLeaderboard(r));
+			Route<DefaultRequest>("/arena/getDailyTopRanking", (s, r) => a.ArenaDailyTopRanking());
+			Route<ArenaGetHistoricalResultRequest>("/arena/getHistoricalResult", (s, r) => a.ArenaHistoricalResult(r));
 			Route<ArenaBeginRequest>("/arena/begin", (s, r) => a.ArenaBegin(r));
 			Route<ArenaUseItemRequest>("/arena/useItem", (s, r) => a.ArenaUseItem(r));
 			Route<ArenaCompleteRequest>("/arena/complete", (s, r) => a.ArenaComplete(r));

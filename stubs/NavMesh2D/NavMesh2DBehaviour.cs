@@ -36,7 +36,9 @@ namespace PigeonCoopToolkit.Navmesh2D
 		}
 
 		/// The positions of the nodes along the shortest path over the links, from the node nearest the start to the
-		/// node nearest the end, then the end point itself. Empty when either point is off the mesh or no links join them.
+		/// node nearest the end, then the end point itself, smoothed at its ends: the mover heads straight for the
+		/// second node (not back to the node of its own cell) and from the last but one straight to the end point.
+		/// Empty when either point is off the mesh or no links join them.
 		internal List<Vector2> GetSmoothedPath(Vector2 from, Vector2 to)
 		{
 			List<Vector2> path = new List<Vector2>();
@@ -50,6 +52,14 @@ namespace PigeonCoopToolkit.Navmesh2D
 			if (nodePath == null)
 			{
 				return path;
+			}
+			if (nodePath.Count >= 2)
+			{
+				nodePath.RemoveAt(0);
+			}
+			if (nodePath.Count >= 2)
+			{
+				nodePath.RemoveAt(nodePath.Count - 1);
 			}
 			foreach (int i in nodePath)
 			{

@@ -112,6 +112,9 @@ namespace UnityEngine
 				{
 					wait = Wait.NextFrame;
 				}
+				// As in the engine, a coroutine that yields resumes after those that yielded before it.
+				EngineHost.coroutines.Remove(this);
+				EngineHost.coroutines.Add(this);
 				return;
 			}
 		}

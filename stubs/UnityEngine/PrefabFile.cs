@@ -147,6 +147,8 @@ namespace UnityEngine
 			}
 			if (description.TryGetProperty("components", out value))
 			{
+				// A listed component that an earlier one required is the one already added; an object may hold several of a type.
+				List<Component> described = new List<Component>();
 				foreach (JsonElement component in value.EnumerateArray())
 				{
 					string typeName = component.GetProperty("type").GetString();
@@ -155,7 +157,8 @@ namespace UnityEngine
 					{
 						throw new InvalidDataException("Prefab: no component type " + typeName);
 					}
-					Component c = go.GetComponent(type) ?? EngineHost.AddComponent(go, type, -1);
+					Component c = Array.Find(go.GetComponents(type), own => !described.Contains(own)) ?? EngineHost.AddComponent(go, type, -1);
+					described.Add(c);
 					scripts.Add(new KeyValuePair<Component, JsonElement>(c, component));
 				}
 			}

@@ -36,21 +36,28 @@ public class CampaignTests : IDisposable
 		}
 	}
 
-	/// Boots a player who has finished the tutorial on the light side, then begins the mission (with
-	/// the side's first hero, or none) as the pre-battle screen's start does, up to the first wave's call.
+	/// Boots a player who has finished the tutorial on the light side (with the side's first hero in
+	/// the deck, or none).
+	void Boot(bool withHero)
+	{
+		server = GameServer.Server.Start(port, true);
+		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
+		if (!withHero)
+		{
+			server.Account.Profile.decks.lightSide = new string[0];
+		}
+		SceneTable.Install();
+		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition));
+	}
+
+	/// Boots the player if not yet booted, then begins the mission as the pre-battle screen's start
+	/// does, up to the first wave's call.
 	void StartBattle(bool withHero)
 	{
 		if (server == null)
 		{
-			server = GameServer.Server.Start(port, true);
-			server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
-			if (!withHero)
-			{
-				server.Account.Profile.decks.lightSide = new string[0];
-			}
-			SceneTable.Install();
-			EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-			Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition));
+			Boot(withHero);
 		}
 		bool begun = false;
 		Singleton<SessionManager>.instance.BeginMission(MissionId, GameRun.Profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
@@ -87,17 +94,14 @@ public class CampaignTests : IDisposable
 		Assert.True(GameRun.RunFramesUntil(() => spot.isOccupied, 60));
 	}
 
-	/// Calls the first wave and plays on, closing the new enemies' cards, until the results screen shows.
-	/// Gives back the names of the enemies whose card showed.
-	static List<string> PlayToResults()
+	/// The new enemies whose card showed in the battle, and the cards seen.
+	readonly List<string> cards = new List<string>();
+	readonly List<NewEnemyPopupController> shown = new List<NewEnemyPopupController>();
+
+	/// Plays on, closing each new enemy's card as it shows, until the condition holds.
+	bool PlayUntil(Func<bool> condition, int maxFrames)
 	{
-		List<string> cards = new List<string>();
-		List<NewEnemyPopupController> shown = new List<NewEnemyPopupController>();
-		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
-		Assert.True(UICamera.Click(marker));
-		GameRun.RunFrames(1);
-		Assert.True(UICamera.Click(marker));
-		Assert.True(GameRun.RunFramesUntil(() =>
+		return GameRun.RunFramesUntil(() =>
 		{
 			NewEnemyPopupController card = UnityEngine.Object.FindObjectOfType<NewEnemyPopupController>();
 			if (card != null && GameObject.Find("NewEnemyPopUpScene/leftButton") != null)
@@ -109,9 +113,32 @@ public class CampaignTests : IDisposable
 				}
 				Click("NewEnemyPopUpScene/leftButton");
 			}
-			return EngineHost.currentScene == SceneRegistry.PostBattleResultsScene.ToString() && !SceneTransitionManager.isInTransition;
-		}, 30 * 180), "the battle never ended");
-		return cards;
+			return condition();
+		}, maxFrames);
+	}
+
+	/// Plays on until the results screen shows.
+	void PlayToEnd()
+	{
+		Assert.True(PlayUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleResultsScene.ToString() && !SceneTransitionManager.isInTransition, 30 * 180), "the battle never ended");
+	}
+
+	/// Calls the first wave from its marker (a tap shows it, a second calls it) and plays on until the
+	/// results screen shows. Gives back the names of the enemies whose card showed.
+	List<string> PlayToResults()
+	{
+		cards.Clear();
+		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
+		Assert.True(UICamera.Click(marker));
+		GameRun.RunFrames(1);
+		Assert.True(UICamera.Click(marker));
+		PlayToEnd();
+		return new List<string>(cards);
+	}
+
+	static string WavesLabel
+	{
+		get { return GameObject.Find("SwtdGame/UI/Waves").GetComponent<UILabel>().text; }
 	}
 
 	static PostBattleResultsController Results
@@ -125,7 +152,60 @@ public class CampaignTests : IDisposable
 		StartBattle(true);
 		Build("towerPoint0");
 		Build("towerPoint2");
-		PlayToResults();
+		// The first wave's marker: a tap shows the wave's preview, a second calls the wave.
+		WaveMarkerUI markers = WaveMarkerUI.instance;
+		GameObject first = markers.waveMarkers[0].gameObject;
+		GameRun.Click(first);
+		Assert.True(markers.wavePreview.gameObject.activeSelf);
+		Assert.Equal("Trooper x5", markers.wavePreview.enemiesLabel.text);
+		GameRun.Click(first);
+		Assert.False(markers.wavePreview.gameObject.activeSelf);
+		Assert.True(GameRun.RunFramesUntil(() => WavesLabel == "Wave 1/3", 5));
+
+		// The second wave's markers show, their bars counting down; one shows the wave, then calls it
+		// early for the credits its bar has left.
+		Assert.True(PlayUntil(() => markers.waveMarkers.Count > 0 && markers.waveMarkers[0].barSprite.fillAmount < 1f, 30 * 15), "the second wave's markers never counted down");
+		WaveMarkerDisplay second = markers.waveMarkers[0];
+		GameRun.Click(second.gameObject);
+		Assert.Equal("Trooper x6\nRobot x2", markers.wavePreview.enemiesLabel.text);
+		int extraCredits = Mathf.RoundToInt(second.barSprite.fillAmount * ClientDataModel.current.missionsControlVarsDM.maxCoinsPerEarlyWave);
+		GameRun.Click(second.gameObject);
+		Assert.Empty(markers.waveMarkers);
+		Assert.True(extraCredits > 0);
+		Assert.Equal(extraCredits, DisposableSingleton<MiniGameManager>.instance.coinsAddedCallEarlyWave);
+		Assert.True(GameRun.RunFramesUntil(() => WavesLabel == "Wave 2/3", 5));
+
+		// The hero's skill from its icon: a tap selects the hero, a second with the skill bar full fires it.
+		GameObject icon = GameObject.Find("SwtdGame/UI/HeroIcons/heroIconContainer/HeroIcon(Clone)");
+		HeroIconSelector selector = icon.GetComponent<HeroIconSelector>();
+		Assert.True(PlayUntil(() => selector.isSkillBarFull, 30 * 20), "the skill bar never filled");
+		int blasts = 0;
+		selector.heroEntity.activeSkill.effectList[0].onExecuted += effect => blasts++;
+		GameRun.Click(icon);
+		GameRun.Click(icon);
+		Assert.False(selector.isSkillBarFull);
+		Assert.True(PlayUntil(() => blasts == 1, 60), "the skill never fired");
+
+		// The freeze held from the start (the boosters screen shows it) is ready 30 s after the first
+		// call: the consumables' folder opens, a tap on the freeze shows its skill, a second uses it on
+		// every enemy, and the server counts it used.
+		const string Freeze = "SwtdGame/UI/buttonsContainer/ConsumableButton(Clone)[CONS_FREEZE]";
+		ConsumableButtonBehaviour freeze = GameObject.Find(Freeze).GetComponent<ConsumableButtonBehaviour>();
+		Assert.Equal("1", freeze.quantityLabel.text);
+		int held = server.Account.Profile.currencies["CONS_FREEZE"];
+		Assert.True(PlayUntil(() => !freeze.isOnCooldown, 30 * 30), "the freeze was never ready");
+		Assert.True(Click("SwtdGame/UI/ConsumablesFolder"));
+		GameRun.RunFrames(20);
+		Assert.True(Click(Freeze));
+		Assert.Equal("Freeze: Slows every enemy for a while.", DisposableSingleton<UIManager>.instance.skillLabel.text);
+		Assert.True(Click(Freeze));
+		List<EnemyEntity> enemies = DisposableSingleton<EntityFactory>.instance.characters.OfType<EnemyEntity>().ToList();
+		Assert.NotEmpty(enemies);
+		Assert.All(enemies, enemy => Assert.Contains(enemy.statusList, status => status.datamodel.id == "ST_SLOW"));
+		Assert.Equal("0", freeze.quantityLabel.text);
+		Assert.True(PlayUntil(() => server.Account.Profile.currencies["CONS_FREEZE"] == held - 1, 60), "the server never counted the freeze used");
+
+		PlayToEnd();
 		PostBattleResultsController results = Results;
 		// The panels show one after another; the credits count up with the points panel.
 		Assert.True(GameRun.RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
@@ -175,8 +255,9 @@ public class CampaignTests : IDisposable
 	[Fact]
 	public void AWinThatPassesAFacebookFriendShowsTheMissionLeaderboard()
 	{
-		StartBattle(true);
-		// Connected with Facebook, with a friend's score on the mission below what the win scores.
+		Boot(true);
+		// Connected with Facebook (before the battle, as from the menus), with a friend's score on the
+		// mission below what the win scores.
 		bool? failed = null;
 		Singleton<FacebookManager>.instance.SyncSocialAccount(false, error => failed = error);
 		Assert.True(GameRun.RunFramesUntil(() => failed != null && server.Account.FacebookId != null), "the account never linked");
@@ -186,6 +267,7 @@ public class CampaignTests : IDisposable
 		Singleton<WorkQueue>.instance.StartCoroutine(LeaderBoards.FriendsMissions.GetNewFacebookFriendsWorldRanking(worldId, GameRun.Profile.socialData.facebookAccessToken));
 		Assert.True(GameRun.RunFramesUntil(() => !LeaderBoards.FriendsMissions.isLoadingFacebookWorldRanking));
 
+		StartBattle(true);
 		Build("towerPoint0");
 		Build("towerPoint2");
 		PlayToResults();

@@ -14,7 +14,7 @@ using System.Linq;
 /// </summary>
 public static class GameRun
 {
-	/// Empties the engine: no popups, no scene history or move, no objects, no input held.
+	/// Empties the engine: no popups or loading waits, no scene history or move, no objects, no input held.
 	public static void ClearEngine()
 	{
 		PopupManager.ClearAllPopUps();
@@ -22,6 +22,11 @@ public static class GameRun
 		// A scene move cut short by the objects' end does not hold up the next run's.
 		SceneTransitionManager.isInTransition = false;
 		EngineHost.sceneFactory = null;
+		// Loading waits cut short by the objects' end do not block the next run's input.
+		for (int id = LoadingPopupManager.ShowLoadingPopup(float.MaxValue); id > 0; id--)
+		{
+			LoadingPopupManager.ClearLoadingPopup(id);
+		}
 		foreach (GameObject go in EngineHost.GetRootObjects())
 		{
 			UnityEngine.Object.DestroyImmediate(go);

@@ -9,9 +9,10 @@ using static GameRun;
 public class MenuTests : IDisposable
 {
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-menu-tests");
-	/// Screen points of the planet map's first and second planets (the planet camera looks at the first).
-	static readonly Vector3 firstPlanet = new Vector3(568f, 320f, 0f);
-	static readonly Vector3 secondPlanet = new Vector3(754f, 320f, 0f);
+	/// Screen points of the planet map's first and second planets (the planet camera looks at the running
+	/// event's planet, which comes before them).
+	static readonly Vector3 firstPlanet = new Vector3(754f, 320f, 0f);
+	static readonly Vector3 secondPlanet = new Vector3(940f, 320f, 0f);
 	readonly int port = FreePort();
 	readonly List<string> scenesLoaded = new List<string>();
 	GameServer.Server server;

@@ -246,6 +246,48 @@ public class SkillTests : IDisposable
 	}
 
 	[Fact]
+	public void StatModifierStatusesEndRestoringTheirStat()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
+		enemy.damageReceivedFactor = 0.01f;
+		float attackSpeed = enemy.attackSpeed;
+		int attackDamage = hero.attackDamage;
+		float detectionRange = hero.detectionRange;
+		Assert.NotNull(Cast(hero, "FROZEN", enemy, enemy));
+		Assert.True(enemy.isFrozen);
+		Assert.NotNull(Cast(hero, "SLOW_ATTACK", enemy, enemy));
+		Assert.Equal(attackSpeed * 0.5f, enemy.attackSpeed, 3);
+		Assert.NotNull(Cast(hero, "VULNERABLE", enemy, enemy));
+		Assert.Equal(0.02f, enemy.damageReceivedFactor, 4);
+		Assert.NotNull(Cast(hero, "IGNORE_ENEMIES", enemy, enemy));
+		Assert.False(enemy.isAbleToTarget);
+		// A hero that dodges everything still takes its own buffs.
+		hero.dodgePlusQuantity = 1f;
+		Assert.NotNull(Cast(hero, "STRONGER", hero, enemy));
+		Assert.Equal(attackDamage * 2, hero.attackDamage);
+		Assert.NotNull(Cast(hero, "FARTHER", hero, enemy));
+		Assert.Equal(detectionRange + 50f, hero.detectionRange, 3);
+		Assert.NotNull(Cast(hero, "UNTARGETABLE", hero, enemy));
+		Assert.True(hero.isUntargetable);
+		Place(enemy, hero.position2D + new Vector2(detectionRange + 25f, 0f));
+		RunFrames(2);
+		Assert.Contains(enemy, hero.rangeDetector.entitiesInRange);
+		RunFrames((int)(3f / frame) + 10);
+		Assert.Empty(enemy.statusList);
+		Assert.Empty(hero.statusList);
+		Assert.False(enemy.isFrozen);
+		Assert.Equal(attackSpeed, enemy.attackSpeed, 3);
+		Assert.Equal(0.01f, enemy.damageReceivedFactor, 4);
+		Assert.True(enemy.isAbleToTarget);
+		Assert.Equal(attackDamage, hero.attackDamage);
+		Assert.Equal(detectionRange, hero.detectionRange, 3);
+		Assert.DoesNotContain(enemy, hero.rangeDetector.entitiesInRange);
+		Assert.False(hero.isUntargetable);
+	}
+
+	[Fact]
 	public void SkillEffectsActOnTheTargetsTheirScopesPick()
 	{
 		StartBattle();
@@ -393,6 +435,7 @@ public class SkillTests : IDisposable
 		Assert.True(hero.transform.position.y > y, "the hero never rose");
 		Assert.True(GameRun.RunFramesUntil(() => enemy.currentHp < hp, 30), "the fly attack never hit");
 		Assert.True(GameRun.RunFramesUntil(() => (hero.transform.position.GetPosition2D() - point).magnitude < 1f, 40), "the hero never landed on the point");
+		Assert.True(GameRun.RunFramesUntil(() => (hero.position2D - point).magnitude < 1f, 2), "the hero's map position stayed where it took off");
 		Singleton<MiniGameRealTime>.instance.timeScale = 1f;
 		int count = DisposableSingleton<EntityFactory>.instance.characters.OfType<EnemyEntity>().Count();
 		GiveSkill(enemy, "SK_ENEMIES");
@@ -512,6 +555,9 @@ public class SkillTests : IDisposable
 		Assert.True(cancelled && !ended);
 		Assert.Equal(currentHp, enemy.currentHp);
 		Assert.False(DisposableSingleton<InputManager>.instance.isFiringSkill);
+		GameObject cross = null;
+		Assert.True(GameRun.RunFramesUntil(() => (cross = GameObject.Find("GroundCross(Clone)")) != null, 5), "no cross showed where the skill can't go");
+		Assert.True(GameRun.RunFramesUntil(() => !cross.activeSelf, 60), "the cross never faded out");
 		cancelled = false;
 		skill = GiveSkill(hero, "SK_TOUCH_HIT");
 		skill.applyMethod.OnEnd += () =>
@@ -525,6 +571,9 @@ public class SkillTests : IDisposable
 		DisposableSingleton<InputManager>.instance.isFiringSkill = true;
 		skill.applyMethod.OnStart();
 		TapMap(enemy.position2D + new Vector2(30f, 0f));
+		AreaScopeVisualizer visualizer = UnityEngine.Object.FindObjectOfType<AreaScopeVisualizer>();
+		Assert.NotNull(visualizer);
+		Assert.Equal(160f, visualizer.GetComponentInChildren<RangeDetectorPrefabComponent>().transform.localScale.x, 1);
 		Assert.True(ended && !cancelled);
 		Assert.Equal(currentHp - 20f, enemy.currentHp, 1);
 		Assert.Equal(enemy.position2D.x + 30f, skill.skillParams.GetPosition().x, 0);
@@ -632,5 +681,54 @@ public class SkillTests : IDisposable
 		RunFrames(2);
 		Assert.Empty(enemyEntity.statusList);
 		Assert.Equal(movementSpeed, enemyEntity.movementSpeed, 3);
+	}
+
+	[Fact]
+	public void TheHerosSkillCutsInWhileTheHeroFights()
+	{
+		StartBattle();
+		HeroEntity hero = Hero;
+		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
+		enemy.damageReceivedFactor = 0f;
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return enemy.position2D.x > 100f;
+		}, 300));
+		Vector2 vector = enemy.position2D + new Vector2(50f, 0f);
+		Place(hero, vector);
+		hero.GoToPosition(vector);
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return hero.attackerCharacters.Contains(enemy);
+		}, 300), "the trooper never fought the hero");
+		int fired = 0;
+		EffectSkillComponent effectSkillComponent = hero.activeSkill.effectList[0];
+		effectSkillComponent.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		{
+			fired++;
+		}));
+		HeroIconSelector heroIconSelector = DisposableSingleton<UIManager>.instance.heroIconSelectorUIManager.heroIconSelectorDictionary.Values.Single();
+		// Tapped at each moment of the hero's attacks, the skill's animation (1 s) cuts in and hits.
+		for (int wait = 0; wait < 10; wait++)
+		{
+			RunFrames(wait);
+			if (DisposableSingleton<InputManager>.instance.selectedHeroes.Count == 0)
+			{
+				Assert.True(UICamera.Click(heroIconSelector.gameObject));
+				RunFrames(1);
+			}
+			fired = 0;
+			heroIconSelector.skillBar = 1f;
+			Assert.True(UICamera.Click(heroIconSelector.gameObject));
+			Assert.False(heroIconSelector.isSkillBarFull);
+			Assert.True(GameRun.RunFramesUntil(() =>
+			{
+				CloseNewEnemyCard();
+				return fired > 0;
+			}, 45), "the skill waited on the fight");
+		}
+		Assert.Contains((CharacterEntity)enemy, (IEnumerable<CharacterEntity>)hero.attackerCharacters);
 	}
 }

@@ -62,16 +62,17 @@ public class StoreTests : IDisposable
 		RunFrames(10);
 	}
 
-	/// From the planet map to the hero collection and its hero store, until the light box shows.
+	/// From the planet map to the hero collection and its hero store, until the light box shows (with
+	/// its event art, while the data model's event runs).
 	static GameObject OpenHeroStore()
 	{
 		Click(SceneRegistry.PlanetSelectionScene, "mainMenu/heroesButton");
 		WaitForScreen(SceneRegistry.GachaScene);
 		Click(SceneRegistry.GachaScene, "gachaStoreButton");
 		WaitForPopup(SceneRegistry.GachaPopUpScene);
-		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.GachaPopUpScene).transform.Find("HeroBoxRow(Clone)/GACHA_LIGHT") != null), "no hero box");
+		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.GachaPopUpScene).transform.Find("HeroBoxRow(Clone)/GACHA_LIGHT_Event") != null), "no hero box");
 		RunFrames(5);
-		return SceneRoot(SceneRegistry.GachaPopUpScene).transform.Find("HeroBoxRow(Clone)/GACHA_LIGHT").gameObject;
+		return SceneRoot(SceneRegistry.GachaPopUpScene).transform.Find("HeroBoxRow(Clone)/GACHA_LIGHT_Event").gameObject;
 	}
 
 	static int HeroesOwned(string heroId)
@@ -246,12 +247,13 @@ public class StoreTests : IDisposable
 	[Fact]
 	public void EventTicketsAreRefusedToAPlayerWhoCannotTakePartInAnEvent()
 	{
-		// No event runs: the tickets store lists its offers, but no one can take part.
+		// The event runs, but this player has not won the mission that opens it: the tickets store lists
+		// the event's champion and its offers, but the player cannot take part.
 		ToPlanets(500, 30);
 		PopupManager.ShowPopup(PopupDataModel.EmptyModel(SceneRegistry.EventCurrencyPurchasePopUpScene));
 		GameObject[] offers = Offers(WaitForPopup(SceneRegistry.EventCurrencyPurchasePopUpScene));
-		Assert.Equal(2, offers.Length);
-		Assert.True(UICamera.Click(offers[0].transform.Find("purchaseOfferButton").gameObject));
+		Assert.Equal(3, offers.Length);
+		Assert.True(UICamera.Click(offers[1].transform.Find("purchaseOfferButton").gameObject));
 		Assert.Equal("Not yet", PopupTitle());
 		Assert.Equal(500, Currency(server, "softCurrency"));
 		Assert.Equal(0, Currency(server, GameServer.DataModelBuilder.EventTicketsId));

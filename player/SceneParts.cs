@@ -1,0 +1,47 @@
+using UnityEngine;
+
+/// <summary>
+/// The building blocks the scene contents (the *Scenes classes) make their objects with.
+/// </summary>
+public static class SceneParts
+{
+	/// <summary>The child of that name (made when missing).</summary>
+	public static GameObject Child(GameObject parent, string name)
+	{
+		Transform found = parent.transform.Find(name);
+		if (found != null)
+		{
+			return found.gameObject;
+		}
+		GameObject child = new GameObject(name);
+		child.layer = parent.layer;
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	/// <summary>A script as the scene holds it: its references filled with placeholders.</summary>
+	public static T Add<T>(GameObject go) where T : Component
+	{
+		return (T)EngineHost.AddFilledComponent(go, typeof(T));
+	}
+
+	/// <summary>
+	/// Makes the placeholder of a prefab reference the prefab: named, moved under the scene's
+	/// inactive prefab holder, with its script.
+	/// </summary>
+	public static T Prefab<T>(GameObject root, GameObject placeholder, string name) where T : Component
+	{
+		GameObject holder = Child(root, "prefabs");
+		holder.SetActive(false);
+		placeholder.name = name;
+		placeholder.transform.parent = holder.transform;
+		return Add<T>(placeholder);
+	}
+
+	/// <summary>A button on the object whose click calls the script's handler.</summary>
+	public static void Wire(GameObject go, MonoBehaviour target, string handler)
+	{
+		UIButton button = go.GetComponent<UIButton>() ?? go.AddComponent<UIButton>();
+		button.onClick.Add(new EventDelegate(target, handler));
+	}
+}
