@@ -84,6 +84,8 @@ public static class ArenaScenes
 		GameObject upgrade = Child(panel, "UpgradeChampionsButton");
 		stuff.arenaUpgradeChampionButton = Add<ArenaUpgradeChampionsButtonBehaviour>(upgrade);
 		Wire(upgrade, stuff.arenaUpgradeChampionButton, "OnTap");
+		// The panel's bar replaces the interface's blank one, which would end a frenzy at once (no duration).
+		Object.Destroy(stuff.frenzyBarController.gameObject);
 		stuff.frenzyBarController = Add<FrenzyBarController>(Child(panel, "FrenzyBar"));
 		Wire(stuff.frenzyBarController.frenzyButton.gameObject, stuff.frenzyBarController, "OnTap");
 		stuff.frenzyBarController.frenzyFullXPosition = 200f;

@@ -218,7 +218,10 @@ namespace GameServer
 				"EpBoosterPopup_Message", "Use boosters to earn more event points.", "Usa potenciadores para ganar más puntos.", "Utilisez des boosters pour gagner plus de points.", "Usa potenziamenti per guadagnare più punti.", "Nutze Booster für mehr Eventpunkte.",
 				"ArenaResult_Win", "Victory", "Victoria", "Victoire", "Vittoria", "Sieg",
 				"ArenaResult_Lose", "Defeat", "Derrota", "Défaite", "Sconfitta", "Niederlage",
-				"ArenaResult_TimesUp", "Time's up", "Se acabó el tiempo", "Temps écoulé", "Tempo scaduto", "Zeit abgelaufen");
+				"ArenaResult_TimesUp", "Time's up", "Se acabó el tiempo", "Temps écoulé", "Tempo scaduto", "Zeit abgelaufen",
+				"Frenzy_Mode_Normal_Text", "Frenzy", "Frenesí", "Frénésie", "Frenesia", "Raserei",
+				"Frenzy_Mode_Ready", "Frenzy ready!", "¡Frenesí listo!", "Frénésie prête !", "Frenesia pronta!", "Raserei bereit!",
+				"Frenzy_Mode_Activated", "Frenzy! Double points", "¡Frenesí! Puntos dobles", "Frénésie ! Points doublés", "Frenesia! Punti doppi", "Raserei! Doppelte Punkte");
 		}
 
 		private static void Arena(ClientDataModel model, string id, ForceSide side, Faction faction)

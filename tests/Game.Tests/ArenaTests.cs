@@ -241,6 +241,44 @@ public class ArenaTests : IDisposable
 	}
 
 	[Fact]
+	public void ArenaFrenzyFilledByKillsStartsOnItsTapCountsItsKillsAndEnds()
+	{
+		ToEventCenter(2, 0);
+		ToBoard();
+		StartBattle();
+		MiniGameManager manager = DisposableSingleton<MiniGameManager>.instance;
+		UIArenaEventStuff stuff = UIManager.instance.arenaEventStuff;
+		FrenzyBarController bar = stuff.frenzyBarController;
+
+		// The kills fill the bar; its tap starts the frenzy, with its indicators.
+		Assert.True(RunFramesUntil(() => bar.isFrenzyAvailable, 1500), "the bar never filled");
+		Assert.False(manager.isFrenzyModeActive);
+		Click(bar.frenzyButton.gameObject);
+		float start = Singleton<MiniGameRealTime>.instance.time;
+		Assert.True(manager.isFrenzyModeActive, "no frenzy on the tap");
+		Assert.True(stuff.eventPointsFrenzyOn.activeSelf);
+
+		// A kill in the frenzy counts as a frenzy kill: the points shown (regular and frenzy kills)
+		// are what the kills gave one by one, those of the frenzy at its multiplier.
+		int points = manager.GetTotalEventPointsArena();
+		RunFramesUntil(() => manager.GetTotalEventPointsArena() > points || !manager.isFrenzyModeActive);
+		Assert.True(manager.isFrenzyModeActive, "no kill in the frenzy");
+		Assert.Equal(manager.reportGatherer.eventPointsTotal, manager.GetTotalEventPointsArena());
+		Assert.Equal(manager.GetTotalEventPointsArena().ToString(), stuff.eventPointsLabels[0].text);
+
+		// It ends after its duration: the bar empty, the indicators off.
+		Assert.True(RunFramesUntil(() => !manager.isFrenzyModeActive), "the frenzy never ended");
+		Assert.InRange(Singleton<MiniGameRealTime>.instance.time - start, ClientDataModel.current.arenaControlVarsDM.frenzyDuration - 0.1f, ClientDataModel.current.arenaControlVarsDM.frenzyDuration + 0.1f);
+		Assert.Equal(0f, bar.fillAmount);
+		Assert.False(stuff.eventPointsFrenzyOn.activeSelf);
+
+		// The server counts the battle's points as the client showed them.
+		EventArenaTimerController.instance.SetTimeLeft((int)EventArenaTimerController.instance.elapsedTime + 1);
+		Assert.True(RunFramesUntil(BattleOver, 600), "the battle never ended");
+		Assert.Equal(server.Account.Profile.arenaEventUserData.maxDailyEventPoints.ToString(), stuff.eventPointsLabels[0].text);
+	}
+
+	[Fact]
 	public void ArenaRankingsHoldTheUserAndTheFriendsTheServerKnows()
 	{
 		ToEventCenter(0, 0, true);
