@@ -13,7 +13,6 @@ public class AchievementTests : IDisposable
 {
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-achievement-tests");
 	const string MissionId = "C01W01M01";
-	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
 	readonly int port = FreePort();
 	GameServer.Server server;
 
@@ -51,14 +50,6 @@ public class AchievementTests : IDisposable
 		}
 	}
 
-	/// Goes to the planet map and clicks a button of its main menu.
-	static void ClickMainMenu(string button)
-	{
-		SceneTransitionManager.PushToScene(SceneRegistry.PlanetSelectionScene);
-		WaitForScreen(SceneRegistry.PlanetSelectionScene);
-		Click(SceneRegistry.PlanetSelectionScene, "mainMenu/" + button);
-	}
-
 	/// The achievement's progress in the server's profile (0 when it has none).
 	float Progress(string id)
 	{
@@ -85,41 +76,17 @@ public class AchievementTests : IDisposable
 	public void AWonMissionCompletesItsAchievementsWhosePopupsShowAfterTheBattleWithTheirRewards()
 	{
 		Boot();
-		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(MissionId, Profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
-		Assert.True(RunFramesUntil(() => begun), "the server never began the mission");
-		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
-		{
-			missionId = MissionId,
-			difficulty = 1,
-			towerLevel = 1,
-			selectedPassiveItems = new List<string>(),
-			missionUid = Profile.basicUserData._id + MissionId,
-		});
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
-			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
-		foreach (string spotName in new[] { "towerPoint0", "towerPoint2" })
-		{
-			BuildableSpot spot = MissionController.instance.map.GetBuildableSpot(spotName);
-			spot.OnTap();
-			RunFrames(1);
-			Click(GameObject.Find(Menu + "TL/BuildButton(Clone)"));
-			Click(GameObject.Find(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
-		}
-		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
-		Click(marker);
-		Click(marker);
+		StartMission(MissionId);
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
+		CallFirstWave();
 
 		// Plays on (closing the new enemies' cards) to the results, noting each achievement popup shown.
 		List<AchievementPopUpController> popups = new List<AchievementPopUpController>();
 		Dictionary<string, string[]> rewardsShown = new Dictionary<string, string[]>();
 		Assert.True(RunFramesUntil(() =>
 		{
-			GameObject card = GameObject.Find("NewEnemyPopUpScene/leftButton");
-			if (card != null)
-			{
-				UICamera.Click(card);
-			}
+			CloseNewEnemyCard();
 			AchievementPopUpController popup = UnityEngine.Object.FindObjectOfType<AchievementPopUpController>();
 			if (popup != null && !popups.Contains(popup) && popup.rewardContainers.Any(slot => slot.gameObject.activeInHierarchy && slot.amountLabel.text.Length > 0))
 			{

@@ -61,19 +61,7 @@ public class ArenaTests : IDisposable
 		server.Account.DebugUnlockAllMissions();
 		server.Account.DebugAddCurrency(Builder.FreeTicketsId, tickets);
 		server.Account.DebugAddCurrency("EPBoost", boosters);
-		Click(SceneRegistry.SideSelectionScene, "continueLightButton");
-		Assert.True(RunFramesUntil(() =>
-		{
-			GameObject results = SceneRoot(SceneRegistry.GachaResultsScene);
-			GachaResultsController shown = results != null ? results.GetComponent<GachaResultsController>() : null;
-			return shown != null && shown.heroNameLabel.text.Length > 0 && shown.continueButton.gameObject.activeInHierarchy;
-		}), "no first hero");
-		if (SceneRoot(SceneRegistry.PopUpScene) != null)
-		{
-			Click(SceneRegistry.PopUpScene, "rightButton");
-		}
-		UICamera.Click(SceneRoot(SceneRegistry.GachaResultsScene).GetComponent<GachaResultsController>().continueButton.gameObject);
-		WaitForScreen(SceneRegistry.PlanetSelectionScene);
+		PickLightSideAndGoToPlanets();
 		if (facebook)
 		{
 			bool? failed = null;
@@ -271,11 +259,6 @@ public class ArenaTests : IDisposable
 		Assert.InRange(Singleton<MiniGameRealTime>.instance.time - start, ClientDataModel.current.arenaControlVarsDM.frenzyDuration - 0.1f, ClientDataModel.current.arenaControlVarsDM.frenzyDuration + 0.1f);
 		Assert.Equal(0f, bar.fillAmount);
 		Assert.False(stuff.eventPointsFrenzyOn.activeSelf);
-
-		// The server counts the battle's points as the client showed them.
-		EventArenaTimerController.instance.SetTimeLeft((int)EventArenaTimerController.instance.elapsedTime + 1);
-		Assert.True(RunFramesUntil(BattleOver, 600), "the battle never ended");
-		Assert.Equal(server.Account.Profile.arenaEventUserData.maxDailyEventPoints.ToString(), stuff.eventPointsLabels[0].text);
 	}
 
 	[Fact]

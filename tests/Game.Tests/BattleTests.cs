@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// The battle in the mission scene, played as the player plays it: the pre-battle screen's start
 /// (the server begins the mission, the scene opens with the mission's model), then taps on the map
@@ -36,16 +37,6 @@ public class BattleTests : IDisposable
 		GameRun.ClearEngine();
 	}
 
-	static bool RunFramesUntil(Func<bool> condition, int maxFrames = 600)
-	{
-		return GameRun.RunFramesUntil(condition, maxFrames);
-	}
-
-	static void RunFrames(int count)
-	{
-		GameRun.RunFrames(count);
-	}
-
 	/// Boots a player who has finished the tutorial and chosen the light side (its first hero in the
 	/// deck, or none), begins the mission on the server and opens the mission scene as the pre-battle
 	/// screen's start does, then runs frames until the battle waits for its first wave to be called.
@@ -65,53 +56,7 @@ public class BattleTests : IDisposable
 		SceneTable.Install();
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "the boot never reached side selection");
-
-		UserProfile profile = Singleton<UserProfileManager>.instance.userProfile;
-		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(missionId, profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
-		Assert.True(RunFramesUntil(() => begun), "the server never began the mission");
-		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
-		{
-			missionId = missionId,
-			difficulty = 1,
-			towerLevel = 1,
-			selectedPassiveItems = new List<string>(),
-			missionUid = profile.basicUserData._id + missionId,
-		});
-		Assert.True(RunFramesUntil(() => WaveMarkerUI.instance != null && WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
-	}
-
-	/// A touch where the battle camera shows the map point, as the player's tap X Y gives it.
-	static void TapMap(Vector2 mapPoint)
-	{
-		Vector3 screen = Director.instance.miniGameCamera.WorldToScreenPoint(new Vector3(mapPoint.x, mapPoint.y, 0f));
-		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
-		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y) } };
-		Input.SetMouseButton(0, true);
-		RunFrames(1);
-		Input.touches = new Touch[0];
-		Input.SetMouseButton(0, false);
-		RunFrames(1);
-	}
-
-	/// Clicks the object at a scene path, as the player's click does; false when it takes no click.
-	static bool Click(string path)
-	{
-		GameObject target = GameObject.Find(path);
-		Assert.True(target != null, "nothing at " + path);
-		bool clicked = UICamera.Click(target);
-		RunFrames(1);
-		return clicked;
-	}
-
-	/// Calls the first wave: a tap on its marker shows the wave, a second one calls it.
-	static void CallFirstWave()
-	{
-		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
-		Assert.True(UICamera.Click(marker));
-		RunFrames(1);
-		Assert.True(UICamera.Click(marker));
-		RunFrames(1);
+		StartMission(missionId);
 	}
 
 	/// Closes the card the battle shows for an enemy the player meets for the first time.
@@ -122,8 +67,6 @@ public class BattleTests : IDisposable
 			Click("NewEnemyPopUpScene/leftButton");
 		}
 	}
-
-	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
 
 	/// Taps the spot and lets its menu (or its tower's) come up.
 	static void OpenMenu(BuildableSpot spot)
@@ -136,14 +79,9 @@ public class BattleTests : IDisposable
 	static void Build(BuildableSpot spot, string anchor)
 	{
 		OpenMenu(spot);
-		Assert.True(Click(Menu + anchor + "/BuildButton(Clone)"));
-		Assert.True(Click(Menu + anchor + "/BuildButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(Click(SpotMenu + anchor + "/BuildButton(Clone)"));
+		Assert.True(Click(SpotMenu + anchor + "/BuildButton(Clone)/ConfirmButton(Clone)"));
 		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
-	}
-
-	static BuildableSpot Spot(string name)
-	{
-		return MissionController.instance.map.GetBuildableSpot(name);
 	}
 
 	static int Credits
@@ -199,10 +137,10 @@ public class BattleTests : IDisposable
 
 		// The empty spot's menu offers the base towers at their build cost: the range tower (70) and the barracks (80).
 		OpenMenu(spot);
-		Assert.Equal("70", GameObject.Find(Menu + "TL/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
-		Assert.Equal("80", GameObject.Find(Menu + "BR/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
-		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
-		Assert.True(Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
+		Assert.Equal("70", GameObject.Find(SpotMenu + "TL/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
+		Assert.Equal("80", GameObject.Find(SpotMenu + "BR/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
+		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)"));
+		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
 		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
 		TowerEntity tower = Assert.IsAssignableFrom<TowerEntity>(spot.occupant);
 		Assert.Equal("TW_RANGE_1", tower.towerDM.id);
@@ -211,15 +149,15 @@ public class BattleTests : IDisposable
 
 		// The tower's menu: its upgrade (110) and its sale.
 		OpenMenu(spot);
-		Assert.True(Click(Menu + "T/UpgradeButton(Clone)"));
-		Assert.True(Click(Menu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(Click(SpotMenu + "T/UpgradeButton(Clone)"));
+		Assert.True(Click(SpotMenu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
 		Assert.True(RunFramesUntil(() => tower.towerDM.id == "TW_RANGE_2" && !tower.isUpgrading, 90));
 		Assert.Equal(120, Credits);
 
 		OpenMenu(spot);
-		Assert.Equal("130", GameObject.Find(Menu + "BL/SellButton(Clone)/Price").GetComponent<UILabel>().text);
-		Assert.True(Click(Menu + "BL/SellButton(Clone)"));
-		Assert.True(Click(Menu + "BL/SellButton(Clone)/ConfirmButton(Clone)"));
+		Assert.Equal("130", GameObject.Find(SpotMenu + "BL/SellButton(Clone)/Price").GetComponent<UILabel>().text);
+		Assert.True(Click(SpotMenu + "BL/SellButton(Clone)"));
+		Assert.True(Click(SpotMenu + "BL/SellButton(Clone)/ConfirmButton(Clone)"));
 		Assert.True(RunFramesUntil(() => !spot.isOccupied, 90));
 		Assert.Equal(250, Credits);
 		Assert.True(tower == null, "the sold tower is gone");
@@ -238,16 +176,16 @@ public class BattleTests : IDisposable
 
 		BuildableSpot spot = Spot("towerPoint4");
 		OpenMenu(spot);
-		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
-		Assert.False(Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"), "the confirmation took the click");
+		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)"));
+		Assert.False(Click(SpotMenu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"), "the confirmation took the click");
 		RunFrames(30);
 		Assert.False(spot.isOccupied);
 		Assert.Equal(20, Credits);
 
 		// The built tower's upgrade (110) is refused the same way.
 		OpenMenu(Spot("towerPoint0"));
-		Assert.True(Click(Menu + "T/UpgradeButton(Clone)"));
-		Assert.False(Click(Menu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(Click(SpotMenu + "T/UpgradeButton(Clone)"));
+		Assert.False(Click(SpotMenu + "T/UpgradeButton(Clone)/ConfirmButton(Clone)"));
 		RunFrames(30);
 		Assert.Equal("TW_RANGE_1", ((TowerEntity)Spot("towerPoint0").occupant).towerDM.id);
 		Assert.Equal(20, Credits);

@@ -1,11 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class BootTests : IDisposable
 {
@@ -48,43 +47,6 @@ public class BootTests : IDisposable
 			server.Dispose();
 		}
 		ClearEngine();
-	}
-
-	/// Destroys every object, the managers kept across scene loads too, so the next test starts them anew.
-	static void ClearEngine()
-	{
-		PopupManager.ClearAllPopUps();
-		SceneTransitionManager.ClearHistory();
-		EngineHost.sceneFactory = null;
-		foreach (GameObject go in EngineHost.GetRootObjects())
-		{
-			UnityEngine.Object.DestroyImmediate(go);
-		}
-		// A scene move cut short with its runner ends here too.
-		SceneTransitionManager.isInTransition = false;
-		EngineHost.LoadScene("Empty");
-		Input.SetKey(KeyCode.Escape, false);
-		UICamera.StopBlockingInput();
-		Time.timeScale = 1f;
-	}
-
-	static int FreePort()
-	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-		listener.Stop();
-		return port;
-	}
-
-	/// Runs frames until the condition holds (at most maxFrames); returns whether it held.
-	static bool RunFramesUntil(Func<bool> condition, int maxFrames = 600)
-	{
-		for (int i = 0; i < maxFrames && !condition(); i++)
-		{
-			EngineHost.RunFrame();
-		}
-		return condition();
 	}
 
 	static InitializationManager.State BootState

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 /// A campaign mission from the start of its battle to the screens after it: the results screen with
 /// what the server gave for the mission, the defeat, the pause, and the popups the battle shows.
@@ -11,7 +12,6 @@ public class CampaignTests : IDisposable
 {
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-campaign-tests");
 	const string MissionId = "C01W01M01";
-	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
 	readonly int port = GameRun.FreePort();
 	GameServer.Server server;
 
@@ -59,39 +59,7 @@ public class CampaignTests : IDisposable
 		{
 			Boot(withHero);
 		}
-		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(MissionId, GameRun.Profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
-		Assert.True(GameRun.RunFramesUntil(() => begun), "the server never began the mission");
-		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
-		{
-			missionId = MissionId,
-			difficulty = 1,
-			towerLevel = 1,
-			selectedPassiveItems = new List<string>(),
-			missionUid = GameRun.Profile.basicUserData._id + MissionId,
-		});
-		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
-			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
-	}
-
-	static bool Click(string path)
-	{
-		GameObject target = GameObject.Find(path);
-		Assert.True(target != null, "nothing at " + path);
-		bool clicked = UICamera.Click(target);
-		GameRun.RunFrames(1);
-		return clicked;
-	}
-
-	/// Builds the range tower on the spot from its menu's buttons.
-	static void Build(string spotName)
-	{
-		BuildableSpot spot = MissionController.instance.map.GetBuildableSpot(spotName);
-		spot.OnTap();
-		GameRun.RunFrames(1);
-		Assert.True(Click(Menu + "TL/BuildButton(Clone)"));
-		Assert.True(Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
-		Assert.True(GameRun.RunFramesUntil(() => spot.isOccupied, 60));
+		StartMission(MissionId);
 	}
 
 	/// The new enemies whose card showed in the battle, and the cards seen.
@@ -150,8 +118,8 @@ public class CampaignTests : IDisposable
 	public void AWonMissionShowsTheStarsAndCreditsTheServerGaveThenGoesBackToTheStageMap()
 	{
 		StartBattle(true);
-		Build("towerPoint0");
-		Build("towerPoint2");
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
 		// The first wave's marker: a tap shows the wave's preview, a second calls the wave.
 		WaveMarkerUI markers = WaveMarkerUI.instance;
 		GameObject first = markers.waveMarkers[0].gameObject;
@@ -230,16 +198,16 @@ public class CampaignTests : IDisposable
 	public void ASecondWinTheSameDayEarnsNoFirstWinBonus()
 	{
 		StartBattle(true);
-		Build("towerPoint0");
-		Build("towerPoint2");
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
 		PlayToResults();
 		long nextFirstWin = server.Account.Profile.basicUserData.firstWinTs;
 		Assert.InRange(nextFirstWin - TimeUtility.ServerTs, GameServer.Account.FirstWinInterval - 60000, GameServer.Account.FirstWinInterval);
 		Assert.True(GameRun.Profile.FirstWinDeltaTime > 0);
 
 		StartBattle(true);
-		Build("towerPoint0");
-		Build("towerPoint2");
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
 		int creditsBefore = server.Account.Profile.softCurrencyAmount;
 		PlayToResults();
 		PostBattleResultsController results = Results;
@@ -268,8 +236,8 @@ public class CampaignTests : IDisposable
 		Assert.True(GameRun.RunFramesUntil(() => !LeaderBoards.FriendsMissions.isLoadingFacebookWorldRanking));
 
 		StartBattle(true);
-		Build("towerPoint0");
-		Build("towerPoint2");
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
 		PlayToResults();
 		PostBattleResultsController results = Results;
 		Assert.True(GameRun.RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
@@ -310,8 +278,8 @@ public class CampaignTests : IDisposable
 	public void TheNewEnemyCardShowsOnlyForAnEnemyNotMetBefore()
 	{
 		StartBattle(true);
-		Build("towerPoint0");
-		Build("towerPoint2");
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
 		// The cards preview the enemies' models without errors.
 		TextWriter original = Console.Error;
 		StringWriter errors = new StringWriter();
@@ -328,8 +296,8 @@ public class CampaignTests : IDisposable
 
 		// The same mission again: both enemies were met, no card shows.
 		StartBattle(true);
-		Build("towerPoint0");
-		Build("towerPoint2");
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
 		Assert.Empty(PlayToResults());
 	}
 

@@ -13,7 +13,6 @@ using Builder = GameServer.DataModelBuilder;
 public class EventTests : IDisposable
 {
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-event-tests");
-	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
 	static readonly string Today = Builder.EventDayId(2);
 	static readonly string Yesterday = Builder.EventDayId(1);
 	readonly int port = FreePort();
@@ -37,19 +36,6 @@ public class EventTests : IDisposable
 			ClearStorages();
 		}
 		FB.Logout();
-	}
-
-	static void ClearStorages()
-	{
-		foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
-		{
-			KeyValueStorage.Instance(storage).RemoveAllKeys();
-		}
-	}
-
-	static T Scene<T>(SceneRegistry scene) where T : Component
-	{
-		return SceneRoot(scene).GetComponent<T>();
 	}
 
 	/// A player of the light side who has won the mission that opens the events (and played the event's
@@ -170,19 +156,7 @@ public class EventTests : IDisposable
 		Click(SceneRegistry.PreBattleEventCardScene, "nextButton");
 		WaitForScreen(SceneRegistry.PreBattleThirdScene);
 		Click(SceneRegistry.PreBattleThirdScene, "startButton");
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
-			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
-	}
-
-	static void Build(string spotName)
-	{
-		BuildableSpot spot = MissionController.instance.map.GetBuildableSpot(spotName);
-		spot.OnTap();
-		RunFrames(1);
-		Assert.True(UICamera.Click(GameObject.Find(Menu + "TL/BuildButton(Clone)")));
-		RunFrames(1);
-		Assert.True(UICamera.Click(GameObject.Find(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)")));
-		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
+		WaitForBattle();
 	}
 
 	/// Calls the first wave and plays on (closing new enemies' cards) until the results show.
@@ -194,11 +168,7 @@ public class EventTests : IDisposable
 		Assert.True(UICamera.Click(marker));
 		Assert.True(RunFramesUntil(() =>
 		{
-			GameObject card = GameObject.Find("NewEnemyPopUpScene/leftButton");
-			if (card != null)
-			{
-				UICamera.Click(card);
-			}
+			CloseNewEnemyCard();
 			return EngineHost.currentScene == SceneRegistry.PostBattleResultsScene.ToString() && !SceneTransitionManager.isInTransition;
 		}, 30 * 180), "the battle never ended");
 	}
@@ -212,8 +182,8 @@ public class EventTests : IDisposable
 		Assert.Equal(GameServer.Account.DailyFreeTickets - 1, server.Account.Profile.currencies[Builder.FreeTicketsId]);
 		int credits = server.Account.Profile.currencies["softCurrency"];
 
-		Build("towerPoint0");
-		Build("towerPoint2");
+		BuildRangeTower("towerPoint0");
+		BuildRangeTower("towerPoint2");
 		PlayToResults();
 		PostBattleResultsController results = UnityEngine.Object.FindObjectOfType<PostBattleResultsController>();
 		Assert.Equal("Challenge won", results.eventTitleLabel.text);
@@ -375,8 +345,7 @@ public class EventTests : IDisposable
 		Assert.Equal(new[] { "300", "15" }, offers.Skip(1).Select(o => o.priceLabel.text));
 		int credits = server.Account.Profile.currencies["softCurrency"];
 		Click(offers[1].purchaseOfferButton.gameObject);
-		WaitForPopup(SceneRegistry.PopUpScene);
-		Click(SceneRegistry.PopUpScene, "rightButton");
+		ConfirmPopup(SceneRegistry.PopUpScene);
 		Assert.True(RunFramesUntil(() => server.Account.Profile.currencies[Builder.EventTicketsId] == 3));
 		Assert.Equal(credits - 300, server.Account.Profile.currencies["softCurrency"]);
 		Assert.True(RunFramesUntil(() => Profile.premiumTicketsAmount == 3));

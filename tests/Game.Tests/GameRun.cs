@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -105,7 +106,19 @@ public static class GameRun
 	/// The root of the named scene (the newest, when it is loaded twice), or null.
 	public static GameObject SceneRoot(SceneRegistry scene)
 	{
-		return EngineHost.GetRootObjects().LastOrDefault(go => go.name == scene.ToString());
+		return SceneRoot(scene.ToString());
+	}
+
+	/// The root of the scene of that name (the newest, when it is loaded twice), or null.
+	public static GameObject SceneRoot(string scene)
+	{
+		return EngineHost.GetRootObjects().LastOrDefault(go => go.name == scene);
+	}
+
+	/// The component of that type on the scene's root.
+	public static T Scene<T>(SceneRegistry scene) where T : Component
+	{
+		return SceneRoot(scene).GetComponent<T>();
 	}
 
 	/// Whether the screen is shown: loaded and no longer moving in.
@@ -139,8 +152,155 @@ public static class GameRun
 	/// Clicks the object at a path under a scene's root.
 	public static void Click(SceneRegistry scene, string path)
 	{
+		Click(scene.ToString(), path);
+	}
+
+	/// Clicks the object at a path under the root of the scene of that name.
+	public static void Click(string scene, string path)
+	{
 		Transform found = SceneRoot(scene).transform.Find(path);
 		Assert.True(found != null, "no " + path + " in " + scene);
 		Click(found.gameObject);
+	}
+
+	/// Clicks the object at a scene path as the player's click does, then runs a frame; whether it took the click.
+	public static bool Click(string path)
+	{
+		GameObject target = GameObject.Find(path);
+		Assert.True(target != null, "nothing at " + path);
+		bool clicked = UICamera.Click(target);
+		RunFrames(1);
+		return clicked;
+	}
+
+	/// Clicks the popup's right (OK) button once it is up.
+	public static void ConfirmPopup(SceneRegistry scene)
+	{
+		WaitForPopup(scene);
+		Click(scene, "rightButton");
+	}
+
+	/// Empties the device's key-value stores (kept in memory for the whole process), as on a new device.
+	public static void ClearStorages()
+	{
+		foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
+		{
+			KeyValueStorage.Instance(storage).RemoveAllKeys();
+		}
+	}
+
+	/// Goes to the planet map and clicks a button of its main menu.
+	public static void ClickMainMenu(string button)
+	{
+		SceneTransitionManager.PushToScene(SceneRegistry.PlanetSelectionScene);
+		WaitForScreen(SceneRegistry.PlanetSelectionScene);
+		Click(SceneRegistry.PlanetSelectionScene, "mainMenu/" + button);
+	}
+
+	/// Waits for the side's first hero to be shown, with the welcome of the post-tutorial (the first
+	/// time the game runs), which is confirmed.
+	public static void SeeFirstHero()
+	{
+		Assert.True(RunFramesUntil(() =>
+		{
+			GameObject results = SceneRoot(SceneRegistry.GachaResultsScene);
+			GachaResultsController shown = results != null ? results.GetComponent<GachaResultsController>() : null;
+			return shown != null && shown.heroNameLabel.text.Length > 0 && shown.continueButton.gameObject.activeInHierarchy;
+		}), "the first hero was never shown");
+		if (SceneRoot(SceneRegistry.PopUpScene) != null)
+		{
+			Click(SceneRegistry.PopUpScene, "rightButton");
+		}
+	}
+
+	/// Picks the light side at side selection, sees its first hero and goes on to the planet map.
+	public static void PickLightSideAndGoToPlanets()
+	{
+		Click(SceneRegistry.SideSelectionScene, "continueLightButton");
+		SeeFirstHero();
+		Click(Scene<GachaResultsController>(SceneRegistry.GachaResultsScene).continueButton.gameObject);
+		WaitForScreen(SceneRegistry.PlanetSelectionScene);
+	}
+
+	/// Where the menu of a buildable spot (or of its tower) holds its buttons.
+	public const string SpotMenu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
+
+	/// Has the server begin the mission at the difficulty with the profile's deck, as the pre-battle screen's start does.
+	public static void BeginMission(string missionId, int difficulty)
+	{
+		bool begun = false;
+		Singleton<SessionManager>.instance.BeginMission(missionId, Profile.currentDeck.Keys.ToList(), difficulty, new List<string>(), response => begun = true);
+		Assert.True(RunFramesUntil(() => begun), "the server never began the mission");
+	}
+
+	/// Begins the mission on the server and opens its battle as the pre-battle screen's start does, until
+	/// the battle waits for its first wave to be called.
+	public static void StartMission(string missionId)
+	{
+		BeginMission(missionId, 1);
+		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
+		{
+			missionId = missionId,
+			difficulty = 1,
+			towerLevel = 1,
+			selectedPassiveItems = new List<string>(),
+			missionUid = Profile.basicUserData._id + missionId,
+		});
+		WaitForBattle();
+	}
+
+	/// Runs frames until the mission scene is shown and its battle waits for its first wave to be called.
+	public static void WaitForBattle()
+	{
+		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
+			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+	}
+
+	/// Calls the first wave: a click on its marker shows the wave, a second one calls it.
+	public static void CallFirstWave()
+	{
+		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
+		Click(marker);
+		Click(marker);
+	}
+
+	/// Closes the card the battle shows for an enemy the player meets for the first time, if it shows.
+	public static void CloseNewEnemyCard()
+	{
+		GameObject card = GameObject.Find("NewEnemyPopUpScene/leftButton");
+		if (card != null)
+		{
+			UICamera.Click(card);
+		}
+	}
+
+	/// The buildable spot of that name on the mission's map.
+	public static BuildableSpot Spot(string name)
+	{
+		return MissionController.instance.map.GetBuildableSpot(name);
+	}
+
+	/// Builds the range tower on the spot from its menu's buttons, until the spot holds it.
+	public static void BuildRangeTower(string spotName)
+	{
+		BuildableSpot spot = Spot(spotName);
+		spot.OnTap();
+		RunFrames(1);
+		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)"));
+		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
+		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
+	}
+
+	/// A touch where the battle's camera shows the map point: pressed one frame, released the next.
+	public static void TapMap(Vector3 mapPoint)
+	{
+		Vector3 screen = Director.instance.miniGameCamera.WorldToScreenPoint(mapPoint);
+		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
+		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y) } };
+		Input.SetMouseButton(0, true);
+		RunFrames(1);
+		Input.touches = new Touch[0];
+		Input.SetMouseButton(0, false);
+		RunFrames(1);
 	}
 }

@@ -36,19 +36,6 @@ public class MenuTests : IDisposable
 		Mobage.SocialService.balance = 0;
 	}
 
-	static T Scene<T>(SceneRegistry scene) where T : Component
-	{
-		return SceneRoot(scene).GetComponent<T>();
-	}
-
-
-	/// Clicks the popup's right (OK) button once it is up.
-	static void ConfirmPopup(SceneRegistry scene)
-	{
-		WaitForPopup(scene);
-		Click(scene, "rightButton");
-	}
-
 	/// Touches a screen point as the player's tap does: pressed one frame, released the next.
 	static void Tap(Vector3 point)
 	{
@@ -73,31 +60,6 @@ public class MenuTests : IDisposable
 		};
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 		WaitForScreen(SceneRegistry.SideSelectionScene);
-	}
-
-	/// Picks the light side at side selection, sees its first hero and goes on to the planet map.
-	void ToPlanets()
-	{
-		Click(SceneRegistry.SideSelectionScene, "continueLightButton");
-		SeeFirstHero();
-		Click(Scene<GachaResultsController>(SceneRegistry.GachaResultsScene).continueButton.gameObject);
-		WaitForScreen(SceneRegistry.PlanetSelectionScene);
-	}
-
-	/// Waits for the side's first hero to be shown, with the welcome of the post-tutorial (the first
-	/// time the game runs), which is confirmed.
-	static void SeeFirstHero()
-	{
-		Assert.True(RunFramesUntil(() =>
-		{
-			GameObject results = SceneRoot(SceneRegistry.GachaResultsScene);
-			GachaResultsController shown = results != null ? results.GetComponent<GachaResultsController>() : null;
-			return shown != null && shown.heroNameLabel.text.Length > 0 && shown.continueButton.gameObject.activeInHierarchy;
-		}), "the hero was never shown");
-		if (SceneRoot(SceneRegistry.PopUpScene) != null)
-		{
-			Click(SceneRegistry.PopUpScene, "rightButton");
-		}
 	}
 
 	/// From the planet map: the first planet, landed on, and its first mission's pre-battle screen.
@@ -130,7 +92,7 @@ public class MenuTests : IDisposable
 	public void PlanetMapAndStageMapShowTheDataModelsPlanetsAndMissionsWithTheLockedOnesLocked()
 	{
 		Boot();
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 
 		PlanetSelectionController map = Scene<PlanetSelectionController>(SceneRegistry.PlanetSelectionScene);
 		PlanetSelectionListItemController[] planets = map.planetsUIContainer.GetComponentsInChildren<PlanetSelectionListItemController>();
@@ -163,7 +125,7 @@ public class MenuTests : IDisposable
 	public void PreBattlePicksDifficultyHeroesAndConsumablesAndBoostersAndStartsTheMission()
 	{
 		Boot();
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 		ToPreBattle();
 
 		// Only the first difficulty is open on a mission never won.
@@ -225,7 +187,7 @@ public class MenuTests : IDisposable
 	public void ChampionShowsItsDetailsEquipsAndUnequipsARelicAndTheDeckShowsIt()
 	{
 		Boot();
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 
 		MainMenu("heroesButton");
 		WaitForScreen(SceneRegistry.GachaScene);
@@ -279,7 +241,7 @@ public class MenuTests : IDisposable
 		Mobage.SocialService.balance = 20;
 		Boot();
 		server.Account.GiftCrystals(20);
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 		MainMenu("heroesButton");
 		WaitForScreen(SceneRegistry.GachaScene);
 		GachaController collection = Scene<GachaController>(SceneRegistry.GachaScene);
@@ -311,7 +273,7 @@ public class MenuTests : IDisposable
 	public void TowersShowTheirLevelAndDetailsAndARelicUpgradesATowerClass()
 	{
 		Boot();
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 
 		MainMenu("towersButton");
 		WaitForScreen(SceneRegistry.TowerUpgradeScene);
@@ -348,7 +310,7 @@ public class MenuTests : IDisposable
 	public void ProfileShowsTheSettingsAndTheUsersProfile()
 	{
 		Boot();
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 
 		MainMenu("settingsButton");
 		WaitForPopup(SceneRegistry.SettingsPopUpScene);
@@ -385,7 +347,7 @@ public class MenuTests : IDisposable
 	public void ChangeNameRejectsAnEmptyPromptShortOrRefusedNameAndKeepsAGoodOne()
 	{
 		Boot();
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 		// The popup the tutorial's name step opens.
 		PopupManager.ShowPopup(SceneRegistry.ChangeNamePopUpScene.EmptyModel());
 		WaitForPopup(SceneRegistry.ChangeNamePopUpScene);
@@ -428,7 +390,7 @@ public class MenuTests : IDisposable
 		Boot();
 		// Met in battles: three of the four enemies of the other side.
 		server.Account.Profile.enemiesCollection = new[] { "EN_TROOPER", "EN_ROBOT", "EN_SCOUT" };
-		ToPlanets();
+		PickLightSideAndGoToPlanets();
 
 		MainMenu("enemiesButton");
 		WaitForScreen(SceneRegistry.EnemyCollectionScene);

@@ -12,7 +12,6 @@ public class MiniGameTests : IDisposable
 {
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-minigame-tests");
 	const string MissionId = "C01W01M01";
-	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
 	readonly int port = GameRun.FreePort();
 	GameServer.Server server;
 
@@ -46,14 +45,6 @@ public class MiniGameTests : IDisposable
 		Assert.True(GameRun.RunFramesUntil(() => GameRun.Shown(SceneRegistry.SideSelectionScene)));
 	}
 
-	/// Has the server begin the mission at the difficulty, as the pre-battle screen's start does.
-	void Begin(int difficulty)
-	{
-		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(MissionId, GameRun.Profile.currentDeck.Keys.ToList(), difficulty, new List<string>(), response => begun = true);
-		Assert.True(GameRun.RunFramesUntil(() => begun), "the server never began the mission");
-	}
-
 	/// Ends the mission begun with the result and no life lost, through the escape rules as the battle
 	/// does; whether the client then holds the next difficulty as unlocked.
 	static bool End(MissionResult result)
@@ -70,36 +61,14 @@ public class MiniGameTests : IDisposable
 		get { return server.Account.OpenDifficulty(ClientDataModel.current.missionsDM[MissionId]); }
 	}
 
-	static void Build(string spotName)
-	{
-		BuildableSpot spot = MissionController.instance.map.GetBuildableSpot(spotName);
-		spot.OnTap();
-		GameRun.RunFrames(1);
-		GameRun.Click(GameObject.Find(Menu + "TL/BuildButton(Clone)"));
-		GameRun.Click(GameObject.Find(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
-		Assert.True(GameRun.RunFramesUntil(() => spot.isOccupied, 60));
-	}
-
 	[Fact]
 	public void AWinWithEveryStarShowsTheEndingPopupThenTheBannerOfTheDifficultyItUnlocks()
 	{
 		Boot();
-		Begin(1);
-		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
-		{
-			missionId = MissionId,
-			difficulty = 1,
-			towerLevel = 1,
-			selectedPassiveItems = new List<string>(),
-			missionUid = GameRun.Profile.basicUserData._id + MissionId,
-		});
-		Assert.True(GameRun.RunFramesUntil(() => GameRun.Shown(SceneRegistry.SwtdGame) && WaveMarkerUI.instance != null
-			&& WaveMarkerUI.instance.waveMarkers.Count > 0, 900), "the battle never started");
-		Build("towerPoint0");
-		Build("towerPoint2");
-		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
-		GameRun.Click(marker);
-		GameRun.Click(marker);
+		GameRun.StartMission(MissionId);
+		GameRun.BuildRangeTower("towerPoint0");
+		GameRun.BuildRangeTower("towerPoint2");
+		GameRun.CallFirstWave();
 
 		// The waves come; each new enemy's card closes; the defence holds and the mission is won.
 		Assert.True(GameRun.RunFramesUntil(() =>
@@ -146,7 +115,7 @@ public class MiniGameTests : IDisposable
 		};
 		foreach (var play in plays)
 		{
-			Begin(play.difficulty);
+			GameRun.BeginMission(MissionId, play.difficulty);
 			Assert.Equal(play.unlocked, End(play.result));
 			Assert.Equal(play.open, OpenDifficulty);
 		}
@@ -167,7 +136,7 @@ public class MiniGameTests : IDisposable
 		}
 
 		// The same difficulty won again with every star opens the next.
-		Begin(1);
+		GameRun.BeginMission(MissionId, 1);
 		Assert.True(End(MissionResult.WIN));
 		Assert.Equal(2, OpenDifficulty);
 	}

@@ -6,6 +6,7 @@ using GameServer;
 using StatusOnMap;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class SkillTests : IDisposable
 {
@@ -46,22 +47,7 @@ public class SkillTests : IDisposable
 		SceneTable.Install();
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "the boot never reached side selection");
-		UserProfile profile = GameRun.Profile;
-		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission("C01W01M01", profile.currentDeck.Keys.ToList(), 1, new List<string>(), (DefaultResponse response) =>
-		{
-			begun = true;
-		});
-		Assert.True(GameRun.RunFramesUntil(() => begun), "the server never began the mission");
-		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
-		{
-			missionId = "C01W01M01",
-			difficulty = 1,
-			towerLevel = 1,
-			selectedPassiveItems = new List<string>(),
-			missionUid = profile.basicUserData._id + "C01W01M01"
-		});
-		Assert.True(GameRun.RunFramesUntil(() => DisposableSingleton<WaveMarkerUI>.instance != null && DisposableSingleton<WaveMarkerUI>.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+		StartMission(MissionId);
 	}
 
 	private static List<EnemyEntity> CallWaveUntilEnemies(int n)
@@ -82,15 +68,6 @@ public class SkillTests : IDisposable
 		}, 900), "the enemies never came");
 		RunFrames(10);
 		return enemies;
-	}
-
-	private static void CloseNewEnemyCard()
-	{
-		GameObject gameObject = GameObject.Find("NewEnemyPopUpScene/leftButton");
-		if (gameObject != null)
-		{
-			UICamera.Click(gameObject);
-		}
 	}
 
 	private static void RunFrames(int count)
@@ -500,25 +477,6 @@ public class SkillTests : IDisposable
 		Assert.InRange(fired[0] - time, 2f, 2.2f);
 		Assert.InRange(fired[1] - fired[0], 5f, 5.2f);
 		Assert.InRange(fired[2] - fired[1], 5f, 5.2f);
-	}
-
-	private static void TapMap(Vector2 mapPoint)
-	{
-		Vector3 vector = DisposableSingleton<Director>.instance.miniGameCamera.WorldToScreenPoint(new Vector3(mapPoint.x, mapPoint.y, 0f));
-		Input.mousePosition = new Vector3(vector.x, vector.y, 0f);
-		Input.touches = new Touch[1]
-		{
-			new Touch
-			{
-				fingerId = 0,
-				position = new Vector2(vector.x, vector.y)
-			}
-		};
-		Input.SetMouseButton(0, held: true);
-		RunFrames(1);
-		Input.touches = new Touch[0];
-		Input.SetMouseButton(0, held: false);
-		RunFrames(1);
 	}
 
 	[Fact]

@@ -56,15 +56,6 @@ public class SocialTests : IDisposable
 		ClearStorages();
 	}
 
-	/// Empties the device's key-value stores (kept in memory for the whole process), as on a new device.
-	static void ClearStorages()
-	{
-		foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
-		{
-			KeyValueStorage.Instance(storage).RemoveAllKeys();
-		}
-	}
-
 	/// Plays the game from the splash scene (the server, started on the first run, has the tutorial done) until it
 	/// routes to the menus' side selection, online.
 	void Boot()
@@ -90,14 +81,6 @@ public class SocialTests : IDisposable
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 	}
 
-	/// Runs frames until the popup scene is up and started; returns its root.
-	static GameObject WaitForPopup(SceneRegistry scene)
-	{
-		Assert.True(RunFramesUntil(() => SceneRoot(scene) != null), scene + " never showed");
-		RunFrames(2);
-		return SceneRoot(scene);
-	}
-
 	/// Connects the signed-in guest with Facebook as the menus do (no upsell popup).
 	void ConnectWithFacebook()
 	{
@@ -106,20 +89,6 @@ public class SocialTests : IDisposable
 		Assert.True(RunFramesUntil(() => failed != null), "the sync never ended");
 		Assert.False(failed.Value);
 		Assert.True(RunFramesUntil(() => server.Account.FacebookId != null), "the server never linked the account");
-	}
-
-	/// Goes to the planet map, whose main menu holds the social buttons, and clicks one of them.
-	static void ClickMainMenu(string button)
-	{
-		SceneTransitionManager.PushToScene(SceneRegistry.PlanetSelectionScene);
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PlanetSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "no planet map");
-		RunFrames(2);
-		Assert.True(UICamera.Click(SceneRoot(SceneRegistry.PlanetSelectionScene).transform.Find("mainMenu/" + button).gameObject));
-	}
-
-	static GameObject SceneRoot(SceneRegistry scene)
-	{
-		return EngineHost.GetRootObjects().FirstOrDefault(go => go.name == scene.ToString());
 	}
 
 	/// The rows a list shows, in its order.

@@ -45,19 +45,7 @@ public class StoreTests : IDisposable
 		WaitForScreen(SceneRegistry.SideSelectionScene);
 		server.Account.GiftCrystals(crystals);
 		server.Account.DebugAddCurrency("softCurrency", credits - server.Account.Profile.currencies["softCurrency"]);
-		Click(SceneRegistry.SideSelectionScene, "continueLightButton");
-		Assert.True(RunFramesUntil(() =>
-		{
-			GameObject results = SceneRoot(SceneRegistry.GachaResultsScene);
-			GachaResultsController shown = results != null ? results.GetComponent<GachaResultsController>() : null;
-			return shown != null && shown.heroNameLabel.text.Length > 0 && shown.continueButton.gameObject.activeInHierarchy;
-		}), "no first hero");
-		if (SceneRoot(SceneRegistry.PopUpScene) != null)
-		{
-			Click(SceneRegistry.PopUpScene, "rightButton");
-		}
-		UICamera.Click(SceneRoot(SceneRegistry.GachaResultsScene).GetComponent<GachaResultsController>().continueButton.gameObject);
-		WaitForScreen(SceneRegistry.PlanetSelectionScene);
+		PickLightSideAndGoToPlanets();
 		Singleton<InitializationManager>.instance.ExecuteOnState(InitializationManager.State.OnlineReady, () => { });
 		RunFrames(10);
 	}
@@ -108,8 +96,7 @@ public class StoreTests : IDisposable
 		GameObject box = OpenHeroStore();
 		Assert.False(box.transform.Find("SecondaryPrice").gameObject.activeSelf);
 		Assert.True(UICamera.Click(box.transform.Find("Button").gameObject));
-		WaitForPopup(SceneRegistry.PopUpScene);
-		Click(SceneRegistry.PopUpScene, "rightButton");
+		ConfirmPopup(SceneRegistry.PopUpScene);
 
 		WaitForScreen(SceneRegistry.GachaResultsScene);
 		Assert.Equal(0, server.Account.Profile.currencies["virtualCoin"]);
@@ -167,8 +154,7 @@ public class StoreTests : IDisposable
 
 		// The first (500 credits for 10 crystals), confirmed.
 		Assert.True(UICamera.Click(offers[0].transform.Find("purchaseOfferButton").gameObject));
-		WaitForPopup(SceneRegistry.PopUpScene);
-		Click(SceneRegistry.PopUpScene, "rightButton");
+		ConfirmPopup(SceneRegistry.PopUpScene);
 		Assert.True(RunFramesUntil(() => server.Account.Profile.currencies["softCurrency"] == 1000), "no credits");
 		Assert.Equal(0, server.Account.Profile.currencies["virtualCoin"]);
 	}
@@ -225,8 +211,7 @@ public class StoreTests : IDisposable
 		GameObject[] offers = Offers(WaitForPopup(SceneRegistry.PreBattleShopPopUpScene));
 		// 5 bombardments for 10 crystals: the purchase fails and nothing is spent.
 		Assert.True(UICamera.Click(offers[1].transform.Find("purchaseOfferButton").gameObject));
-		WaitForPopup(SceneRegistry.PopUpScene);
-		Click(SceneRegistry.PopUpScene, "rightButton");
+		ConfirmPopup(SceneRegistry.PopUpScene);
 		Assert.Equal("Purchase failed", PopupTitle());
 		Click(SceneRegistry.PopUpScene, "rightButton");
 		Assert.Equal(bombs, ClientDataModel.current.consumablesDM["CONS_BOMB"].quantity);
@@ -234,8 +219,7 @@ public class StoreTests : IDisposable
 
 		// 1 bombardment for 100 credits; the caller hears of it once the success is confirmed.
 		Assert.True(UICamera.Click(offers[0].transform.Find("purchaseOfferButton").gameObject));
-		WaitForPopup(SceneRegistry.PopUpScene);
-		Click(SceneRegistry.PopUpScene, "rightButton");
+		ConfirmPopup(SceneRegistry.PopUpScene);
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.PreBattleShopPopUpScene) == null), "the shop stayed");
 		Assert.Equal("Purchase complete", PopupTitle());
 		Click(SceneRegistry.PopUpScene, "rightButton");
@@ -326,19 +310,7 @@ public class StoreTests : IDisposable
 		SceneTable.Install();
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 		WaitForScreen(SceneRegistry.SideSelectionScene);
-		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(missionId, new System.Collections.Generic.List<string>(), 1, new System.Collections.Generic.List<string>(), response => begun = true);
-		Assert.True(RunFramesUntil(() => begun), "the mission was not begun");
-		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
-		{
-			missionId = missionId,
-			difficulty = 1,
-			towerLevel = 1,
-			selectedPassiveItems = new System.Collections.Generic.List<string>(),
-			missionUid = Profile.basicUserData._id + missionId,
-		});
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
-			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+		StartMission(missionId);
 		int creditsBefore = server.Account.Profile.currencies["softCurrency"];
 		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;
 		UICamera.Click(marker);

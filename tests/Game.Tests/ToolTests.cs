@@ -28,24 +28,6 @@ public class ToolTests : IDisposable
 		ClearEngine();
 	}
 
-	static GameObject SceneRoot(string scene)
-	{
-		return EngineHost.GetRootObjects().LastOrDefault(go => go.name == scene);
-	}
-
-	static void Click(GameObject go)
-	{
-		Assert.True(UICamera.Click(go), go.name + " refused the click");
-		EngineHost.RunFrame();
-	}
-
-	static void Click(string scene, string path)
-	{
-		Transform found = SceneRoot(scene).transform.Find(path);
-		Assert.True(found != null, "no " + path + " in " + scene);
-		Click(found.gameObject);
-	}
-
 	/// Plays the game from the splash scene (the server's user has ended the tutorial) until it is
 	/// online at side selection.
 	void Boot()
@@ -61,20 +43,7 @@ public class ToolTests : IDisposable
 	void ToPlanets()
 	{
 		Boot();
-		Click("SideSelectionScene", "continueLightButton");
-		Assert.True(RunFramesUntil(() =>
-		{
-			GameObject results = SceneRoot("GachaResultsScene");
-			GachaResultsController shown = results != null ? results.GetComponent<GachaResultsController>() : null;
-			return shown != null && shown.heroNameLabel.text.Length > 0 && shown.continueButton.gameObject.activeInHierarchy;
-		}));
-		if (SceneRoot("PopUpScene") != null)
-		{
-			Click("PopUpScene", "rightButton");
-		}
-		Click(SceneRoot("GachaResultsScene").GetComponent<GachaResultsController>().continueButton.gameObject);
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == "PlanetSelectionScene" && !SceneTransitionManager.isInTransition));
-		RunFrames(2);
+		PickLightSideAndGoToPlanets();
 	}
 
 	/// Taps the debug menu's row of that title (scrolling the list to it when it is out of view) and

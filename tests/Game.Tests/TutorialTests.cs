@@ -12,7 +12,6 @@ using static GameRun;
 public class TutorialTests : IDisposable
 {
 	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tutorial-tests");
-	const string Menu = "Game/Managers/BuildableSpotDisplay(Clone)/Transformer/";
 	readonly int port = FreePort();
 	GameServer.Server server;
 
@@ -40,13 +39,11 @@ public class TutorialTests : IDisposable
 		return RunFramesUntil(() => TutorialState.currentStep == step, frames);
 	}
 
-	static void Click(string path)
+	/// Clicks the object at a scene path once it shows (within 30 frames); it must take the click.
+	static void ClickOnceShown(string path)
 	{
 		RunFramesUntil(() => GameObject.Find(path) != null, 30);
-		GameObject target = GameObject.Find(path);
-		Assert.True(target != null, "nothing at " + path);
-		Assert.True(UICamera.Click(target), path + " refused the click");
-		RunFrames(1);
+		Assert.True(Click(path), path + " refused the click");
 	}
 
 	/// The tutorial dialog's message, once it shows.
@@ -57,33 +54,21 @@ public class TutorialTests : IDisposable
 		return SceneRoot(SceneRegistry.TutorialDialogPopUpScene).GetComponent<TutorialDialogPopupController>().message.text;
 	}
 
-	/// A touch on the map where the battle's camera shows the point.
-	static void Tap(Vector3 world)
+	/// A touch on the map where the battle's camera shows the point, once the camera has settled.
+	static void TapMapOnceSettled(Vector3 world)
 	{
 		// Where the camera settles.
 		RunFrames(30);
-		Vector3 screen = Director.instance.miniGameCamera.WorldToScreenPoint(world);
-		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
-		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y) } };
-		Input.SetMouseButton(0, true);
-		RunFrames(1);
-		Input.touches = new Touch[0];
-		Input.SetMouseButton(0, false);
-		RunFrames(1);
-	}
-
-	static BuildableSpot Spot(string name)
-	{
-		return MissionController.instance.map.GetBuildableSpot(name);
+		TapMap(world);
 	}
 
 	/// Taps the spot, then its menu's button and the button's confirmation.
 	static void Build(string spot, string button)
 	{
-		Tap(Spot(spot).transform.position);
+		TapMapOnceSettled(Spot(spot).transform.position);
 		RunFrames(1);
-		Click(Menu + button);
-		Click(Menu + button + "/ConfirmButton(Clone)");
+		ClickOnceShown(SpotMenu + button);
+		ClickOnceShown(SpotMenu + button + "/ConfirmButton(Clone)");
 	}
 
 	/// Boots a new player (the server's user has not played the tutorial) to the first dialog of mission A.
@@ -102,7 +87,7 @@ public class TutorialTests : IDisposable
 		BootToMissionA();
 		Assert.Equal("TUTORIA01", MiniGameManager.instance.missionDM.id);
 		GameObject folder = SceneRoot(SceneRegistry.BattleScene).transform.Find("UI/ConsumablesFolder").gameObject;
-		Click("TutorialDialogPopUpScene/rightButton");
+		ClickOnceShown("TutorialDialogPopUpScene/rightButton");
 
 		// Mission A: each step's dialog and arrow; a confirmation moves it on.
 		Assert.True(At(TutorialState.Step.MissionA_TapTowerSlot1));
@@ -120,33 +105,33 @@ public class TutorialTests : IDisposable
 		RunFrames(1);
 		Assert.True(UICamera.Click(marker));
 		Assert.True(At(TutorialState.Step.MissionA_SelectRangeTower1, 1800), "the first wave never ended");
-		Tap(Spot("towerPoint1").transform.position);
+		TapMapOnceSettled(Spot("towerPoint1").transform.position);
 		Assert.True(At(TutorialState.Step.MissionA_SellRangeTower));
-		Click(Menu + "BL/SellButton(Clone)");
-		Click(Menu + "BL/SellButton(Clone)/ConfirmButton(Clone)");
+		ClickOnceShown(SpotMenu + "BL/SellButton(Clone)");
+		ClickOnceShown(SpotMenu + "BL/SellButton(Clone)/ConfirmButton(Clone)");
 		Assert.True(At(TutorialState.Step.MissionA_TapTowerSlot3));
 		Assert.True(RunFramesUntil(() => !Spot("towerPoint1").isOccupied));
 		Build("towerPoint1", "BR/BuildButton(Clone)");
 		Assert.True(At(TutorialState.Step.MissionA_SecondWaveFinishedSpawning, 2400), "the second wave never ended");
 		Assert.IsType<SpawnerTowerEntity>(Spot("towerPoint1").occupant);
 		Assert.Equal("Well done. A bigger wave is coming.", Dialog());
-		Click("TutorialDialogPopUpScene/rightButton");
+		ClickOnceShown("TutorialDialogPopUpScene/rightButton");
 
 		// The third wave: the time stops for the support card, whose folder shows now.
 		Assert.True(At(TutorialState.Step.MissionA_UseSupportCard, 1800));
 		Assert.True(RunFramesUntil(() => MiniGameRealTime.instance.isInPause && folder.activeSelf));
-		Click("BattleScene/UI/ConsumablesFolder");
+		ClickOnceShown("BattleScene/UI/ConsumablesFolder");
 		Assert.True(At(TutorialState.Step.MissionA_ConfirmUseSupportCard));
-		Click("BattleScene/UI/buttonsContainer/ConsumableButton(Clone)[AB001]");
-		Click("BattleScene/UI/buttonsContainer/ConsumableButton(Clone)[AB001]");
+		ClickOnceShown("BattleScene/UI/buttonsContainer/ConsumableButton(Clone)[AB001]");
+		ClickOnceShown("BattleScene/UI/buttonsContainer/ConsumableButton(Clone)[AB001]");
 		Assert.True(At(TutorialState.Step.MissionA_WaitForEnemiesToDie));
 		Assert.True(RunFramesUntil(() => !MiniGameRealTime.instance.isInPause));
-		Tap(EntityFactory.instance.characters.First(c => c.team == Entity.TEAM.ENEMY).transform.position);
+		TapMapOnceSettled(EntityFactory.instance.characters.First(c => c.team == Entity.TEAM.ENEMY).transform.position);
 		Assert.True(At(TutorialState.Step.MissionA_MissionComplete, 2400), "the third wave never ended");
 		Assert.Equal("The road is safe. Mission complete!", Dialog());
-		Click("TutorialDialogPopUpScene/rightButton");
+		ClickOnceShown("TutorialDialogPopUpScene/rightButton");
 		WaitForScreen(SceneRegistry.PostBattleResultsScene);
-		GameRun.Click(SceneRegistry.PostBattleResultsScene, "nextButtonAnimator");
+		Click(SceneRegistry.PostBattleResultsScene, "nextButtonAnimator");
 
 		// Mission B, with the lent heroes: four towers, the first wave, a hero sent, its skill, the others.
 		Assert.True(At(TutorialState.Step.MissionB_PrepareDefenses, 900), "mission B never began");
@@ -165,13 +150,13 @@ public class TutorialTests : IDisposable
 		Assert.True(UICamera.Click(marker));
 		Assert.True(At(TutorialState.Step.MissionB_SpawnHero, 1800), "the first wave never ended");
 		Assert.Equal("A hero has landed to help you.", Dialog());
-		Click("TutorialDialogPopUpScene/rightButton");
+		ClickOnceShown("TutorialDialogPopUpScene/rightButton");
 		Assert.True(At(TutorialState.Step.MissionB_SelectHero));
 		HeroEntity hero = EntityFactory.instance.heroes.Single();
-		Tap(hero.transform.position);
+		TapMapOnceSettled(hero.transform.position);
 		Assert.True(At(TutorialState.Step.MissionB_MoveHero));
 		RunFrames(90);
-		Tap(MissionController.instance.map.transform.TransformPoint(TutorialMissionBController.targetPos.GetPosition3D()));
+		TapMapOnceSettled(MissionController.instance.map.transform.TransformPoint(TutorialMissionBController.targetPos.GetPosition3D()));
 		Assert.True(At(TutorialState.Step.MissionB_ActivateSkill, 1800), "the skill was never ready");
 		GameObject icon = GameObject.Find("MiniGameScene/UI/HeroIcons/heroIconContainer/HeroIcon(Clone)");
 		Assert.True(UICamera.Click(icon));
@@ -183,14 +168,14 @@ public class TutorialTests : IDisposable
 		// The mission won, the name: typed and sent; the welcome's OK ends the tutorial.
 		Assert.True(RunFramesUntil(() => Shown(SceneRegistry.PostBattleResultsScene), 2400), "the last wave never ended");
 		Assert.Equal(TutorialState.Step.NameCreation, TutorialState.currentStep);
-		GameRun.Click(SceneRegistry.PostBattleResultsScene, "nextButtonAnimator");
+		Click(SceneRegistry.PostBattleResultsScene, "nextButtonAnimator");
 		GameObject name = WaitForPopup(SceneRegistry.ChangeNamePopUpScene);
 		Assert.Equal(SceneRegistry.TutorialBeginScene.ToString(), EngineHost.currentScene);
 		ChangeNamePopUpController popup = name.GetComponent<ChangeNamePopUpController>();
 		popup.textInput.value = "Nova";
-		GameRun.Click(popup.okButton);
+		Click(popup.okButton);
 		WaitForPopup(SceneRegistry.PopUpScene);
-		Click("PopUpScene/rightButton");
+		ClickOnceShown("PopUpScene/rightButton");
 		WaitForScreen(SceneRegistry.SideSelectionScene);
 		Assert.True(TutorialState.IsDone);
 		Assert.True(server.Account.Profile.basicUserData.tutorialEnded);
@@ -214,19 +199,7 @@ public class TutorialTests : IDisposable
 			EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 			WaitForScreen(SceneRegistry.SideSelectionScene);
 		}
-		bool begun = false;
-		Singleton<SessionManager>.instance.BeginMission(missionId, Profile.currentDeck.Keys.ToList(), 1, new List<string>(), response => begun = true);
-		Assert.True(RunFramesUntil(() => begun), "the server never began the mission");
-		SceneTransitionManager.PushToScene(SceneRegistry.SwtdGame, new MiniGameSceneController.Model
-		{
-			missionId = missionId,
-			difficulty = 1,
-			towerLevel = 1,
-			selectedPassiveItems = new List<string>(),
-			missionUid = Profile.basicUserData._id + missionId,
-		});
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SwtdGame.ToString() && WaveMarkerUI.instance != null
-			&& WaveMarkerUI.instance.waveMarkers.Count > 0 && !SceneTransitionManager.isInTransition, 900), "the battle never started");
+		StartMission(missionId);
 	}
 
 	/// The page the popup shows: the asset in its proxy.
@@ -245,10 +218,10 @@ public class TutorialTests : IDisposable
 		// The battle waits while it is up.
 		Assert.True(MiniGameRealTime.instance.isInPause);
 		Assert.True(RunFramesUntil(() => Page(pages) == "Scouts1"));
-		GameRun.Click(pages.rightButton);
+		Click(pages.rightButton);
 		Assert.True(RunFramesUntil(() => Page(pages) == "Scouts2"));
 		Assert.NotNull(SceneRoot(SceneRegistry.DynamicTutorialPopup));
-		GameRun.Click(pages.rightButton);
+		Click(pages.rightButton);
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.DynamicTutorialPopup) == null));
 		Assert.False(MiniGameRealTime.instance.isInPause);
 		Assert.True(RunFramesUntil(() => server.Account.Profile.tutorialsViewed.Contains(GameServer.DataModelBuilder.ScoutsTutorialId)));
@@ -279,20 +252,20 @@ public class TutorialTests : IDisposable
 		Assert.False(help.continueButton.activeSelf);
 
 		// Back on the first page stays there; next, back and next again step in order.
-		GameRun.Click(SceneRegistry.EventHowToPlayFirstTimeHelpPopUpScene, "backButton");
+		Click(SceneRegistry.EventHowToPlayFirstTimeHelpPopUpScene, "backButton");
 		Assert.Equal("1/2", help.pageCountLabel.text);
-		GameRun.Click(help.nextButton);
+		Click(help.nextButton);
 		Assert.Equal("2/2", help.pageCountLabel.text);
 		Assert.True(help.continueButton.activeSelf);
 		Assert.False(help.nextButton.activeSelf);
-		GameRun.Click(SceneRegistry.EventHowToPlayFirstTimeHelpPopUpScene, "backButton");
+		Click(SceneRegistry.EventHowToPlayFirstTimeHelpPopUpScene, "backButton");
 		Assert.Equal("1/2", help.pageCountLabel.text);
 		Assert.True(help.nextButton.activeSelf);
-		GameRun.Click(help.nextButton);
+		Click(help.nextButton);
 		Assert.NotNull(SceneRoot(SceneRegistry.EventHowToPlayFirstTimeHelpPopUpScene));
 
 		// Continue on the last page is the popup's OK.
-		GameRun.Click(help.continueButton);
+		Click(help.continueButton);
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.EventHowToPlayFirstTimeHelpPopUpScene) == null));
 		Assert.True(ok);
 	}
@@ -309,33 +282,33 @@ public class TutorialTests : IDisposable
 	public void TutorialStepsRefuseOtherStepsActionsAndTheirDialogStaysUntilTheStepMovesOn()
 	{
 		BootToMissionA();
-		Click("TutorialDialogPopUpScene/rightButton");
+		ClickOnceShown("TutorialDialogPopUpScene/rightButton");
 		Assert.True(At(TutorialState.Step.MissionA_TapTowerSlot1));
 		Assert.Equal("Tap the marked spot to build there.", Dialog());
 		TutorialDialogPopupController dialog = SceneRoot(SceneRegistry.TutorialDialogPopUpScene).GetComponent<TutorialDialogPopupController>();
 
 		// The step's dialog has no continue: back does not close it.
-		GameRun.Click(SceneRegistry.TutorialDialogPopUpScene, "backButton");
+		Click(SceneRegistry.TutorialDialogPopUpScene, "backButton");
 		RunFrames(5);
 		Assert.True(dialog != null);
 		// Another spot than the step's takes no tap.
-		Tap(Spot("towerPoint2").transform.position);
+		TapMapOnceSettled(Spot("towerPoint2").transform.position);
 		RunFrames(5);
 		Assert.Equal(TutorialState.Step.MissionA_TapTowerSlot1, TutorialState.currentStep);
 		Assert.Null(GameObject.Find("Game/Managers/BuildableSpotDisplay(Clone)"));
 
 		// The step's spot: the arrow marks the ranged tower's button only.
-		Tap(Spot("towerPoint1").transform.position);
+		TapMapOnceSettled(Spot("towerPoint1").transform.position);
 		Assert.True(At(TutorialState.Step.MissionA_BuildRangedTower1));
-		Assert.True(RunFramesUntil(() => GameObject.Find(Menu + "TL/BuildButton(Clone)/TutorialArrow(Clone)") != null, 30));
-		Assert.Null(GameObject.Find(Menu + "BR/BuildButton(Clone)/TutorialArrow(Clone)"));
+		Assert.True(RunFramesUntil(() => GameObject.Find(SpotMenu + "TL/BuildButton(Clone)/TutorialArrow(Clone)") != null, 30));
+		Assert.Null(GameObject.Find(SpotMenu + "BR/BuildButton(Clone)/TutorialArrow(Clone)"));
 		Assert.Equal("Choose the ranged tower.", Dialog());
-		Click(Menu + "TL/BuildButton(Clone)");
+		ClickOnceShown(SpotMenu + "TL/BuildButton(Clone)");
 		// The dialog of the step before goes as the step moves on.
 		Assert.True(RunFramesUntil(() => dialog == null));
 		Assert.Equal("Tap again to build it.", Dialog());
 		// The confirmation moves on by one step only (its other confirm steps are not this one).
-		Click(Menu + "TL/BuildButton(Clone)/ConfirmButton(Clone)");
+		ClickOnceShown(SpotMenu + "TL/BuildButton(Clone)/ConfirmButton(Clone)");
 		RunFrames(10);
 		Assert.Equal(TutorialState.Step.MissionA_TapTowerSlot2, TutorialState.currentStep);
 	}
@@ -344,18 +317,18 @@ public class TutorialTests : IDisposable
 	public void SkipAsksFirstResumeKeepsTheStepSkipGoesToTheNameAndAWonMissionTakesNoSkip()
 	{
 		BootToMissionA();
-		Click("TutorialDialogPopUpScene/rightButton");
+		ClickOnceShown("TutorialDialogPopUpScene/rightButton");
 		Assert.True(At(TutorialState.Step.MissionA_TapTowerSlot1));
 		RunFrames(5);
 		string skip = "BattleScene/UI/tutorialSkipButton";
 
 		// Asked: the battle waits and takes no touch; resumed, it goes on from the same step.
-		Click(skip);
+		ClickOnceShown(skip);
 		GameObject popup = WaitForPopup(SceneRegistry.PopUpScene);
 		Assert.Equal("Skip the training?", PopupManager.CurrentPopupDM.title);
 		Assert.True(MiniGameRealTime.instance.isInPause);
 		Assert.True(InputManager.instance.shouldBlockTouchInput);
-		GameRun.Click(SceneRegistry.PopUpScene, "leftButton");
+		Click(SceneRegistry.PopUpScene, "leftButton");
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.PopUpScene) == null));
 		Assert.False(MiniGameRealTime.instance.isInPause);
 		Assert.False(InputManager.instance.shouldBlockTouchInput);
@@ -363,15 +336,14 @@ public class TutorialTests : IDisposable
 
 		// The mission won (the step its end sets), the skip button asks nothing.
 		TutorialState.SetTutorialState(TutorialState.Step.MissionA_TransitionOut);
-		Click(skip);
+		ClickOnceShown(skip);
 		RunFrames(10);
 		Assert.Null(SceneRoot(SceneRegistry.PopUpScene));
 		TutorialState.SetTutorialState(TutorialState.Step.MissionA_TapTowerSlot1);
 
 		// Skipped: on to the tutorial's begin scene and the name; the server's tutorial is not ended yet.
-		Click(skip);
-		WaitForPopup(SceneRegistry.PopUpScene);
-		GameRun.Click(SceneRegistry.PopUpScene, "rightButton");
+		ClickOnceShown(skip);
+		ConfirmPopup(SceneRegistry.PopUpScene);
 		Assert.Equal(TutorialState.Step.NameCreation, TutorialState.currentStep);
 		WaitForPopup(SceneRegistry.ChangeNamePopUpScene);
 		Assert.Equal(SceneRegistry.TutorialBeginScene.ToString(), EngineHost.currentScene);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameRun;
 
 public class UiTests
 {
@@ -16,24 +17,6 @@ public class UiTests
 		GameRun.ClearEngine();
 		Directory.CreateDirectory(dataPath);
 		EngineHost.SetDataPaths(dataPath, dataPath);
-	}
-
-	static void RunFrames(int count)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			EngineHost.RunFrame();
-		}
-	}
-
-	/// Runs frames until the condition holds (at most maxFrames); returns whether it held.
-	static bool RunFramesUntil(Func<bool> condition, int maxFrames = 300)
-	{
-		for (int i = 0; i < maxFrames && !condition(); i++)
-		{
-			EngineHost.RunFrame();
-		}
-		return condition();
 	}
 
 	[Fact]
@@ -157,12 +140,6 @@ public class UiTests
 	static void FinishTransition()
 	{
 		Assert.True(RunFramesUntil(() => !SceneTransitionManager.isInTransition), "the scene move never finished");
-	}
-
-	/// The root object of a loaded scene (built by the player's scene table under the scene's name), or null.
-	static GameObject SceneRoot(SceneRegistry scene)
-	{
-		return EngineHost.GetRootObjects().FirstOrDefault(go => go.name == scene.ToString());
 	}
 
 	static void PushScene(SceneRegistry scene, SceneModel model = null)
