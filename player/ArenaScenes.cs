@@ -152,19 +152,6 @@ public static class ArenaScenes
 		}
 	}
 
-	/// <summary>
-	/// Makes the placeholder of a prefab reference the prefab: named, moved under the scene's
-	/// inactive prefab holder, with its script.
-	/// </summary>
-	private static T Prefab<T>(GameObject root, GameObject placeholder, string name) where T : Component
-	{
-		GameObject holder = Child(root, "prefabs");
-		holder.SetActive(false);
-		placeholder.name = name;
-		placeholder.transform.parent = holder.transform;
-		return placeholder.GetComponent<T>() ?? Add<T>(placeholder);
-	}
-
 	private static GameObject Fans(GameObject crowd, string name)
 	{
 		GameObject container = Child(crowd, name);

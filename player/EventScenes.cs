@@ -182,17 +182,4 @@ public static class EventScenes
 	{
 		timer.label = timer.label ?? timer.gameObject.AddComponent<UILabel>();
 	}
-
-	/// <summary>
-	/// Makes the placeholder of a prefab reference the prefab: named, moved under the scene's
-	/// inactive prefab holder, with its script.
-	/// </summary>
-	private static T Prefab<T>(GameObject root, GameObject placeholder, string name) where T : Component
-	{
-		GameObject holder = Child(root, "prefabs");
-		holder.SetActive(false);
-		placeholder.name = name;
-		placeholder.transform.parent = holder.transform;
-		return placeholder.GetComponent<T>() ?? Add<T>(placeholder);
-	}
 }

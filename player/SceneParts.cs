@@ -27,7 +27,7 @@ public static class SceneParts
 
 	/// <summary>
 	/// Makes the placeholder of a prefab reference the prefab: named, moved under the scene's
-	/// inactive prefab holder, with its script.
+	/// inactive prefab holder, with its script (the one it holds, else added).
 	/// </summary>
 	public static T Prefab<T>(GameObject root, GameObject placeholder, string name) where T : Component
 	{
@@ -35,7 +35,7 @@ public static class SceneParts
 		holder.SetActive(false);
 		placeholder.name = name;
 		placeholder.transform.parent = holder.transform;
-		return Add<T>(placeholder);
+		return placeholder.GetComponent<T>() ?? Add<T>(placeholder);
 	}
 
 	/// <summary>A button on the object whose click calls the script's handler.</summary>

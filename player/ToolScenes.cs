@@ -59,17 +59,4 @@ public static class ToolScenes
 		child.transform.parent = parent.transform;
 		return child;
 	}
-
-	/// <summary>
-	/// Makes the placeholder of a prefab reference the prefab: named, moved under the scene's
-	/// inactive prefab holder, with its script as the scene holds it.
-	/// </summary>
-	private static T Prefab<T>(GameObject root, GameObject placeholder, string name) where T : Component
-	{
-		GameObject holder = Child(root, "prefabs");
-		holder.SetActive(false);
-		placeholder.name = name;
-		placeholder.transform.parent = holder.transform;
-		return (T)EngineHost.AddFilledComponent(placeholder, typeof(T));
-	}
 }
