@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Threading;
 using Thrift.Protocol;
 
@@ -16,7 +17,7 @@ namespace GameServer
 	/// starts. A session starts with the temporary token request and is signed in by the login
 	/// request with the sign-in service's verifier for that token; every other request needs a
 	/// signed-in session (its cookie), else it is answered SessionExpired. GET dataModel gives the
-	/// data model file, GET picture/ID a player's picture.
+	/// data model file, GET picture/ID a player's picture, GET balance the user's crystals.
 	/// </summary>
 	public class Server : IDisposable
 	{
@@ -29,6 +30,12 @@ namespace GameServer
 
 		/// <summary>GET picture/ID gives the picture of a player (a blank image: the server keeps no real ones).</summary>
 		public const string PicturePath = "/picture/";
+
+		/// <summary>
+		/// GET balance gives the user's crystals (the profile's count, as text), the balance the platform's bank
+		/// (the Mobage stand-in) answers the client; POST balance adds the amount in its body (a pack paid for).
+		/// </summary>
+		public const string BalancePath = "/balance";
 
 		private const string CookieName = "sid";
 
@@ -161,6 +168,16 @@ namespace GameServer
 			{
 				response.ContentType = "image/png";
 				Send(response, 200, new UnityEngine.Texture2D(64, 64).EncodeToPNG());
+				return;
+			}
+
+			if (endpoint == BalancePath)
+			{
+				if (request.HttpMethod == "POST")
+				{
+					Account.GiftCrystals(int.Parse(new StreamReader(request.InputStream).ReadToEnd()));
+				}
+				Send(response, 200, Encoding.UTF8.GetBytes(Account.Profile.currencies[KnownCurrency.virtualCoin.ToString()].ToString()));
 				return;
 			}
 

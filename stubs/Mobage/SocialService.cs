@@ -1,5 +1,9 @@
-// Stand-in for the Mobage SDK's SocialService: every sign-in signs in one local test user (a Facebook sign-in or sync links the Facebook stand-in's user to it); billing answers unpaid unless a test sets it otherwise.
+// Stand-in for the Mobage SDK's SocialService: every sign-in signs in one local test user (a Facebook sign-in or sync links the Facebook stand-in's user to it); its balance is the game server stand-in's count of the user's crystals; billing answers unpaid unless a test sets it otherwise.
 using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using LitJson;
+using UnityEngine;
 
 namespace Mobage
 {
@@ -20,8 +24,8 @@ namespace Mobage
 		/// What a purchase answers. Cancelled (nothing paid) unless a test sets it.
 		public static CancelableAPIStatus purchaseStatus { get; set; } = CancelableAPIStatus.CancelableAPIStatusCancel;
 
-		/// Premium currency of the local test user; only a purchase that a test lets through adds to it.
-		public static int balance { get; set; }
+		/// Asks the game server stand-in for the balance.
+		private static readonly HttpClient http = new HttpClient();
 
 		/// The store's items: the crystal packs registered for the app (those the game server's data model
 		/// sells), each with the crystals it gives and its price in the device's currency.
@@ -96,9 +100,21 @@ namespace Mobage
 			return facebookLinked && FB.IsLoggedIn ? new List<string> { localUserId, FB.UserId, FB.AccessToken } : new List<string> { localUserId };
 		}
 
+		/// The local test user's premium currency: the game server's count of its crystals.
 		public static void getCurrentBalance(getCurrentBalance_onCompleteCallback onComplete)
 		{
+			int balance = Balance(0);
+			Debug.Log("Mobage: balance " + balance);
 			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, "Coins", string.Empty, balance);
+		}
+
+		/// The platform's bank is the game server stand-in's count of the user's crystals, asked at the client's
+		/// serverUrl (AppConfig.json in the streaming assets); a paid amount is added to it first.
+		private static int Balance(int paid)
+		{
+			string url = (string)JsonMapper.ToObject(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "AppConfig.json")))["serverUrl"] + "/balance";
+			HttpResponseMessage answer = (paid == 0 ? http.GetAsync(url) : http.PostAsync(url, new StringContent(paid.ToString()))).Result;
+			return int.Parse(answer.Content.ReadAsStringAsync().Result);
 		}
 
 		public static void getASCItems(getASCItems_onCompleteCallback onComplete)
@@ -106,13 +122,13 @@ namespace Mobage
 			onComplete(SimpleAPIStatus.SimpleAPIStatusSuccess, null, new List<ItemData>(ascItems));
 		}
 
-		/// Answers purchaseStatus; only a successful answer credits the item's amount.
+		/// Answers purchaseStatus; only a successful answer credits the item's amount (to the game server's count).
 		public static void purchaseASCItem(ItemData item, purchaseASCItem_onCompleteCallback onComplete)
 		{
 			CancelableAPIStatus status = purchaseStatus;
 			if (status == CancelableAPIStatus.CancelableAPIStatusSuccess)
 			{
-				balance += item.price;
+				Balance(item.price);
 			}
 			onComplete(status, null);
 		}

@@ -30,8 +30,8 @@ public class BootTests : IDisposable
 		Directory.CreateDirectory(Path.Combine(streamingAssetsPath, "DataModel"));
 		File.Copy(Path.Combine(shipped, "DataModel", "DataModel.bin"), Path.Combine(streamingAssetsPath, "DataModel", "DataModel.bin"), true);
 		string url = "http://127.0.0.1:" + port;
-		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME),
-			File.ReadAllText(Path.Combine(shipped, AppConfig.FILE_NAME)).Replace("http://127.0.0.1:8740", url));
+		string config = File.ReadAllText(Path.Combine(shipped, AppConfig.FILE_NAME));
+		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), config.Replace((string)LitJson.JsonMapper.ToObject(config)["serverUrl"], url));
 		EngineHost.SetDataPaths(persistentPath, streamingAssetsPath);
 		// The settings are read once per process: if another test read them first (from another folder),
 		// the values this test needs are set here as the file gives them.

@@ -55,7 +55,7 @@ public static class GameRun
 		CopyFolder(Path.Combine(AppContext.BaseDirectory, "StreamingAssets"), streamingAssetsPath);
 		string url = "http://127.0.0.1:" + port;
 		string shippedConfig = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", AppConfig.FILE_NAME));
-		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), shippedConfig.Replace("http://127.0.0.1:8740", url));
+		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), shippedConfig.Replace((string)LitJson.JsonMapper.ToObject(shippedConfig)["serverUrl"], url));
 		EngineHost.SetDataPaths(persistentPath, streamingAssetsPath);
 		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
 		AppConfig.serverUrl = url;

@@ -17,13 +17,12 @@ public class MenuTests : IDisposable
 	readonly List<string> scenesLoaded = new List<string>();
 	GameServer.Server server;
 
-	/// Starts each test from an empty engine with no persistent data, no platform coins, and the game's
-	/// streaming assets with serverUrl naming this test's port.
+	/// Starts each test from an empty engine with no persistent data, and the game's streaming assets with
+	/// serverUrl naming this test's port.
 	public MenuTests()
 	{
 		ClearEngine();
 		UseDataFolder(dataPath, port);
-		Mobage.SocialService.balance = 0;
 	}
 
 	public void Dispose()
@@ -33,7 +32,6 @@ public class MenuTests : IDisposable
 			server.Dispose();
 		}
 		ClearEngine();
-		Mobage.SocialService.balance = 0;
 	}
 
 	/// Touches a screen point as the player's tap does: pressed one frame, released the next.
@@ -236,37 +234,50 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void FastLevelUpTakesItsCrystalsAndIsRefusedWhenTheyAreShort()
 	{
-		// 20 crystals in the wallet: the platform's, which the client reads as it signs in, and the
-		// server's, which it takes from.
-		Mobage.SocialService.balance = 20;
 		Boot();
-		server.Account.GiftCrystals(20);
 		PickLightSideAndGoToPlanets();
 		MainMenu("heroesButton");
 		WaitForScreen(SceneRegistry.GachaScene);
-		GachaController collection = Scene<GachaController>(SceneRegistry.GachaScene);
 
-		// To the level cap (23 crystals): too few, the crystal store is offered and nothing is asked
-		// of the server.
-		Click(collection.fastLevelUpButton.gameObject);
-		WaitForPopup(SceneRegistry.FastLevelUpPopUpScene);
-		FastLevelUpPopUpSceneController popup = Scene<FastLevelUpPopUpSceneController>(SceneRegistry.FastLevelUpPopUpScene);
-		Assert.True(RunFramesUntil(() => popup.levelUpButton1.GetComponent<FastLevelUpButtonController>().datamodel != null));
+		// No crystals yet: to the level cap (23 crystals) is refused, the crystal store is offered and
+		// nothing is asked of the server.
+		FastLevelUpPopUpSceneController popup = OpenFastLevelUp();
 		Assert.Equal(new[] { "4", "17", "23" }, new[] { popup.levelUpButton1, popup.levelUpButton2, popup.levelUpButton3 }.Select(b => b.GetComponent<FastLevelUpButtonController>().normalCostLabel.text));
 		Click(popup.levelUpButton3);
 		Click(SceneRegistry.FastLevelUpPopUpScene, "rightButton");
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.HardCurrencyPurchasePopUpScene) != null), "no crystal store");
 		Assert.Equal(1, ServerHero(server).level);
-		Assert.Equal(20, server.Account.Profile.currencies["virtualCoin"]);
 
-		// One level (4 crystals), confirmed.
-		PopupManager.DestroyPopup(PopupManager.CurrentPopupDM);
-		Click(popup.levelUpButton1);
+		// The first mission won with three stars (on the server, as a battle would): its achievements'
+		// rewards wait in the inbox, 50 crystals among them, which the client counts once accepted.
+		GameServer.ClientSession session = new GameServer.ClientSession();
+		server.Account.BeginMission(session, new MissionBeginRequest { missionId = "C01W01M01", difficulty = 1, deck = new string[0] });
+		server.Account.CompleteMission(session, new MissionCompleteRequest { missionId = "C01W01M01", missionResult = MissionResult.WIN });
+		ClickMainMenu("inboxButton");
+		GameObject inbox = WaitForPopup(SceneRegistry.InboxPopUpScene);
+		Assert.True(RunFramesUntil(() => inbox.GetComponentsInChildren<InboxListItemController>().Length == 4), "the inbox never listed the rewards");
+		Click(SceneRegistry.InboxPopUpScene, "acceptAllButton");
+		Assert.True(RunFramesUntil(() => Profile.hardCurrentyAmount == 50), "the crystals never reached the client");
+
+		// To the level cap, confirmed: the server takes its crystals, and the client reads what is left.
+		MainMenu("heroesButton");
+		WaitForScreen(SceneRegistry.GachaScene);
+		Click(OpenFastLevelUp().levelUpButton3);
 		Click(SceneRegistry.FastLevelUpPopUpScene, "rightButton");
 		ConfirmPopup(SceneRegistry.PopUpScene);
-		Assert.True(RunFramesUntil(() => ServerHero(server).level == 2 && Profile.heroes[ServerHero(server).id].level == 2), "the hero never levelled up");
-		Assert.Equal(16, server.Account.Profile.currencies["virtualCoin"]);
-		Assert.True(RunFramesUntil(() => collection.levelLabel.text == "2/5"), "the collection never showed the new level");
+		Assert.True(RunFramesUntil(() => ServerHero(server).level == 5 && Profile.hardCurrentyAmount == 27), "the hero never levelled up");
+		Assert.Equal(27, server.Account.Profile.currencies["virtualCoin"]);
+		Assert.True(RunFramesUntil(() => Scene<GachaController>(SceneRegistry.GachaScene).levelLabel.text == "5/5"), "the collection never showed the new level");
+	}
+
+	/// Opens the shown hero's fast level-up from the hero collection, until its prices show.
+	static FastLevelUpPopUpSceneController OpenFastLevelUp()
+	{
+		Click(Scene<GachaController>(SceneRegistry.GachaScene).fastLevelUpButton.gameObject);
+		WaitForPopup(SceneRegistry.FastLevelUpPopUpScene);
+		FastLevelUpPopUpSceneController popup = Scene<FastLevelUpPopUpSceneController>(SceneRegistry.FastLevelUpPopUpScene);
+		Assert.True(RunFramesUntil(() => popup.levelUpButton1.GetComponent<FastLevelUpButtonController>().datamodel != null));
+		return popup;
 	}
 
 	[Fact]

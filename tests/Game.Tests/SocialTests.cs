@@ -33,8 +33,8 @@ public class SocialTests : IDisposable
 			File.Copy(file, copy, true);
 		}
 		string url = "http://127.0.0.1:" + port;
-		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME),
-			File.ReadAllText(Path.Combine(shipped, AppConfig.FILE_NAME)).Replace("http://127.0.0.1:8740", url));
+		string config = File.ReadAllText(Path.Combine(shipped, AppConfig.FILE_NAME));
+		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), config.Replace((string)LitJson.JsonMapper.ToObject(config)["serverUrl"], url));
 		EngineHost.SetDataPaths(persistentPath, streamingAssetsPath);
 		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
 		AppConfig.serverUrl = url;

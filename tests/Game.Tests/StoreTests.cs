@@ -11,12 +11,11 @@ public class StoreTests : IDisposable
 	readonly int port = FreePort();
 	GameServer.Server server;
 
-	/// Starts each test from an empty engine, no platform coins and billing unpaid.
+	/// Starts each test from an empty engine and billing unpaid.
 	public StoreTests()
 	{
 		ClearEngine();
 		UseDataFolder(dataPath, port);
-		Mobage.SocialService.balance = 0;
 		Mobage.SocialService.purchaseStatus = Mobage.CancelableAPIStatus.CancelableAPIStatusCancel;
 	}
 
@@ -27,23 +26,20 @@ public class StoreTests : IDisposable
 			server.Dispose();
 		}
 		ClearEngine();
-		Mobage.SocialService.balance = 0;
 		Mobage.SocialService.purchaseStatus = Mobage.CancelableAPIStatus.CancelableAPIStatusCancel;
 	}
 
 
 	/// Plays from the splash (the server's user has ended the tutorial) to the light side's
-	/// first hero and on to the planet map, with the server's wallet given before the side is chosen.
+	/// first hero and on to the planet map, with the server's crystals given before the client signs in (and
+	/// reads their count) and its credits before the side is chosen.
 	void ToPlanets(int credits, int crystals)
 	{
 		server = GameServer.Server.Start(port, true);
-		// The platform's coins, which the client reads as it signs in, and the server's own
-		// crystals: two wallets.
-		Mobage.SocialService.balance = crystals;
+		server.Account.GiftCrystals(crystals);
 		SceneTable.Install();
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 		WaitForScreen(SceneRegistry.SideSelectionScene);
-		server.Account.GiftCrystals(crystals);
 		server.Account.DebugAddCurrency("softCurrency", credits - server.Account.Profile.currencies["softCurrency"]);
 		PickLightSideAndGoToPlanets();
 		Singleton<InitializationManager>.instance.ExecuteOnState(InitializationManager.State.OnlineReady, () => { });
@@ -128,9 +124,8 @@ public class StoreTests : IDisposable
 		Click(SceneRegistry.HardCurrencyPurchasePopUpScene, "OfferItem(Clone)/purchaseOfferButton");
 		RunFrames(30);
 
-		// The store stays open and nothing is credited, on the platform or on the server.
+		// The store stays open and nothing is credited.
 		Assert.NotNull(SceneRoot(SceneRegistry.HardCurrencyPurchasePopUpScene));
-		Assert.Equal(0, Mobage.SocialService.balance);
 		Assert.Equal(0, Profile.hardCurrentyAmount);
 		int crystals;
 		Assert.Equal(0, server.Account.Profile.currencies.TryGetValue("virtualCoin", out crystals) ? crystals : 0);
