@@ -40,7 +40,7 @@ public static class AppConfig
 		string path = Path.Combine(Application.streamingAssetsPath ?? string.Empty, FILE_NAME);
 		if (!File.Exists(path))
 		{
-			Debug.LogError("AppConfig: settings file not found: " + path);
+			Log.Error("AppConfig: settings file not found: {0}", path);
 			return;
 		}
 

@@ -23,10 +23,12 @@ public class MiniGameAnimTriggerByWave : Entity
 	/// <summary>
 	/// The trigger drives animators already in the scene and loads no asset of its own.
 	/// </summary>
-	protected override string assetName {
+	protected override string assetName
+	{
 		get { return null; }
 	}
-	protected override int bundleId {
+	protected override int bundleId
+	{
 		get { return -1; }
 	}
 

@@ -209,21 +209,7 @@ namespace GameServer
 			return stars >= world.starsRequired;
 		}
 
-		private int KillPoints<T>(Dictionary<string, T> kills) where T : KillSummary
-		{
-			int points = 0;
-			if (kills == null)
-			{
-				return 0;
-			}
-			foreach (T summary in kills.Values)
-			{
-				points += KillPoints(summary == null ? null : summary.enemies);
-			}
-			return points;
-		}
-
-		private int KillPoints<T>(Dictionary<TowerClass, T> kills) where T : KillSummary
+		private int KillPoints<TKey, T>(Dictionary<TKey, T> kills) where T : KillSummary
 		{
 			int points = 0;
 			if (kills == null)

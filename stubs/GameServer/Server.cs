@@ -44,7 +44,7 @@ namespace GameServer
 		/// <summary>The base address the client's serverUrl setting names.</summary>
 		public string Url
 		{
-			get { return "http://127.0.0.1:" + Port + "/"; }
+			get { return "http://127.0.0.1:" + Port; }
 		}
 
 		/// <summary>The data model the server answers from, as the client reads it from the file.</summary>
@@ -74,10 +74,10 @@ namespace GameServer
 			DataModelHash = DataModelWriter.Hash(built);
 			DataModel = DataModelWriter.RoundTrip(built);
 			Account = new Account(DataModel, tutorialDone);
-			Account.PictureUrl = "http://127.0.0.1:" + Port + PicturePath;
+			Account.PictureUrl = Url + PicturePath;
 			AddRoutes();
 
-			listener.Prefixes.Add(Url);
+			listener.Prefixes.Add(Url + "/");
 			listener.Start();
 			thread = new Thread(Serve);
 			thread.IsBackground = true;
@@ -218,7 +218,7 @@ namespace GameServer
 			response.AppendHeader("ts", TimeUtility.DateTimeToMilliseconds(DateTime.UtcNow).ToString());
 			response.AppendHeader("dm-version", DataModelWriter.Version.ToString());
 			response.AppendHeader("dm-hash", DataModelHash);
-			response.AppendHeader("dm-url", "http://127.0.0.1:" + Port + DataModelPath);
+			response.AppendHeader("dm-url", Url + DataModelPath);
 			if (newSession && session != null)
 			{
 				response.AppendHeader("Set-Cookie", CookieName + "=" + session.id);
