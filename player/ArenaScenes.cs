@@ -29,7 +29,8 @@ public static class ArenaScenes
 				board.ticketButtonLabel.text = "Play ({0} tickets)";
 				break;
 			case SceneRegistry.EpBoostPopUpScene:
-				// One number per boost amount of the data model (the code writes them), the slider over them.
+				// One number per boost amount of the data model (the code writes them), the slider over them
+				// (its bar 100 pixels wide).
 				EpBoostPopUpController boost = (EpBoostPopUpController)controller;
 				for (int i = 0; i < ClientDataModel.current.eventPointsBoostDM.Count; i++)
 				{
@@ -38,6 +39,7 @@ public static class ArenaScenes
 				boost.slider.value = 0f;
 				boost.slider.onChange.Add(new EventDelegate(boost, "OnSliderValueChange"));
 				boost.slider.gameObject.AddComponent<BoxCollider>();
+				boost.slider.foregroundWidget = Child(boost.slider.gameObject, "foreground").AddComponent<UISprite>();
 				boost.myEpBoostLabel.text = "Boosters";
 				break;
 			case SceneRegistry.PreBattleThirdScene:

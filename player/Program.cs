@@ -15,6 +15,8 @@ using UnityEngine;
 ///   click PATH  click the active object at a scene path (Root/Child/Button), as a touch would;
 ///               NAME#N in a path is the N-th active object of that name among its siblings
 ///   tap X Y     touch the screen point (press one frame, release the next)
+///   drag PATH DX DY  press the active object at a scene path, move the touch by DX DY screen pixels over
+///               five frames (NGUI's OnPress, OnDrag), then release it
 ///   type PATH TEXT  type the text into the text field at a scene path, as the device's keyboard would
 ///   load SCENE  load the scene of that name (e.g. a test scene, which nothing in the game opens)
 ///   print       print the active objects as a tree, with the text of their labels
@@ -174,6 +176,9 @@ public static class Program
 			case "tap":
 				Tap(argument);
 				return true;
+			case "drag":
+				Drag(argument);
+				return true;
 			case "type":
 				Type(argument);
 				return true;
@@ -190,7 +195,7 @@ public static class Program
 			case "quit":
 				return false;
 			default:
-				Console.WriteLine("Player: unknown command '" + command + "' (wait N, click PATH, tap X Y, type PATH TEXT, load SCENE, print, quit)");
+				Console.WriteLine("Player: unknown command '" + command + "' (wait N, click PATH, tap X Y, drag PATH DX DY, type PATH TEXT, load SCENE, print, quit)");
 				return true;
 		}
 	}
@@ -231,6 +236,45 @@ public static class Program
 	}
 
 	/// <summary>
+	/// A drag from the active object at the path (the path has no spaces) by the screen distance DX DY.
+	/// </summary>
+	private static void Drag(string argument)
+	{
+		string[] parts = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		Vector2 distance;
+		if (!TryParsePoint(parts, 1, out distance))
+		{
+			Console.WriteLine("Player: drag needs a path and a screen distance DX DY");
+			return;
+		}
+		if (!Drag(Find(parts[0]), distance))
+		{
+			Console.WriteLine("Player: drag refused at " + parts[0] + " (no active object, input blocked, or its collider or button disabled)");
+		}
+	}
+
+	/// <summary>
+	/// A finger on the object: pressed for a frame, moved by the screen distance in five steps of a frame each,
+	/// released, then a frame so that what it asked for happens. False (nothing done) when the touch cannot reach it.
+	/// </summary>
+	public static bool Drag(GameObject target, Vector2 distance)
+	{
+		if (!UICamera.Press(target))
+		{
+			return false;
+		}
+		RunFrames(1);
+		for (int i = 0; i < 5; i++)
+		{
+			UICamera.Drag(distance / 5f);
+			RunFrames(1);
+		}
+		UICamera.Release();
+		RunFrames(1);
+		return true;
+	}
+
+	/// <summary>
 	/// The keyboard's text put in the text field at the path (the path has no spaces), then a frame.
 	/// </summary>
 	private static void Type(string argument)
@@ -253,22 +297,32 @@ public static class Program
 	/// </summary>
 	private static void Tap(string argument)
 	{
-		string[] parts = argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-		float x;
-		float y;
-		if (parts.Length != 2 || !float.TryParse(parts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-			|| !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+		Vector2 point;
+		if (!TryParsePoint(argument.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), 0, out point))
 		{
 			Console.WriteLine("Player: tap needs a screen point X Y");
 			return;
 		}
-		Input.mousePosition = new Vector3(x, y, 0f);
-		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(x, y) } };
+		Input.mousePosition = point;
+		Input.touches = new[] { new Touch { fingerId = 0, position = point } };
 		Input.SetMouseButton(0, true);
 		RunFrames(1);
 		Input.touches = new Touch[0];
 		Input.SetMouseButton(0, false);
 		RunFrames(1);
+	}
+
+	/// <summary>
+	/// The two numbers X Y that end the line's parts from index at (a screen point or distance); false when they are not.
+	/// </summary>
+	private static bool TryParsePoint(string[] parts, int at, out Vector2 point)
+	{
+		float x = 0f;
+		float y = 0f;
+		bool parsed = parts.Length == at + 2 && float.TryParse(parts[at], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			&& float.TryParse(parts[at + 1], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
+		point = new Vector2(x, y);
+		return parsed;
 	}
 
 	/// <summary>

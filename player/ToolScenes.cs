@@ -5,9 +5,10 @@ using static SceneParts;
 /// <summary>
 /// What the developer tools' scenes hold besides the controller's own references, added to a
 /// scene's root as it loads: the debug menu's row prefab (its title label, a collider taking the
-/// tap that runs the row's action), the list test's row prefab and its button, and the cone test's
-/// centre and targets where its file places them. Prefabs are kept under the scene's inactive
-/// "prefabs" object, so their scripts do not run until Instantiate copies them.
+/// tap that runs the row's action), the list test's row prefab and its button, the cone test's
+/// centre and targets where its file places them, and the particle tester's add-layer button.
+/// Prefabs are kept under the scene's inactive "prefabs" object, so their scripts do not run until
+/// Instantiate copies them.
 /// </summary>
 public static class ToolScenes
 {
@@ -41,6 +42,10 @@ public static class ToolScenes
 				cone.center.position = Vector3.zero;
 				cone.target.position = new Vector3(0f, 0f, 5f);
 				cone.target2.position = new Vector3(0f, 0f, 2f);
+				break;
+			case ParticleTesterScene:
+				// The add-layer button, which the naming rule misses (OnAddLayer).
+				Wire(((ParticleTesterController)controller).addLayerButton, controller, "OnAddLayer");
 				break;
 		}
 	}

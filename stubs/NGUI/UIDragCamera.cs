@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIDragCamera: passes presses on its object to the draggable camera that scrolls it.
+// Stand-in for NGUI's UIDragCamera: passes presses and drags on its object to the draggable camera that scrolls it.
 using UnityEngine;
 
 public class UIDragCamera : MonoBehaviour
@@ -10,6 +10,17 @@ public class UIDragCamera : MonoBehaviour
 		if (enabled && draggableCamera != null)
 		{
 			draggableCamera.Press(isPressed);
+		}
+	}
+
+	/// A drag by a screen distance scrolls the camera by as much of what it shows, so its content follows the touch
+	/// (NGUI's pixel size adjustment, for a camera whose view is not sized in pixels).
+	void OnDrag(Vector2 delta)
+	{
+		if (enabled && draggableCamera != null)
+		{
+			Camera cam = draggableCamera.GetComponent<Camera>();
+			draggableCamera.Drag(delta * (2f * cam.orthographicSize / cam.pixelHeight / draggableCamera.transform.lossyScale.y));
 		}
 	}
 }

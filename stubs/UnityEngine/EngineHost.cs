@@ -40,8 +40,8 @@ namespace UnityEngine
 		/// Builds a scene's objects from its name (the player's table of scene controllers); returns the scene's root object.
 		public static Func<string, GameObject> sceneFactory;
 
-		/// Set by Application.Quit: the player should stop running frames.
-		public static bool quitRequested { get; internal set; }
+		/// Set by Application.Quit: the player should stop running frames (a test's new start clears it).
+		public static bool quitRequested { get; set; }
 
 		/// The name of the scene loaded last.
 		public static string currentScene { get; private set; }

@@ -142,20 +142,20 @@ public class ArenaTests : IDisposable
 		RunFrames(5);
 
 		// Ten (the debug menu's gift): the board counts them; the popup's scale shows the boost amounts,
-		// two are chosen (+50%).
+		// a drag past the end of the slider's 100-pixel bar chooses the top, three (+100%).
 		Singleton<SessionManager>.instance.DebugGiveEPBoostCurrency((error, response) => { });
 		Assert.True(RunFramesUntil(() => board.epBoosterButtonLabel.text == "Boosters 10"), "the board never counted the boosters");
 		Click(board.epBoosterButton);
 		EpBoostPopUpController popup = WaitForPopup(SceneRegistry.EpBoostPopUpScene).GetComponent<EpBoostPopUpController>();
 		Assert.Equal(new[] { "0", "1", "2", "3" }, popup.sliderNumbersContainer.GetComponentsInChildren<UILabel>().Select(l => l.text));
 		Assert.Equal("10", popup.myEpBoostNumberLabel.text);
-		popup.slider.value = 2f / 3f;
-		Assert.Equal("+50%", popup.epBonusAmountLabel.text);
+		Assert.True(Program.Drag(popup.slider.gameObject, new Vector2(150f, 0f)));
+		Assert.Equal("+100%", popup.epBonusAmountLabel.text);
 		Click(SceneRegistry.EpBoostPopUpScene, "rightButton");
 		RunFrames(10);
 		Assert.False(board.epBoosterButton.activeSelf);
 		Assert.True(board.epBoosterReadyButton.activeSelf);
-		Assert.Equal("+50%", board.epBoosterReadyButtonLabel.text);
+		Assert.Equal("+100%", board.epBoosterReadyButtonLabel.text);
 	}
 
 	[Fact]

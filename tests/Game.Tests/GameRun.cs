@@ -33,6 +33,8 @@ public static class GameRun
 			UnityEngine.Object.DestroyImmediate(go);
 		}
 		EngineHost.LoadScene("Empty");
+		// A quit of the last run's game does not stop the player's frames (its drag's) in the next.
+		EngineHost.quitRequested = false;
 		Input.SetMouseButton(0, false);
 		Input.SetKey(KeyCode.Escape, false);
 		UICamera.StopBlockingInput();

@@ -114,12 +114,38 @@ public class ToolTests : IDisposable
 	}
 
 	[Fact]
+	public void DebugMenuDragScrollsItsRowsBeyondTheViewIn()
+	{
+		Boot();
+		EngineHost.LoadScene(SceneRegistry.DebugScene.ToString());
+		Func<string, DebugItem> row = title => SceneRoot("DebugScene").GetComponentsInChildren<DebugItem>().FirstOrDefault(r => r.titleLabel.text == title);
+		Assert.True(RunFramesUntil(() => row("Give SoftCurrency") != null));
+		DebugController menu = SceneRoot("DebugScene").GetComponent<DebugController>();
+		// The list holds the rows of its view (ten rows of 64 pixels) and the next two: the 15th has no row.
+		Assert.Null(row("Give 1000 rank poins"));
+		// A finger drawn 256 pixels up from the first row scrolls four rows in.
+		Assert.True(Program.Drag(row("Give SoftCurrency").gameObject, new Vector2(0f, 256f)));
+		Assert.Equal(-9f, menu.table.GetPosition(), 3);
+		int rank = server.Account.Profile.basicUserData.rankPoints;
+		Click(row("Give 1000 rank poins").gameObject);
+		Assert.True(RunFramesUntil(() => menu.statusLabel.text == "1000 Rank points added!", 120));
+		Assert.Equal(rank + 1000, server.Account.Profile.basicUserData.rankPoints);
+	}
+
+	[Fact]
 	public void ListTestSceneFillsItsListOnceOnline()
 	{
 		Boot();
 		EngineHost.LoadScene(ToolScenes.ListTestScene);
 		RunFrames(5);
 		Assert.Equal(8, SceneRoot(ToolScenes.ListTestScene).GetComponentsInChildren<TestItemController>().Length);
+		// A row's tap reaches its collider's object, whose OnMouseDown logs it.
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Click(ToolScenes.ListTestScene, "TestItem(Clone)");
+		Console.SetOut(console);
+		Assert.Equal("OnMouseDown", log.ToString().Trim());
 		Click(ToolScenes.ListTestScene, "listTestButton");
 		RunFrames(5);
 	}
@@ -144,7 +170,8 @@ public class ToolTests : IDisposable
 		RunFrames(2);
 		Transform template = hero.entityPrefabBehaviour.particlesContainer.Find("NewParticleTemplate/Transformer");
 		Assert.NotNull(template);
-		Assert.Equal(new[] { "TopLayer", "MiddleLayer", "BottomLayer" }, Enumerable.Range(0, template.childCount).Select(i => template.GetChild(i).name));
+		Click(ToolScenes.ParticleTesterScene, "addLayerButton");
+		Assert.Equal(new[] { "TopLayer", "MiddleLayer", "BottomLayer", "NewLayer" }, Enumerable.Range(0, template.childCount).Select(i => template.GetChild(i).name));
 		Click(ToolScenes.ParticleTesterScene, "deathButton");
 		RunFrames(30);
 		Assert.True(hero.currentHp <= 0);
