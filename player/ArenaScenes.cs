@@ -140,15 +140,15 @@ public static class ArenaScenes
 		Wire(boards.top100RankingButton.gameObject, boards, "ShowTop100Ranking");
 	}
 
-	/// <summary>A ranking's row: a player's name, rank and points, and the portraits of its three heroes.</summary>
+	/// <summary>A ranking's row: a player's name, rank and points, and the portraits of its three heroes (all hidden on the promotion divider).</summary>
 	private static void Row(GameObject root, ScrollableList table, string name)
 	{
 		EventFriendLeaderboardItem row = Prefab<EventFriendLeaderboardItem>(root, table.listItemPrefab.gameObject, name);
-		row.userRankData.userNameLabel.text = "{0}";
+		RankRow(row);
 		row.heroesProxy = new PrefabProxy[3];
 		for (int i = 0; i < 3; i++)
 		{
-			row.heroesProxy[i] = Add<PrefabProxy>(Child(row.gameObject, "hero" + (i + 1)));
+			row.heroesProxy[i] = Add<PrefabProxy>(Child(row.userRankData.root, "hero" + (i + 1)));
 		}
 	}
 

@@ -8,8 +8,8 @@ using static SceneParts;
 /// screen's panels (each an animator that shows its panel and settles in its idle state; the points
 /// and credits panels count up when their trigger plays), its labels
 /// (difficulty, points and their multipliers), its stars and rating stars, and the tap on the
-/// screen that skips the counting; the roulette's spin and its continue button; the new enemy card's
-/// preview models; the leaderboard's list of friends.
+/// screen that skips the counting; the experience screen's hero slots; the roulette's spin and its
+/// continue button; the new enemy card's preview models; the leaderboard's list of friends.
 /// </summary>
 public static class BattleScenes
 {
@@ -27,6 +27,9 @@ public static class BattleScenes
 				break;
 			case SceneRegistry.PostBattleResultsScene:
 				PostBattleResults(root, (PostBattleResultsController)controller);
+				break;
+			case SceneRegistry.PostBattleExperienceScene:
+				PostBattleExperience((PostBattleController)controller);
 				break;
 			case SceneRegistry.NewEnemyPopUpScene:
 				NewEnemyPopup((NewEnemyPopupController)controller);
@@ -132,6 +135,38 @@ public static class BattleScenes
 		// The screen takes taps: the first skips the counting.
 		root.AddComponent<BoxCollider>();
 		Wire(results.nextButtonAnimator.gameObject, results, "OnNextButton");
+	}
+
+	/// <summary>
+	/// The experience screen: a slot per hero of the deck in the slots' container, each slot's parts in
+	/// the containers that show them (the hero's name, level and portrait; the experience bar and its
+	/// text; the bonus bar), their texts; the towers' slot shows the towers (its containers are the
+	/// scene's); the bonus experience's text in its container.
+	/// </summary>
+	private static void PostBattleExperience(PostBattleController experience)
+	{
+		experience.characterSlots = new PostBattleSlotController[3];
+		for (int i = 0; i < experience.characterSlots.Length; i++)
+		{
+			experience.characterSlots[i] = Add<PostBattleSlotController>(Child(experience.characterSlotsContainer, "heroSlot" + (i + 1)));
+		}
+		foreach (PostBattleSlotController slot in new List<PostBattleSlotController>(experience.characterSlots) { experience.towerSlot })
+		{
+			foreach (Component part in new Component[] { slot.nameLabel, slot.levelLabel, slot.characterPortrait })
+			{
+				part.transform.parent = slot.heroContainer.transform;
+			}
+			slot.xpBar.transform.parent = slot.xpBarContainer.transform;
+			slot.xpLabel.transform.parent = slot.xpBarContainer.transform;
+			slot.bonusXpBar.transform.parent = slot.bonusXpContainer.transform;
+			slot.levelLabel.text = "Level {0}/{1}";
+			slot.xpLabel.text = "{0}/{1} XP";
+		}
+		experience.towerSlot.emptyContainer.SetActive(false);
+		experience.towerSlot.bonusXpContainer.SetActive(false);
+		experience.towerSlot.nameLabel.text = "Towers";
+		experience.bonusXpLabel.transform.parent = experience.bonusXpContainer.transform;
+		experience.bonusXpLabel.text = "Bonus +{0} XP";
 	}
 
 	/// <summary>

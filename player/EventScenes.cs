@@ -128,7 +128,7 @@ public static class EventScenes
 		Prefab<EventLeaderboardSwitch>(root, daily.bulletPrefab, "Bullet");
 		EventLeaderboardManager boards = Add<EventLeaderboardManager>(Child(root, "leaderboards"));
 		Prefab<UserListItemController>(root, boards.friendsLeaderboardTable.listItemPrefab.gameObject, "FriendRow").userRankData.userNameLabel.text = "{0}";
-		Prefab<EventUserListItemController>(root, boards.topLeaderboardTable.listItemPrefab.gameObject, "TopRow").userRankData.userNameLabel.text = "{0}";
+		RankRow(Prefab<EventUserListItemController>(root, boards.topLeaderboardTable.listItemPrefab.gameObject, "TopRow"));
 		Wire(boards.friendsLeaderboardButton.gameObject, boards, "ShowFriendLeaderboard");
 		Wire(boards.topLeaderboardButton.gameObject, boards, "ShowTopLeaderboard");
 	}

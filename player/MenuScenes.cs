@@ -143,7 +143,14 @@ public static class MenuScenes
 		planetCollider.size = new Vector3(2f, 2f, 2f);
 		Drop(planet.mainCollider);
 		planet.mainCollider = planetCollider;
-		Prefab<PlanetSelectionListItemController>(root, controller.planetUIPrefab, "PlanetListItem");
+		// A locked world's containers are hidden until the item shows them; the labels are in the
+		// containers of their state.
+		PlanetSelectionListItemController planetItem = Prefab<PlanetSelectionListItemController>(root, controller.planetUIPrefab, "PlanetListItem");
+		planetItem.comingSoonContainer.SetActive(false);
+		planetItem.unlockAtContainer.SetActive(false);
+		planetItem.progressLabel.transform.parent = planetItem.unlockedContainer.transform;
+		planetItem.planetIndexLabel.transform.parent = planetItem.unlockedContainer.transform;
+		planetItem.lockedByStarsLabel.transform.parent = planetItem.unlockAtContainer.transform;
 
 		MainMenuController menu = Add<MainMenuController>(Child(root, "mainMenu"));
 		// The inbox counter sits on the badge that is hidden while the inbox is empty.
@@ -420,9 +427,12 @@ public static class MenuScenes
 		controller.relicCounter.text = "{0}/{1}";
 	}
 
-	/// <summary>The settings popup: the account buttons and the labels' formats.</summary>
+	/// <summary>The settings popup: the account buttons (each in the container of its account state) and the labels' formats.</summary>
 	private static void Settings(SettingsPopUpController controller)
 	{
+		controller.fbLogoutButton.transform.parent = controller.fbAccountButtonContainer.transform;
+		controller.guestLogoutButton.transform.parent = controller.guestAccountButtonContainer.transform;
+		controller.upgradeAccountButton.transform.parent = controller.guestAccountButtonContainer.transform;
 		Wire(controller.fbLogoutButton, controller, "Logout");
 		Wire(controller.guestLogoutButton, controller, "Logout");
 		Wire(controller.upgradeAccountButton, controller, "UpgradeAccount");

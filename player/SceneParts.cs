@@ -38,6 +38,21 @@ public static class SceneParts
 		return placeholder.GetComponent<T>() ?? Add<T>(placeholder);
 	}
 
+	/// <summary>
+	/// A ranking row: the player's labels, picture and backgrounds inside the row's root (which the
+	/// promotion divider hides), the name label showing the name given.
+	/// </summary>
+	public static void RankRow(UserListItemController row)
+	{
+		UserListItemController.RankData data = row.userRankData;
+		foreach (GameObject part in new[] { data.userNameLabel.gameObject, data.userRankPosition.gameObject, data.userRankLevel.gameObject, data.userScore.gameObject,
+			data.userPicture.gameObject, data.normalBackground, data.userBackground, data.userCounterAnimator, data.firstPositionsGo })
+		{
+			part.transform.parent = data.root.transform;
+		}
+		data.userNameLabel.text = "{0}";
+	}
+
 	/// <summary>A button on the object whose click calls the script's handler.</summary>
 	public static void Wire(GameObject go, MonoBehaviour target, string handler)
 	{

@@ -173,7 +173,7 @@ public static class SceneTable
 		new SceneObject("UI/ConsumablesFolder", typeof(UIEventTrigger), typeof(BoxCollider)),
 		new SceneObject("UI/HeroIcons", typeof(HeroIconSelectorUIManager)),
 		new SceneObject("UI/Coins", typeof(UILabel)) { text = "Credits {0}" },
-		new SceneObject("UI/Lives", typeof(UILabel)) { text = "Lives {0}/{1}" },
+		new SceneObject("UI/LivesContainer/Lives", typeof(UILabel)) { text = "Lives {0}/{1}" },
 		new SceneObject("UI/Waves", typeof(UILabel)) { text = "Wave {0}/{1}" },
 	};
 
@@ -211,7 +211,8 @@ public static class SceneTable
 		"UIManager.normalUISpecificStuff.selectAllHeroesButton = ./UI/SelectAllHeroesButton",
 		"UIManager.normalUISpecificStuff.heroIconSelectorUIManager = ./UI/HeroIcons",
 		"UIManager.coinsLabel = ./UI/Coins",
-		"UIManager.normalUISpecificStuff.livesLabel = ./UI/Lives",
+		"UIManager.normalUISpecificStuff.livesContainer = ./UI/LivesContainer",
+		"UIManager.normalUISpecificStuff.livesLabel = ./UI/LivesContainer/Lives",
 		"UIManager.normalUISpecificStuff.wavesLabel = ./UI/Waves",
 		"HeroIconSelectorUIManager.heroIconSelectorPrefab = @Battle/HeroIcon",
 		"UIManager.fastForwardStuff.fastForwardUpgrades = 1, 2",
@@ -328,6 +329,13 @@ public static class SceneTable
 		if (hasObjects)
 		{
 			SetOnController(root, controller, objects.Value);
+		}
+		// A popup's button labels are on their buttons (a hidden button hides its label).
+		PopupController popup = controller as PopupController;
+		if (popup != null)
+		{
+			popup.leftLabel.transform.parent = popup.leftButton.transform;
+			popup.rightLabel.transform.parent = popup.rightButton.transform;
 		}
 		MenuScenes.AddContents(scene, root, controller);
 		SocialScenes.AddContents(scene, root, controller);

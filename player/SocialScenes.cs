@@ -105,7 +105,8 @@ public static class SocialScenes
 		SelectableUserItemController row = Rows<SelectableUserItemController>(root, popup.table, "FriendRow");
 		GameObject slot = Child(row.gameObject, "friend");
 		GameObject option = Child(slot, "sendOption");
-		UIToggle toggle = Add<UIToggle>(Child(option, "checkBox"));
+		// The check box is part of the enabled look: a friend inside the wait can't be picked.
+		UIToggle toggle = Add<UIToggle>(Child(Child(option, "enabled"), "checkBox"));
 		toggle.optionCanBeNone = true;
 		toggle.onChange.Add(new EventDelegate(row, "OnChange"));
 		GameObject timer = Child(slot, "timer");

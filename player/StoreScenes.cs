@@ -24,6 +24,14 @@ public static class StoreScenes
 				row.AddComponent<PrefabProxy>();
 				Rows<GachaPopUpListItemController>(root, row, "HeroBoxRow");
 				break;
+			case SceneRegistry.GachaCurrencyOptionsPopUpScene:
+				// Each side's price, on its button (hidden with it when the side has no currency).
+				GachaCurrencyOptionsPopUpController options = (GachaCurrencyOptionsPopUpController)controller;
+				options.leftPriceLabel.transform.parent = options.leftButton.transform;
+				options.rightPriceLabel.transform.parent = options.rightButton.transform;
+				options.leftPriceLabel.text = "{0}";
+				options.rightPriceLabel.text = "{0}";
+				break;
 			case SceneRegistry.SoftCurrencyPurchasePopUpScene:
 				Offers<SoftCurrencyListItemController>(root, ((SoftCurrencyPurchaseController)controller).table);
 				break;
@@ -65,6 +73,9 @@ public static class StoreScenes
 					energy.normalLimitSprites[i] = new GameObject("energy" + (i + 1));
 					energy.normalLimitSprites[i].transform.parent = energy.normalLimitContainer.transform;
 				}
+				// The energy over the refill cap, in the container shown above the cap.
+				energy.overLimitLabel.transform.parent = energy.overLimitContainer.transform;
+				energy.overLimitLabel.text = "+{0}";
 				energy.animators = new Animator[] { energy.gameObject.GetComponent<Animator>() ?? energy.gameObject.AddComponent<Animator>() };
 				Wire(energy.gameObject, energy, "OnButtonClick");
 				// The event tickets counter's click opens the tickets store.

@@ -26,6 +26,9 @@ public class PopupDataModel
 	/// <summary>Run by the right (ok / yes) button.</summary>
 	public Action rightAction;
 
+	/// <summary>Whether the popup has the left button; a one-button popup has only the right one.</summary>
+	public bool hasLeftButton = true;
+
 	/// <summary>Whether the popup shows a close button of its own.</summary>
 	public bool addDismissButton;
 
@@ -56,6 +59,7 @@ public class PopupDataModel
 			title = mTitle,
 			message = mMessage,
 			rightAction = mOnButtonAction,
+			hasLeftButton = false,
 		};
 	}
 

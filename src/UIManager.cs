@@ -374,6 +374,8 @@ public class UIManager : DisposableSingleton<UIManager> {
 	public void InitializeForObjectiveMap (  ) {
 
         SetGameType();
+        // Objective missions count no lives (only the escape rules fill the label).
+        normalUISpecificStuff.livesContainer.SetActive(false);
 
         missionStatusContainer.SetActive(true);
         forceFactionUIController.OnUpdateFaction( DisposableSingleton<MiniGameManager>.instance.missionDM.worldDM.enemyFaction );

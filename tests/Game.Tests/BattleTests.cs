@@ -322,6 +322,7 @@ public class BattleTests : IDisposable
 		Assert.Same(rules.playerHQ, Spot("playerHQ").occupant);
 		Assert.Same(rules.enemyHQ, Spot("enemyHQ").occupant);
 		Assert.Equal(1000, rules.remainingHp);
+		Assert.False(UIManager.instance.livesLabel.gameObject.activeInHierarchy, "no lives in an objective mission");
 		return rules;
 	}
 

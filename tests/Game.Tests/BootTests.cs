@@ -29,6 +29,7 @@ public class BootTests : IDisposable
 		Directory.CreateDirectory(persistentPath);
 		Directory.CreateDirectory(Path.Combine(streamingAssetsPath, "DataModel"));
 		File.Copy(Path.Combine(shipped, "DataModel", "DataModel.bin"), Path.Combine(streamingAssetsPath, "DataModel", "DataModel.bin"), true);
+		CopyFolder(Path.Combine(shipped, "Prefabs", "LocalDataModel"), Path.Combine(streamingAssetsPath, "Prefabs", "LocalDataModel"));
 		string url = "http://127.0.0.1:" + port;
 		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME),
 			File.ReadAllText(Path.Combine(shipped, AppConfig.FILE_NAME)).Replace("http://127.0.0.1:8740", url));
@@ -137,6 +138,23 @@ public class BootTests : IDisposable
 		Assert.True(RunFramesUntil(() => PopupManager.PopupCount == 1), "no popup");
 		Assert.Equal(PopupDataModel.OutOfSync(null).message, PopupManager.CurrentPopupDM.message);
 		Assert.False(bought);
+	}
+
+	[Fact]
+	public void WithNoServerTheStartShowsTheShippedTextsInAOneButtonRetryPopupThatConnectsOnceTheServerIsUp()
+	{
+		SceneTable.Install();
+		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		// The token request's error (OK), then the connection's: the data model is not read yet.
+		ConfirmPopup(SceneRegistry.PopUpScene);
+		PopUpSceneController retry = WaitForPopup(SceneRegistry.PopUpScene).GetComponent<PopUpSceneController>();
+		Assert.Equal(new[] { "Connection error", "The server could not be reached.", "Retry" }, new[] { retry.title.text, retry.message.text, retry.rightLabel.text });
+		Assert.False(retry.leftButton.activeSelf);
+		Assert.False(retry.dismissButton.activeSelf);
+
+		server = GameServer.Server.Start(port);
+		Click(retry.rightButton);
+		Assert.True(RunFramesUntil(() => BootState == InitializationManager.State.OnlineReady), "the retry never connected");
 	}
 
 	[Fact]
