@@ -9,6 +9,9 @@ namespace GameServer
 			model.enemiesDM["EN_ROBOT"] = Enemy("EN_ROBOT", Size.MEDIUM, AttackType.MELEE, 90, 360, 8, 32, 30f, 8, 1, false);
 			model.enemiesDM["EN_SCOUT"] = Enemy("EN_SCOUT", Size.SMALL, AttackType.RANGE, 30, 120, 3, 12, 60f, 6, 1, true);
 			model.enemiesDM["EN_STRIDER"] = Enemy("EN_STRIDER", Size.LARGE, AttackType.ARTILLERY, 600, 2400, 30, 120, 20f, 40, 5, false);
+			// The strider (missions after the first): its war cry, two troopers called at half health,
+			// a blast at those who hold it in a fight.
+			model.enemiesDM["EN_STRIDER"].skillIds = new[] { "SK_TIME_AURA", "SK_ENEMIES", "SK_ON_BATTLE_HIT" };
 
 			model.headquartersDM["HQ_PLAYER"] = new HeadQuartersEntityDM { assetName = "Entities/HQ/Player", maxBaseHP = 1000, detectionRange = 100f, bundleId = WorldBundle };
 			model.headquartersDM["HQ_ENEMY"] = new HeadQuartersEntityDM { assetName = "Entities/HQ/Enemy", maxBaseHP = 1500, detectionRange = 100f, bundleId = WorldBundle };
@@ -72,6 +75,11 @@ namespace GameServer
 
 			model.spawnsDM["SP_TROOPER_1"] = Spawn("SP_TROOPER_1", 60, 240, 4, 16);
 			model.spawnsDM["SP_TROOPER_2"] = Spawn("SP_TROOPER_2", 90, 360, 6, 24);
+			// The skills of the mortar's and the barracks' second levels and of the veterans (the first
+			// mission's scripted runs upgrade only the range tower).
+			model.towersDM["TW_ARTILLERY_2"].skillId = "SK_TIME_BURN";
+			model.towersDM["TW_SPAWNER_2"].skillId = "SK_TIME_RALLY";
+			model.spawnsDM["SP_TROOPER_2"].skillId = "SK_ON_HIT_STUN";
 		}
 
 		/// <summary>
@@ -160,7 +168,7 @@ namespace GameServer
 		{
 			AddHero(model, "HD0001", ForceSide.LIGHT_SIDE, Faction.REBELS, AttackType.RANGE, Quality.Basic, "SK_HERO_BLAST", "SK_HERO_BLAST_2");
 			AddHero(model, "HD0002", ForceSide.LIGHT_SIDE, Faction.REBELS, AttackType.MELEE, Quality.Basic, "SK_HERO_STUN", "SK_HERO_STUN");
-			AddHero(model, "HD0003", ForceSide.LIGHT_SIDE, Faction.REPUBLIC, AttackType.RANGE, Quality.Premium, "SK_HERO_BLAST", "SK_HERO_BLAST_2");
+			AddHero(model, "HD0003", ForceSide.LIGHT_SIDE, Faction.REPUBLIC, AttackType.RANGE, Quality.Premium, "SK_HERO_DEPLOY", "SK_HERO_DEPLOY");
 			AddHero(model, "HD0004", ForceSide.DARK_SIDE, Faction.EMPIRE, AttackType.MELEE, Quality.Basic, "SK_HERO_STUN", "SK_HERO_STUN");
 			AddHero(model, "HD0005", ForceSide.DARK_SIDE, Faction.SEPARATISTS, AttackType.RANGE, Quality.Premium, "SK_HERO_BLAST", "SK_HERO_BLAST_2");
 

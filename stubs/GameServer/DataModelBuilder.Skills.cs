@@ -114,6 +114,17 @@ namespace GameServer
 			Status(model, "STANCE", EffectType.STANCE_CHANGE_STATUS, "SC_SELF");
 			Status(model, "AURA", EffectType.APPLY_STATUS_IN_RANGE_STATUS, "SC_SELF", "AM_RADIUS_100");
 			model.effectsDM["EF_AURA"].statusIds = new[] { "ST_STRONGER" };
+
+			// The campaign's carriers, met after its first mission: the heavy mortar sets the enemies
+			// in its range burning and slows their attacks, the fortified barracks patches up the
+			// fighters around it and leaves the enemies there vulnerable, its veterans' blows stun,
+			// the strider's war cry strengthens the enemies around it, and the engineer (HD0003)
+			// deploys drones and troopers.
+			Skill(model, "SK_TIME_BURN", "TR_TIME", "SC_RANGE", 0f, false, "EF_APPLY_DOT", "EF_APPLY_SLOW_ATTACK");
+			Skill(model, "SK_TIME_RALLY", "TR_TIME", "SC_AROUND", 0f, false, "EF_HEAL", "EF_APPLY_VULNERABLE");
+			Skill(model, "SK_ON_HIT_STUN", "TR_ON_HIT", "SC_LAST", 0f, false, "EF_APPLY_STUN");
+			Skill(model, "SK_TIME_AURA", "TR_TIME", "SC_SELF", 0f, false, "EF_APPLY_AURA");
+			Skill(model, "SK_HERO_DEPLOY", "TR_MANUAL", "SC_SELF", 20f, true, "EF_DRONES", "EF_TROOPS");
 		}
 
 		/// <summary>

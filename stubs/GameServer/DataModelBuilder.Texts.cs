@@ -141,6 +141,8 @@ namespace GameServer
 				"SK_HERO_BLAST_2_description", "Deals heavy damage to every enemy around the hero.", "Causa mucho daño a todos los enemigos alrededor del héroe.", "Inflige de lourds dégâts aux ennemis autour du héros.", "Infligge gravi danni ai nemici intorno all'eroe.", "Verursacht schweren Schaden bei allen Feinden um den Helden.",
 				"SK_HERO_STUN_name", "Stunning Strike", "Golpe aturdidor", "Frappe étourdissante", "Colpo stordente", "Betäubender Schlag",
 				"SK_HERO_STUN_description", "Hits and stuns the enemies around.", "Golpea y aturde a los enemigos cercanos.", "Frappe et étourdit les ennemis proches.", "Colpisce e stordisce i nemici vicini.", "Trifft und betäubt die Feinde ringsum.",
+				"SK_HERO_DEPLOY_name", "Deploy", "Despliegue", "Déploiement", "Schieramento", "Einsatz",
+				"SK_HERO_DEPLOY_description", "Brings two drones and two troopers to the hero's side.", "Trae dos drones y dos soldados junto al héroe.", "Amène deux drones et deux soldats aux côtés du héros.", "Porta due droni e due soldati al fianco dell'eroe.", "Holt zwei Drohnen und zwei Soldaten an die Seite des Helden.",
 				"SK_CONS_BOMB_name", "Bombardment", "Bombardeo", "Bombardement", "Bombardamento", "Bombardement",
 				"SK_CONS_BOMB_description", "Strikes where you tap.", "Golpea donde tocas.", "Frappe là où vous touchez.", "Colpisce dove tocchi.", "Schlägt dort ein, wo du tippst.",
 				"SK_CONS_FREEZE_name", "Freeze", "Congelar", "Gel", "Congelamento", "Einfrieren",

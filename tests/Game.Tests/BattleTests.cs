@@ -325,6 +325,27 @@ public class BattleTests : IDisposable
 		return rules;
 	}
 
+	/// The strider of a later mission comes with its skills: its war cry, and at half health two troopers called to its
+	/// side, whom the war cry strengthens.
+	[Fact]
+	public void TheStriderCallsTroopersToItsSideAndItsWarCryStrengthensThem()
+	{
+		StartObjectiveBattle(false);
+		List<EnemyEntity> enemies = new List<EnemyEntity>();
+		EntityFactory.instance.OnEnemySpawned += enemies.Add;
+		CallFirstWave();
+		EnemyEntity strider = null;
+		Assert.True(RunFramesUntil(() =>
+		{
+			CloseNewEnemyCards();
+			strider = enemies.FirstOrDefault(e => e.enemyDM.id == "EN_STRIDER");
+			return strider != null && strider.statusList.Any(s => s.datamodel.id == "ST_AURA");
+		}, 30 * 30), "no strider with its war cry");
+		int before = enemies.Count;
+		strider.ApplyDamageDebug(strider.maxHp * 0.75f);
+		Assert.True(RunFramesUntil(() => enemies.Skip(before).Count(e => e.enemyDM.id == "EN_TROOPER" && e.statusList.Any(s => s.datamodel.id == "ST_STRONGER")) == 2, 120), "no troopers called and strengthened");
+	}
+
 	[Fact]
 	public void AnObjectiveMissionIsLostWhenItsTimeRunsOutAfterTheFirstWave()
 	{
