@@ -76,8 +76,6 @@ namespace Thrift.Protocol
 
 		protected TProtocol(Thrift.Transport.TTransport trans) { this.trans = trans; }
 
-		public Thrift.Transport.TTransport Transport { get { return trans; } }
-
 		public abstract void WriteStructBegin(TStruct struc);
 		public abstract void WriteStructEnd();
 		public abstract void WriteFieldBegin(TField field);
@@ -87,8 +85,6 @@ namespace Thrift.Protocol
 		public abstract void WriteMapEnd();
 		public abstract void WriteListBegin(TList list);
 		public abstract void WriteListEnd();
-		public abstract void WriteSetBegin(TSet set);
-		public abstract void WriteSetEnd();
 		public abstract void WriteBool(bool b);
 		public abstract void WriteByte(sbyte b);
 		public abstract void WriteI16(short i16);
@@ -121,8 +117,6 @@ namespace Thrift.Protocol
 	/// <summary>The Thrift binary protocol (strict, big-endian) over a transport.</summary>
 	public class TBinaryProtocol : TProtocol
 	{
-		const uint VERSION_1 = 0x80010000;
-
 		public TBinaryProtocol(Thrift.Transport.TTransport trans) : base(trans) { }
 
 		public override void WriteStructBegin(TStruct struc) { }
@@ -134,8 +128,6 @@ namespace Thrift.Protocol
 		public override void WriteMapEnd() { }
 		public override void WriteListBegin(TList list) { WriteByte((sbyte)list.ElementType); WriteI32(list.Count); }
 		public override void WriteListEnd() { }
-		public override void WriteSetBegin(TSet set) { WriteByte((sbyte)set.ElementType); WriteI32(set.Count); }
-		public override void WriteSetEnd() { }
 		public override void WriteBool(bool b) { WriteByte(b ? (sbyte)1 : (sbyte)0); }
 		public override void WriteByte(sbyte b) { trans.Write(new[] { (byte)b }, 0, 1); }
 		public override void WriteI16(short i16) { WriteBig(i16, 2); }

@@ -33,12 +33,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string tag
-		{
-			get { return owner.tag; }
-			set { owner.tag = value; }
-		}
-
 		/// The object's Collider (the engine's old shortcut for GetComponent).
 		public Collider collider
 		{
@@ -60,11 +54,6 @@ namespace UnityEngine
 			get { return owner.GetComponent<GUIText>(); }
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
-		}
-
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();
@@ -75,11 +64,6 @@ namespace UnityEngine
 			return owner.GetComponents<T>();
 		}
 
-		public Component GetComponentInChildren(Type type)
-		{
-			return owner.GetComponentInChildren(type);
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return owner.GetComponentInChildren<T>();
@@ -88,16 +72,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			return owner.GetComponentInChildren<T>(includeInactive);
-		}
-
-		public Component[] GetComponentsInChildren(Type type)
-		{
-			return owner.GetComponentsInChildren(type);
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-		{
-			return owner.GetComponentsInChildren(type, includeInactive);
 		}
 
 		public T[] GetComponentsInChildren<T>()
@@ -113,26 +87,6 @@ namespace UnityEngine
 		public T GetComponentInParent<T>()
 		{
 			return owner.GetComponentInParent<T>();
-		}
-
-		public void SendMessage(string methodName)
-		{
-			owner.SendMessage(methodName);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			owner.SendMessage(methodName, value);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, options);
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, value, options);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's player loop, for the program that plays the game: runs frames, loads scenes through a factory, sets the data paths, and keeps the scene's objects, coroutines, invokes and pending destroys.
+// Stand-in for the engine's player loop, for the program that plays the game: runs frames, loads scenes through a factory, sets the data paths, and keeps the scene's objects, coroutines and pending destroys.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,14 +7,6 @@ namespace UnityEngine
 {
 	public static class EngineHost
 	{
-		sealed class PendingInvoke
-		{
-			public MonoBehaviour target;
-			public string methodName;
-			public float time;
-			public int frame;
-		}
-
 		sealed class PendingDestroy
 		{
 			public Object target;
@@ -25,7 +17,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
-		static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
 		static readonly List<GameObject> suspended = new List<GameObject>();
 		static int suspendDepth;
@@ -93,7 +84,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// Runs one frame: Start for new scripts, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines, pending destroys, pending scene loads.
+		/// Runs one frame: Start for new scripts, Update, coroutines, LateUpdate, end-of-frame coroutines, pending destroys, pending scene loads.
 		public static void RunFrame()
 		{
 			frameCount++;
@@ -107,7 +98,6 @@ namespace UnityEngine
 					ScriptMethods.Call(mb, "Update");
 				}
 			}
-			RunInvokes();
 			RunCoroutines(false);
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 			{
@@ -385,27 +375,6 @@ namespace UnityEngine
 				}
 			}
 			coroutines.RemoveAll(c => c.finished);
-		}
-
-		internal static void AddInvoke(MonoBehaviour target, string methodName, float time)
-		{
-			invokes.Add(new PendingInvoke { target = target, methodName = methodName, time = Time.time + time, frame = frameCount });
-		}
-
-		static void RunInvokes()
-		{
-			foreach (PendingInvoke pending in invokes.ToArray())
-			{
-				if (pending.frame < frameCount && Time.time >= pending.time)
-				{
-					invokes.RemoveAll(x => ReferenceEquals(x, pending));
-					if (!pending.target.isDestroyed)
-					{
-						ScriptMethods.Call(pending.target, pending.methodName);
-					}
-				}
-			}
-			invokes.RemoveAll(p => p.target.isDestroyed);
 		}
 
 		internal static void ScheduleDestroy(Object target, float delay)

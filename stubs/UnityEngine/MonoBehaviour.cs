@@ -51,11 +51,5 @@ namespace UnityEngine
 		{
 			EngineHost.StopAllCoroutines(this);
 		}
-
-		/// Calls the named method of this script after the given seconds of game time.
-		public void Invoke(string methodName, float time)
-		{
-			EngineHost.AddInvoke(this, methodName, time);
-		}
 	}
 }

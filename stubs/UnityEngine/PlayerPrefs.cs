@@ -45,12 +45,6 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void SetString(string key, string value)
-		{
-			Values[key] = value;
-			Save();
-		}
-
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			object value;
@@ -61,29 +55,6 @@ namespace UnityEngine
 		{
 			object value;
 			return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
-		}
-
-		public static string GetString(string key, string defaultValue = "")
-		{
-			object value;
-			return Values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
-		}
-
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
 		}
 
 		/// Writes the keys to the file, one a line: kind, key and value, escaped.

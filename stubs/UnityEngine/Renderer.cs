@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public bool castShadows = true;
 		public bool receiveShadows = true;
 		public bool useLightProbes;

@@ -1,4 +1,4 @@
-// Stand-in for the engine's TextAsset: a text file's contents as text and bytes.
+// Stand-in for the engine's TextAsset: a text file's contents as text.
 using System.Text;
 
 namespace UnityEngine
@@ -11,19 +11,9 @@ namespace UnityEngine
 		{
 		}
 
-		internal TextAsset(byte[] bytes)
-		{
-			data = bytes;
-		}
-
 		public string text
 		{
 			get { return Encoding.UTF8.GetString(data); }
-		}
-
-		public byte[] bytes
-		{
-			get { return data; }
 		}
 
 		public override string ToString()

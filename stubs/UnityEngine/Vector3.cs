@@ -45,11 +45,6 @@ namespace UnityEngine
 
 		public Vector3 normalized { get { return Normalize(this); } }
 
-		public void Normalize()
-		{
-			this = Normalize(this);
-		}
-
 		private static Vector3 Normalize(Vector3 value)
 		{
 			float m = value.magnitude;
