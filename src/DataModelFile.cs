@@ -23,7 +23,7 @@ public class DataModelFile : Singleton<DataModelFile>
 
 	private static string DynamicPath
 	{
-		get { return Path.Combine(Application.persistentDataPath, FOLDER, FILE_NAME); }
+		get { return Path.Combine(Application.persistentDataPath, FILE_NAME); }
 	}
 
 	/// <summary>

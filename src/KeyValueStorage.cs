@@ -38,7 +38,7 @@ public class KeyValueStorage
 	/// </summary>
 	public static void Init()
 	{
-		folder = Path.Combine(Application.persistentDataPath, "KeyValueStorage");
+		folder = Application.persistentDataPath;
 		Directory.CreateDirectory(folder);
 	}
 

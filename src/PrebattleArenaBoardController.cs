@@ -139,7 +139,7 @@ public class PrebattleArenaBoardController : SceneController {
 	{
 		// The format text is reset first; later localization parameters fill it in.
 		epBoosterButtonLabel.text = Singleton<AppLocalization>.instance.Get("PreBattle_ArenaBoard_EPBooster_Amount");
-		if(_currentEpBoostAmount < 0)
+		if(_currentEpBoostAmount < 0 || _currentEpBoostAmount == amount)
 		{	
 			epBoosterButtonLabel.SetLocalizationParameters(new object[]{amount});
 		}

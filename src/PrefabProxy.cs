@@ -29,13 +29,14 @@ public class PrefabProxy : MonoBehaviour
 	/// <summary>
 	/// Loads assetName from bundle bundleId (-1: not in a bundle) and puts it in place. A layer of 0
 	/// or more is set on the whole copy; with playAnimation the copy is made active (so its
-	/// animations run), else it stays inactive until the caller shows it.
+	/// animations run), else it stays inactive until the caller shows it. The load waits in the
+	/// caller's coroutine, none is started on this object, so a hidden proxy loads too.
 	/// </summary>
 	public IEnumerator ChangeAssetCoroutine(string assetName, int bundleId, int layer = -1, bool playAnimation = true)
 	{
 		assetReady = false;
 		AsyncResult<Object> result = Singleton<AssetBundleManager>.instance.LoadAsset(assetName, bundleId);
-		yield return StartCoroutine(result.WaitForCompletition());
+		yield return result.WaitForCompletition();
 
 		GameObject asset = result.value as GameObject;
 		if (asset == null)

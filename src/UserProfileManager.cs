@@ -198,6 +198,9 @@ public class UserProfileManager : Singleton<UserProfileManager>
 
         if (newUserProfile.challengeEventUserData != null)
             _userProfile.challengeEventUserData = newUserProfile.challengeEventUserData;
+
+        if (newUserProfile.arenaEventUserData != null)
+            _userProfile.arenaEventUserData = newUserProfile.arenaEventUserData;
         
         _userProfile.PostRead();
         OnUpdated();

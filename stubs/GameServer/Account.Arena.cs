@@ -26,12 +26,17 @@ namespace GameServer
 
 		/// <summary>
 		/// The user's arena data for the event's day going on now (by server time): a new day starts
-		/// with no points, in the bronze bracket, with the user's decks as the arena's.
+		/// with no points, in the bronze bracket, with the user's decks as the arena's. The first
+		/// landing of a day tops up the event's free tickets, as the challenge's does.
 		/// </summary>
 		public ArenaLandResponse ArenaLand(string eventId)
 		{
 			SWTDEventDM ev = RunningEvent(eventId, ErrorCode.Exception);
-			ArenaDay(ev);
+			ArenaEventBasicData landed = Profile.arenaEventUserData;
+			if (ArenaDay(ev) != landed)
+			{
+				Profile.currencies[ev.free_CurrencyId] = Math.Max(Amount(ev.free_CurrencyId), DailyFreeTickets);
+			}
 			return new ArenaLandResponse { payload = Profile.arenaEventUserData, user = Profile };
 		}
 

@@ -105,7 +105,9 @@ namespace GameServer
 		public DefaultResponse MarkTutorialAsViewed(UserMarkTutorialAsViewedRequest request)
 		{
 			Profile.tutorialsViewed = Profile.tutorialsViewed.Union(request.tutorialIds ?? new string[0]).ToArray();
-			return Answer();
+			// Closed in battle too: the answer carries only the viewed list (which the client checks), not the
+			// towers that would replace the ones the battle's tower stats were worked out for.
+			return new DefaultResponse { user = ThriftFill.Partial(new UserProfile { tutorialsViewed = Profile.tutorialsViewed }) };
 		}
 
 		/// <summary>

@@ -162,6 +162,14 @@ namespace GameServer
 			model.arenaEventScreensDM["firstTimeHelp1"] = new AssetScreen2DM { assetName = "Events/FirstTimeHelp1", bundleId = UiBundle };
 			model.arenaHowToPlayFirstTimeHelpPagesDM["FTH_ARENA_1"] = new HowToPlayFirstTimeHelpPageDM { order = 1, content_eventScreenId = "firstTimeHelp1" };
 
+			// The arena's hints, a page each: each pops up once, as the battle starts, the frenzy bar fills,
+			// the mortar marks its first spot and the death mark falls for the first time.
+			foreach (string hint in new[] { "Intro", "Frenzy", "Mortar", "DeathMark" })
+			{
+				string id = "DT_ARENA_" + hint.ToUpperInvariant();
+				model.dynamicTutorialsDM[id] = new DynamicTutorialsDM { id = id, groupKey = "ARENA", popups = new[] { new AssetBundleDataDM { assetName = "DynamicTutorials/Arena" + hint, bundleId = UiBundle } } };
+			}
+
 			// The crowd's sounds.
 			model.generalSoundsDM["SFX_CROWD"] = new GeneralSoundDM { assetName = "Sounds/Sfx/Crowd", bundleId = SoundBundle };
 			model.generalSoundsDM["SFX_CROWD_DEATH"] = new GeneralSoundDM { assetName = "Sounds/Sfx/CrowdDeath", bundleId = SoundBundle };
@@ -193,11 +201,11 @@ namespace GameServer
 				crowdWaveStartSfx = "SFX_CROWD_WAVE",
 				crowdHeroDeathSfx = "SFX_CROWD_DEATH",
 				crowdFrenzySfx = "SFX_CROWD_FRENZY",
-				dynamicTutorialGroupKey = string.Empty,
-				dynamicTutorialIntro = string.Empty,
-				dynamicTutorialFrenzy = string.Empty,
-				dynamicTutorialMortar = string.Empty,
-				dynamicTutorialDeathMark = string.Empty,
+				dynamicTutorialGroupKey = "ARENA",
+				dynamicTutorialIntro = "DT_ARENA_INTRO",
+				dynamicTutorialFrenzy = "DT_ARENA_FRENZY",
+				dynamicTutorialMortar = "DT_ARENA_MORTAR",
+				dynamicTutorialDeathMark = "DT_ARENA_DEATHMARK",
 				heroReward = "HD0002",
 				heroOfferEndTs = firstDayStart + ArenaDays * day,
 				missionGateLS = "C01W01M01",

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using Thrift.Protocol;
 
 namespace GameServer
@@ -12,7 +13,8 @@ namespace GameServer
 	/// list, map and array left null becomes an empty one, a required string left null becomes
 	/// empty (the binary protocol cannot write a null string), and the __isset flag of each
 	/// optional field that holds a value is set, so the field goes on the wire. Optional strings
-	/// and structs left null stay absent. Runs through nested messages, map values and list items.
+	/// and structs left null stay absent. Runs through nested messages, map values and list items,
+	/// but not into a message marked Partial.
 	/// </summary>
 	public static class ThriftFill
 	{
@@ -24,9 +26,18 @@ namespace GameServer
 			return message;
 		}
 
+		/// <summary>Marks a message that goes with only the fields it holds (a profile's changed sections).</summary>
+		public static T Partial<T>(T message) where T : TBase
+		{
+			partial.AddOrUpdate(message, null);
+			return message;
+		}
+
+		private static readonly ConditionalWeakTable<object, object> partial = new ConditionalWeakTable<object, object>();
+
 		private static void Complete(object message, HashSet<object> done)
 		{
-			if (message == null || !done.Add(message))
+			if (message == null || partial.TryGetValue(message, out _) || !done.Add(message))
 			{
 				return;
 			}

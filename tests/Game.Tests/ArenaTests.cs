@@ -55,6 +55,9 @@ public class ArenaTests : IDisposable
 	{
 		server = GameServer.Server.Start(port, true);
 		booted = true;
+		// A player who has seen the arena's hints (their own test shows them).
+		ArenaControlVarsDM vars = server.DataModel.arenaControlVarsDM;
+		server.Account.Profile.tutorialsViewed = new[] { vars.dynamicTutorialIntro, vars.dynamicTutorialMortar, vars.dynamicTutorialDeathMark, vars.dynamicTutorialFrenzy };
 		SceneTable.Install();
 		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
 		WaitForScreen(SceneRegistry.SideSelectionScene);
@@ -121,6 +124,7 @@ public class ArenaTests : IDisposable
 		Assert.Equal((int)Bracket.BRONZE, Profile.arenaEventUserData.currentBracket);
 		Assert.Equal(0, Profile.arenaEventUserData.maxDailyEventPoints);
 		Assert.Equal(server.Account.Profile.decks.lightSide, day.decks.lightSide);
+		Assert.Equal(GameServer.Account.DailyFreeTickets, Profile.freeTicketsAmount);
 	}
 
 	[Fact]
@@ -214,6 +218,47 @@ public class ArenaTests : IDisposable
 		Assert.Equal(credits + 50, server.Account.Profile.currencies["softCurrency"]);
 		RunFrames(200);
 		Assert.Equal(points + " event points", SceneRoot(SceneRegistry.PostBattleResultsScene).GetComponent<PostBattleResultsController>().eventPointsLabel.text);
+
+		// Through the roulette and the lost battle's help back to the board: the day's best is the battle's points.
+		// One free ticket left, short of the two: the store opens; with three bought the board keeps its boosters'
+		// count, and the free ticket goes first, with the warning that bought ones make up the rest.
+		Click(SceneRegistry.PostBattleResultsScene, "eventNextButtonAnimator");
+		WaitForScreen(SceneRegistry.PostBattleRewardsRouletteScene);
+		RouletteController roulette = Scene<RouletteController>(SceneRegistry.PostBattleRewardsRouletteScene);
+		Assert.True(RunFramesUntil(() => roulette.continueButton.gameObject.activeInHierarchy));
+		Click(roulette.continueButton.gameObject);
+		WaitForScreen(SceneRegistry.ArenaPostBattleHelpScene);
+		Click(SceneRegistry.ArenaPostBattleHelpScene, "backButton");
+		WaitForScreen(SceneRegistry.PreBattleArenaBoardScene);
+		board = Scene<PrebattleArenaBoardController>(SceneRegistry.PreBattleArenaBoardScene);
+		Assert.Equal(points.ToString(), board.scoreLabel.text);
+		Click(SceneRegistry.PreBattleArenaBoardScene, "playButton");
+		Click(WaitForPopup(SceneRegistry.EventCurrencyPurchasePopUpScene).GetComponentsInChildren<EventCurrencyListItemController>()[1].purchaseOfferButton.gameObject);
+		ConfirmPopup(SceneRegistry.PopUpScene);
+		Assert.True(RunFramesUntil(() => Profile.premiumTicketsAmount == 3));
+		Assert.Equal("Boosters 0", board.epBoosterButtonLabel.text);
+		Click(SceneRegistry.PreBattleArenaBoardScene, "playButton");
+		Assert.True(RunFramesUntil(() => PopupManager.CurrentPopupDM.title == "Use bought tickets?"));
+	}
+
+	[Fact]
+	public void ArenaHintsShowOnceEachAsTheBattleStartsAndTheMortarAndTheDeathMarkFirstAct()
+	{
+		ToEventCenter(2, 0);
+		server.Account.Profile.tutorialsViewed = new string[0];
+		ToBoard();
+		StartBattle();
+		foreach (string page in new[] { "ArenaIntro", "ArenaMortar", "ArenaDeathMark" })
+		{
+			DynamicTutorialPopupController hint = null;
+			Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.DynamicTutorialPopup) != null
+				&& (hint = Scene<DynamicTutorialPopupController>(SceneRegistry.DynamicTutorialPopup)).prefabProxy.AssetReady, 900), "no hint " + page);
+			Assert.Equal(page, hint.prefabProxy.Prefab.name);
+			Click(hint.rightButton);
+		}
+		// Viewed: the next mortars and death marks show none.
+		RunFrames(330);
+		Assert.Null(SceneRoot(SceneRegistry.DynamicTutorialPopup));
 	}
 
 	[Fact]
@@ -289,16 +334,6 @@ public class ArenaTests : IDisposable
 		Click(boards.topLeaderboardButton.gameObject);
 		Assert.True(boards.topLeaderboardContainer.activeSelf);
 		Assert.False(boards.friendsLeaderboardContainer.activeSelf);
-	}
-
-	[Fact]
-	public void BoardSendsAPlayerShortOfTicketsToTheTicketStore()
-	{
-		ToEventCenter(1, 0);
-		ToBoard();
-		Click(SceneRegistry.PreBattleArenaBoardScene, "playButton");
-		WaitForPopup(SceneRegistry.EventCurrencyPurchasePopUpScene);
-		Assert.Equal(SceneRegistry.PreBattleArenaBoardScene.ToString(), EngineHost.currentScene);
 	}
 
 	[Fact]

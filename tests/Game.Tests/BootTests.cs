@@ -22,11 +22,8 @@ public class BootTests : IDisposable
 	{
 		ClearEngine();
 		string shipped = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-		if (Directory.Exists(Path.Combine(persistentPath, "DataModel")))
-		{
-			Directory.Delete(Path.Combine(persistentPath, "DataModel"), true);
-		}
 		Directory.CreateDirectory(persistentPath);
+		File.Delete(Path.Combine(persistentPath, "DataModel.bin"));
 		Directory.CreateDirectory(Path.Combine(streamingAssetsPath, "DataModel"));
 		File.Copy(Path.Combine(shipped, "DataModel", "DataModel.bin"), Path.Combine(streamingAssetsPath, "DataModel", "DataModel.bin"), true);
 		string url = "http://127.0.0.1:" + port;
@@ -144,7 +141,7 @@ public class BootTests : IDisposable
 	{
 		ClientDataModel before = ClientDataModel.current;
 		string shippedFile = Path.Combine(streamingAssetsPath, "DataModel", "DataModel.bin");
-		string dynamicFile = Path.Combine(persistentPath, "DataModel", "DataModel.bin");
+		string dynamicFile = Path.Combine(persistentPath, "DataModel.bin");
 		server = GameServer.Server.Start(port);
 		byte[] valid = server.DataModelFile;
 		// Garbage: its header can't be read, so the boot stops before BootReady. Truncated (the server's

@@ -20,11 +20,8 @@ public class SocialTests : IDisposable
 	public SocialTests()
 	{
 		ClearEngine();
-		if (Directory.Exists(Path.Combine(persistentPath, "DataModel")))
-		{
-			Directory.Delete(Path.Combine(persistentPath, "DataModel"), true);
-		}
 		Directory.CreateDirectory(persistentPath);
+		File.Delete(Path.Combine(persistentPath, "DataModel.bin"));
 		string shipped = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
 		{
@@ -235,6 +232,7 @@ public class SocialTests : IDisposable
 		// The main menu's settings: the Facebook account's logout button; the logout popup's Ok wipes the device's data
 		// and quits.
 		File.WriteAllText(Path.Combine(persistentPath, "kept.txt"), "data");
+		Assert.True(File.Exists(Path.Combine(persistentPath, "DataModel.bin")));
 		ClickMainMenu("settingsButton");
 		SettingsPopUpController settings = WaitForPopup(SceneRegistry.SettingsPopUpScene).GetComponent<SettingsPopUpController>();
 		Assert.True(settings.fbAccountButtonContainer.activeSelf);
@@ -244,7 +242,7 @@ public class SocialTests : IDisposable
 		Assert.Equal("Logged out", logout.title.text);
 		Assert.True(UICamera.Click(logout.rightButton));
 		RunFrames(2);
-		Assert.Empty(Directory.GetFiles(persistentPath));
+		Assert.Empty(Directory.GetFiles(persistentPath, "*", SearchOption.AllDirectories));
 		Assert.True(EngineHost.quitRequested);
 	}
 

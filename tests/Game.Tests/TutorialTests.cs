@@ -225,6 +225,12 @@ public class TutorialTests : IDisposable
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.DynamicTutorialPopup) == null));
 		Assert.False(MiniGameRealTime.instance.isInPause);
 		Assert.True(RunFramesUntil(() => server.Account.Profile.tutorialsViewed.Contains(GameServer.DataModelBuilder.ScoutsTutorialId)));
+		// Marked viewed mid-battle: the client knows it, and the build menu still shows the tower's damage.
+		Assert.True(RunFramesUntil(() => Profile.tutorialsViewed.Contains(GameServer.DataModelBuilder.ScoutsTutorialId)));
+		Spot("towerPoint2").OnTap();
+		RunFrames(1);
+		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)"));
+		Assert.NotEmpty(UnityEngine.Object.FindObjectOfType<BuildableSpotDescription>().towerDamageLabel.text);
 
 		// Viewed: the next battle of the mission (and other missions' waves) show none.
 		StartBattle("C01W02M01");
