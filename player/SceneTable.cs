@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -234,23 +235,28 @@ public static class SceneTable
 		"MiniGameEndingPopUpController.animatorTriggers = Stars0, Stars1, Stars2, Stars3",
 	};
 
-	/// <summary>
-	/// The particle tester: the mission scene's containers, camera and the managers its entities use
-	/// (no map, no waves, no battle UI), and the parameters object naming the character to test.
-	/// </summary>
-	private static readonly SceneObject[] particleTesterObjects =
+	/// <summary>The mission scene's containers of entities and particles (MissionController finds them when it wakes).</summary>
+	private static readonly SceneObject[] entityContainers =
 	{
 		new SceneObject("/Game/Entities/Heroes"),
 		new SceneObject("/Game/Entities/Enemies"),
 		new SceneObject("/Game/Entities/Towers"),
 		new SceneObject("/Game/Entities/Spawns"),
 		new SceneObject("/Game/Particles"),
+	};
+
+	/// <summary>
+	/// The particle tester: the mission scene's containers, camera and the managers its entities use
+	/// (no map, no waves, no battle UI), and the parameters object naming the character to test.
+	/// </summary>
+	private static readonly SceneObject[] particleTesterObjects = entityContainers.Concat(new[]
+	{
 		new SceneObject(MissionCamera, typeof(Camera)),
 		new SceneObject("/Game/Managers", typeof(MiniGameManager), typeof(MissionController), typeof(InputManager),
 			typeof(EntityFactory), typeof(StatusFactory), typeof(StatusAreaFactory), typeof(SkillFactory), typeof(InteractActionFactory),
 			typeof(CharacterDisplayFactory), typeof(HpChangeNotifierService), typeof(AttackEventNotifierService)),
 		new SceneObject("/ParticleTesterParams", typeof(ParticleTesterParams)),
-	};
+	}).ToArray();
 
 	private static readonly string[] particleTesterSettings =
 	{
@@ -265,6 +271,19 @@ public static class SceneTable
 		"ParticleTesterController.entityPrefab = @Battle/Entity",
 	};
 
+	/// <summary>
+	/// A hero's theater (the event champion's promotion, the event's rewards): the mission scene's containers
+	/// and the managers its entities use, with no mini-game (whose heroes wait for its start to pick targets).
+	/// </summary>
+	private static readonly SceneObject[] theaterObjects = entityContainers.Concat(new[]
+	{
+		new SceneObject("/Game/Managers", typeof(MissionController), typeof(EntityFactory), typeof(StatusFactory),
+			typeof(StatusAreaFactory), typeof(SkillFactory), typeof(InteractActionFactory), typeof(CharacterDisplayFactory),
+			typeof(HpChangeNotifierService), typeof(AttackEventNotifierService)),
+	}).ToArray();
+
+	private static readonly string[] theaterSettings = { "EntityFactory.entityPrefab = @Battle/Entity" };
+
 	private static readonly Dictionary<string, KeyValuePair<SceneObject[], string[]>> testSceneObjects = new Dictionary<string, KeyValuePair<SceneObject[], string[]>>
 	{
 		{ ToolScenes.ParticleTesterScene, new KeyValuePair<SceneObject[], string[]>(particleTesterObjects, particleTesterSettings) },
@@ -276,6 +295,8 @@ public static class SceneTable
 		{ SceneRegistry.BattleScene, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
 		{ SceneRegistry.MiniGameScene, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
 		{ SceneRegistry.SwtdGame, new KeyValuePair<SceneObject[], string[]>(missionObjects, missionSettings) },
+		{ SceneRegistry.EventChampionPromotion, new KeyValuePair<SceneObject[], string[]>(theaterObjects, theaterSettings) },
+		{ SceneRegistry.EventRewardScene, new KeyValuePair<SceneObject[], string[]>(theaterObjects, theaterSettings) },
 	};
 
 	/// <summary>

@@ -52,10 +52,10 @@ public class BuildableSpotDescription : MonoBehaviour {
         statsContainer.SetActive(true);
 
         var towerInfo = Singleton<UserProfileManager>.instance.userProfile.GetTowerInfoByClass(towerDM.towerClass, ForceSide.NONE);
-        if (towerDM.towerClass == TowerClass.MELEE) {
+        if (towerDM.towerClass == TowerClass.SPAWNER) {
             unitsStatsContainer.SetActive(true);
             towerStatsContainer.SetActive(false);
-            // Melee towers show unit HP and damage; the rest show tower damage.
+            // Spawner towers show unit HP and damage; the rest show tower damage.
             unitHPLabel.text = towerInfo.spawnHp[towerDM.id].ToString();
             unitDamageLabel.text = towerInfo.attacks[towerDM.id].ToString();
         } else {
@@ -84,7 +84,7 @@ public class BuildableSpotDescription : MonoBehaviour {
         statsContainer.SetActive(true);
 
 
-        if (towerDM.towerClass == TowerClass.MELEE) {
+        if (towerDM.towerClass == TowerClass.SPAWNER) {
             unitsStatsContainer.SetActive(true);
             towerStatsContainer.SetActive(false);
             unitHPLabel.text = UserProfile.CalculateCachedSpawnsHP(towerLevel, towerDM).ToString("N0");

@@ -409,7 +409,7 @@ public class BuildableSpotDisplay : MonoBehaviour
 		{
 			return tr;
 		}
-		else if (towerDM.towerClass == TowerClass.SUPPORT)
+		else if (towerDM.towerClass == TowerClass.SPAWNER)
 		{
 			return br;
 		}

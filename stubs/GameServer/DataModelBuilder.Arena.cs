@@ -216,6 +216,7 @@ namespace GameServer
 				"UI_GetEPBoosters_Message", "Get boosters from the hero boxes?", "¿Conseguir potenciadores en las cajas de héroes?", "Obtenir des boosters dans les boîtes de héros ?", "Ottenere potenziamenti dalle scatole degli eroi?", "Booster aus den Heldenboxen holen?",
 				"EpBoosterPopup_Title", "Event point boosters", "Potenciadores de puntos", "Boosters de points", "Potenziamenti di punti", "Punkte-Booster",
 				"EpBoosterPopup_Message", "Use boosters to earn more event points.", "Usa potenciadores para ganar más puntos.", "Utilisez des boosters pour gagner plus de points.", "Usa potenziamenti per guadagnare più punti.", "Nutze Booster für mehr Eventpunkte.",
+				"PostBattle_ArenaResult", "Arena", "Arena", "Arène", "Arena", "Arena",
 				"ArenaResult_Win", "Victory", "Victoria", "Victoire", "Vittoria", "Sieg",
 				"ArenaResult_Lose", "Defeat", "Derrota", "Défaite", "Sconfitta", "Niederlage",
 				"ArenaResult_TimesUp", "Time's up", "Se acabó el tiempo", "Temps écoulé", "Tempo scaduto", "Zeit abgelaufen",

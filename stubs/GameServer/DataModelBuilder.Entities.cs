@@ -57,8 +57,8 @@ namespace GameServer
 		{
 			model.towersDM["TW_RANGE_1"] = Tower("TW_RANGE_1", null, TowerClass.RANGE, TowerType.RANGE, AttackType.RANGE, 10, 40, 150f, 1f, 70, 50, 1);
 			model.towersDM["TW_RANGE_2"] = Tower("TW_RANGE_2", "TW_RANGE_1", TowerClass.RANGE, TowerType.RANGE, AttackType.RANGE, 18, 70, 170f, 1.2f, 110, 130, 1);
-			model.towersDM["TW_SPAWNER_1"] = Tower("TW_SPAWNER_1", null, TowerClass.SUPPORT, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 110f, 1f, 80, 55, 1);
-			model.towersDM["TW_SPAWNER_2"] = Tower("TW_SPAWNER_2", "TW_SPAWNER_1", TowerClass.SUPPORT, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 120f, 1f, 120, 140, 1);
+			model.towersDM["TW_SPAWNER_1"] = Tower("TW_SPAWNER_1", null, TowerClass.SPAWNER, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 110f, 1f, 80, 55, 1);
+			model.towersDM["TW_SPAWNER_2"] = Tower("TW_SPAWNER_2", "TW_SPAWNER_1", TowerClass.SPAWNER, TowerType.SPAWNER, AttackType.MELEE, 0, 0, 120f, 1f, 120, 140, 1);
 			model.towersDM["TW_ARTILLERY_1"] = Tower("TW_ARTILLERY_1", null, TowerClass.ARTILLERY, TowerType.MULTITARGETRANGE, AttackType.ARTILLERY, 20, 80, 180f, 0.5f, 100, 70, 3);
 			model.towersDM["TW_ARTILLERY_2"] = Tower("TW_ARTILLERY_2", "TW_ARTILLERY_1", TowerClass.ARTILLERY, TowerType.MULTITARGETRANGE, AttackType.ARTILLERY, 35, 140, 200f, 0.6f, 150, 175, 3);
 			foreach (string id in new[] { "TW_SPAWNER_1", "TW_SPAWNER_2" })
@@ -215,6 +215,8 @@ namespace GameServer
 			};
 			hero.useAutoAttack = true;
 			hero.onFireNormal_attackSoundId = melee ? null : "SND_LASER";
+			hero.theaterAssetName = "MetaGame/Theaters/" + id;
+			hero.theaterBundleId = UiBundle;
 			model.heroesDM[id] = hero;
 
 			model.heroesLevelCapDM[id] = new HeroesLevelCapDM

@@ -1,5 +1,6 @@
 // Stand-in for the game server's data model: builds the small world the client reads from its data model file.
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace GameServer
@@ -7,7 +8,8 @@ namespace GameServer
 	/// <summary>
 	/// Builds the data model (ClientDataModel) the server answers from and ships to the client: one
 	/// planet (world C01W01, light side) with three missions, a second planet (C01W02) with two
-	/// missions that opens with stars won on the first, the hidden world of the two tutorial
+	/// missions that opens with stars won on the first, the dark side's planet (C02W01) with one
+	/// mission on the first planet's map, the hidden world of the two tutorial
 	/// missions, their waves, subwaves and enemy groups, the enemies, towers, spawned troops and
 	/// heroes they use with their skills, the economy (currencies, consumables, passive items,
 	/// store offers, hero boxes, relics, experience tables) and the texts in five languages. Every
@@ -20,6 +22,8 @@ namespace GameServer
 		public const string TutorialWorldId = "TUTORIAL";
 		public static readonly string[] CampaignMissionIds = { "C01W01M01", "C01W01M02", "C01W01M03" };
 		public static readonly string[] SecondWorldMissionIds = { "C01W02M01", "C01W02M02" };
+		public const string DarkWorldId = "C02W01";
+		public static readonly string[] DarkWorldMissionIds = { "C02W01M01" };
 
 		/// <summary>Stars won on the first planet that open the second.</summary>
 		public const int SecondWorldStarsRequired = 6;
@@ -42,6 +46,7 @@ namespace GameServer
 			AddWorlds(model);
 			AddMissions(model);
 			AddEnemies(model);
+			AddFirstAppearances(model);
 			AddTowers(model);
 			AddHeroes(model);
 			AddSkills(model);
@@ -86,65 +91,44 @@ namespace GameServer
 
 		private static void AddWorlds(ClientDataModel model)
 		{
-			model.worldsDM[WorldId] = new WorldDM
-			{
-				id = WorldId,
-				forceSide = ForceSide.LIGHT_SIDE,
-				faction = Faction.REBELS,
-				enemyFaction = Faction.EMPIRE,
-				missionIds = CampaignMissionIds,
-				planetIndex = "1",
-				planetOrder = 1,
-				playable = true,
-				starsRequired = 0,
-				mapAssetName = "Worlds/C01W01/StageMap",
-				mapBundle = WorldBundle,
-				planetAssetName = "Worlds/C01W01/Planet",
-				planetBundle = WorldBundle,
-				terrainTapAssetName = "Worlds/C01W01/TerrainTap",
-				terrainTapBundle = WorldBundle,
-				towerDecorationAssetName = "Worlds/C01W01/TowerDecoration",
-				towerDecorationBundle = WorldBundle,
-				buildableSpotAssetName = "Worlds/C01W01/BuildableSpot",
-			};
-			model.worldsDM[SecondWorldId] = new WorldDM
-			{
-				id = SecondWorldId,
-				forceSide = ForceSide.LIGHT_SIDE,
-				faction = Faction.REBELS,
-				enemyFaction = Faction.EMPIRE,
-				missionIds = SecondWorldMissionIds,
-				planetIndex = "2",
-				planetOrder = 2,
-				playable = true,
-				prerequisite_WorldId = WorldId,
-				starsRequired = SecondWorldStarsRequired,
-				mapAssetName = "Worlds/C01W02/StageMap",
-				mapBundle = WorldBundle,
-				planetAssetName = "Worlds/C01W02/Planet",
-				planetBundle = WorldBundle,
-				terrainTapAssetName = "Worlds/C01W01/TerrainTap",
-				terrainTapBundle = WorldBundle,
-				towerDecorationAssetName = "Worlds/C01W01/TowerDecoration",
-				towerDecorationBundle = WorldBundle,
-				buildableSpotAssetName = "Worlds/C01W01/BuildableSpot",
-			};
+			model.worldsDM[WorldId] = World(WorldId, ForceSide.LIGHT_SIDE, CampaignMissionIds, 1, "Worlds/C01W01/");
+			model.worldsDM[SecondWorldId] = World(SecondWorldId, ForceSide.LIGHT_SIDE, SecondWorldMissionIds, 2, "Worlds/C01W02/");
+			model.worldsDM[SecondWorldId].prerequisite_WorldId = WorldId;
+			model.worldsDM[SecondWorldId].starsRequired = SecondWorldStarsRequired;
+			// The dark side's planet: its stage map and look are the first planet's.
+			model.worldsDM[DarkWorldId] = World(DarkWorldId, ForceSide.DARK_SIDE, DarkWorldMissionIds, 1, "Worlds/C01W01/");
 			// The tutorial missions need a world of their own; it is never listed among the planets
 			// (neither side's) and can not be played from the map.
-			model.worldsDM[TutorialWorldId] = new WorldDM
+			WorldDM tutorial = World(TutorialWorldId, ForceSide.NEUTRAL, TutorialMissionIds, 0, "Worlds/Tutorial/");
+			tutorial.playable = false;
+			tutorial.mapBundle = TutorialBundle;
+			tutorial.planetBundle = TutorialBundle;
+			model.worldsDM[TutorialWorldId] = tutorial;
+		}
+
+		/// <summary>
+		/// A planet of a side to play (the dark side's against the rebels, the others against the empire),
+		/// its stage map and look from the folder, its terrain, tower decoration and tower spots the first
+		/// planet's.
+		/// </summary>
+		private static WorldDM World(string id, ForceSide side, string[] missionIds, int order, string folder)
+		{
+			bool dark = side == ForceSide.DARK_SIDE;
+			return new WorldDM
 			{
-				id = TutorialWorldId,
-				forceSide = ForceSide.NEUTRAL,
-				faction = Faction.REBELS,
-				enemyFaction = Faction.EMPIRE,
-				missionIds = TutorialMissionIds,
-				planetIndex = "0",
-				planetOrder = 0,
-				playable = false,
-				mapAssetName = "Worlds/Tutorial/StageMap",
-				mapBundle = TutorialBundle,
-				planetAssetName = "Worlds/Tutorial/Planet",
-				planetBundle = TutorialBundle,
+				id = id,
+				forceSide = side,
+				faction = dark ? Faction.EMPIRE : Faction.REBELS,
+				enemyFaction = dark ? Faction.REBELS : Faction.EMPIRE,
+				missionIds = missionIds,
+				planetIndex = order.ToString(),
+				planetOrder = order,
+				playable = true,
+				starsRequired = 0,
+				mapAssetName = folder + "StageMap",
+				mapBundle = WorldBundle,
+				planetAssetName = folder + "Planet",
+				planetBundle = WorldBundle,
 				terrainTapAssetName = "Worlds/C01W01/TerrainTap",
 				terrainTapBundle = WorldBundle,
 				towerDecorationAssetName = "Worlds/C01W01/TowerDecoration",
@@ -197,14 +181,24 @@ namespace GameServer
 			gate.twoStarsRatingCondition = 0.5f;
 			gate.threeStarsRatingCondition = 0.8f;
 
+			// The dark side's mission is played on the first mission's map.
+			AddMission(model, "C02W01M01", 1, null, WorldBundle, 1, 300, new[] { 1, 3, 5 }, new[] { 50, 75, 100 }, new[] { 1f, 1.5f, 2f },
+				Wave("W1", 0f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 5)))),
+				Wave("W2", 15f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 4))), Sub("S2", "path_2", 4, 2f, Group("G2", Chunk("EN_ROBOT", 0, 2)))));
+			MissionDM dark = model.missionsDM["C02W01M01"];
+			dark.forceSide = ForceSide.DARK_SIDE;
+			dark.mapAssetName = "Worlds/C01W01/C01W01M01_Map";
+
 			// Towers open up as the planet's missions are played (the tutorials have them all).
 			model.towersUnlockedByMissionDM["C01W01M01"] = new TowersUnlockedByMissionDM { towerIds = new[] { "TW_RANGE_1", "TW_RANGE_2", "TW_SPAWNER_1", "TW_SPAWNER_2" } };
 			model.towersUnlockedByMissionDM["C01W01M02"] = new TowersUnlockedByMissionDM { towerIds = new[] { "TW_ARTILLERY_1", "TW_ARTILLERY_2" } };
+			model.towersUnlockedByMissionDM["C02W01M01"] = model.towersUnlockedByMissionDM["C01W01M01"];
 
 			// Rewards of each campaign mission: each win, the roulette gives the next one.
 			model.missionRewardsDM["C01W01M01"] = Rewards(Reward(RewardType.CURRENCY, "softCurrency", 100), Reward(RewardType.CONSUMABLE, "CONS_BOMB", 1), Reward(RewardType.CURRENCY, "playingEnergy", 1));
 			model.missionRewardsDM["C01W01M02"] = Rewards(Reward(RewardType.CURRENCY, "softCurrency", 150), Reward(RewardType.CONSUMABLE, "CONS_FREEZE", 1), Reward(RewardType.RELICS, "RL_H_DMG_1", 1));
 			model.missionRewardsDM["C01W01M03"] = Rewards(Reward(RewardType.CURRENCY, "softCurrency", 200), Reward(RewardType.RELICS, "RL_T_DMG_1", 1), Reward(RewardType.CONSUMABLE, "CONS_BOMB", 2));
+			model.missionRewardsDM["C02W01M01"] = model.missionRewardsDM["C01W01M01"];
 		}
 
 		private class WaveData
@@ -287,6 +281,28 @@ namespace GameServer
 			model.missionDifficultiesDM[id] = new MissionDifficultyDM { enemyLevels = new List<int>(enemyLevels) };
 			model.softCurrencyBaseRewardsDM[id] = new SoftCurrencyBaseRewardDM { difficultyLevels = softCurrency };
 			model.pointsMultipliersDM[id] = new PointsMultiplierDM { difficultyLevels = pointMultipliers };
+		}
+
+		/// <summary>
+		/// Each enemy's first appearance, as the planet and stage numbers the maps show ("1-2"): the
+		/// first mission of the light side's planets whose waves bring it.
+		/// </summary>
+		private static void AddFirstAppearances(ClientDataModel model)
+		{
+			foreach (string missionId in SecondWorldMissionIds.Reverse().Concat(CampaignMissionIds.Reverse()))
+			{
+				MissionDM mission = model.missionsDM[missionId];
+				foreach (string waveId in mission.waveIds)
+				{
+					foreach (string subwaveId in model.wavesDM[waveId].subwaveIds)
+					{
+						foreach (EnemyChunkDM chunk in model.enemyGroupsDM[model.subWavesDM[subwaveId].enemyGroupId].enemyChunks)
+						{
+							model.enemiesDM[chunk.enemyId].firstAppearance = model.worldsDM[missionId.Substring(0, 6)].planetIndex + "-" + mission.missionIndex;
+						}
+					}
+				}
+			}
 		}
 
 		private static RewardItem Reward(RewardType type, string id, int amount)

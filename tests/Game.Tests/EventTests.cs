@@ -323,6 +323,9 @@ public class EventTests : IDisposable
 		Assert.Equal(new[] { "Engineer Tamsin", "Special offer" }, new[] { champion.nameLabel.text, champion.offerLabel.text });
 		Assert.True(champion.timerContainer.activeSelf);
 		AssertTimeLeft(ClientDataModel.current.eventControlVarsDM.heroOfferEndTs, champion.timer.label.text);
+		// The hero's theater: once its fight is staged, the loading overlay goes.
+		Assert.True(RunFramesUntil(() => !champion.theatherLoadingContainer.activeSelf), "the theater never loaded");
+		Assert.NotNull(GameObject.Find("Game/Entities/Spawns/HD0003"));
 	}
 
 	[Fact]

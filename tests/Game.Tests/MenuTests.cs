@@ -307,6 +307,23 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
+	public void BarracksDetailsShowTheirTroopersStats()
+	{
+		Boot();
+		PickLightSideAndGoToPlanets();
+		MainMenu("towersButton");
+		WaitForScreen(SceneRegistry.TowerUpgradeScene);
+		Click(Scene<TowerUpgradeController>(SceneRegistry.TowerUpgradeScene).icons[1].gameObject);
+
+		// A trooper's damage, and its health where a turret shows its range.
+		WaitForScreen(SceneRegistry.TowerDetailScene);
+		TowerDetailController detail = Scene<TowerDetailController>(SceneRegistry.TowerDetailScene);
+		Assert.Equal(new[] { "Barracks", "Fortified Barracks" }, detail.towerIcons.Select(i => i.nameLabel.text));
+		Assert.Equal(new[] { "4", "6" }, detail.damageLabels.Select(l => l.text));
+		Assert.Equal(new[] { "60", "90" }, detail.rangeLabels.Select(l => l.text));
+	}
+
+	[Fact]
 	public void ProfileShowsTheSettingsAndTheUsersProfile()
 	{
 		Boot();
@@ -330,7 +347,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void SideSelectionMovesTheUserToTheSideWithItsFirstHero()
+	public void SideSelectionMovesTheUserToTheSideWithItsFirstHeroAndPlanets()
 	{
 		Boot();
 
@@ -341,6 +358,11 @@ public class MenuTests : IDisposable
 		Assert.Equal(new[] { ServerHero(server).id }, server.Account.Profile.decks.darkSide);
 		Assert.Equal("Warden Kor", Scene<GachaResultsController>(SceneRegistry.GachaResultsScene).heroNameLabel.text);
 		Assert.Equal(ForceSide.DARK_SIDE, Profile.currentSide);
+
+		Click(Scene<GachaResultsController>(SceneRegistry.GachaResultsScene).continueButton.gameObject);
+		WaitForScreen(SceneRegistry.PlanetSelectionScene);
+		PlanetSelectionController map = Scene<PlanetSelectionController>(SceneRegistry.PlanetSelectionScene);
+		Assert.Equal(new[] { "Fort Kessar" }, map.planetsUIContainer.GetComponentsInChildren<PlanetSelectionListItemController>().Select(p => p.nameLabel.text));
 	}
 
 	[Fact]
@@ -408,5 +430,8 @@ public class MenuTests : IDisposable
 		Assert.Equal("Battle Robot", collection.enemyNameLabel.text);
 		Assert.True(rows[0].items[1].selectedSprite.activeSelf);
 		Assert.False(rows[0].items[0].selectedSprite.activeSelf);
+		// The flyer comes first in the planet's second mission.
+		Click(rows[1].items[0].root);
+		Assert.Equal("First seen: 1-2", collection.enemyFirstAppearance.text);
 	}
 }
