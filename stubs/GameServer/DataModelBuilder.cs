@@ -31,6 +31,8 @@ namespace GameServer
 
 		/// <summary>Bundles the assets are named in: the planet, the tutorial, interface, entities, sounds.</summary>
 		private const int WorldBundle = 10;
+		/// The map every escape mission of the planets is played on (the objective gate has its own).
+		private const string EscapeMap = "Worlds/C01W01/C01W01M01_Map";
 		private const int TutorialBundle = 11;
 		private const int UiBundle = 1;
 		private const int HeroBundle = 2;
@@ -180,14 +182,13 @@ namespace GameServer
 			gate.missionType = MissionType.OBJECTIVE;
 			gate.twoStarsRatingCondition = 0.5f;
 			gate.threeStarsRatingCondition = 0.8f;
+			gate.mapAssetName = "Worlds/C01W02/C01W02M02_Map";
 
-			// The dark side's mission is played on the first mission's map.
 			AddMission(model, "C02W01M01", 1, null, WorldBundle, 1, 300, new[] { 1, 3, 5 }, new[] { 50, 75, 100 }, new[] { 1f, 1.5f, 2f },
 				Wave("W1", 0f, Sub("S1", "path_1", 0, 2f, Group("G1", Chunk("EN_TROOPER", 0, 5)))),
 				Wave("W2", 15f, Sub("S1", "path_1", 0, 1.5f, Group("G1", Chunk("EN_TROOPER", 0, 4))), Sub("S2", "path_2", 4, 2f, Group("G2", Chunk("EN_ROBOT", 0, 2)))));
 			MissionDM dark = model.missionsDM["C02W01M01"];
 			dark.forceSide = ForceSide.DARK_SIDE;
-			dark.mapAssetName = "Worlds/C01W01/C01W01M01_Map";
 
 			// Towers open up as the planet's missions are played (the tutorials have them all).
 			model.towersUnlockedByMissionDM["C01W01M01"] = new TowersUnlockedByMissionDM { towerIds = new[] { "TW_RANGE_1", "TW_RANGE_2", "TW_SPAWNER_1", "TW_SPAWNER_2" } };
@@ -271,7 +272,7 @@ namespace GameServer
 				missionDurationSeconds = 600f,
 				bgmAssetName = "Sounds/Music/Battle",
 				bgmBundleId = SoundBundle,
-				mapAssetName = folder + id + "_Map",
+				mapAssetName = tutorial ? folder + id + "_Map" : EscapeMap,
 				mapBundleId = bundle,
 				energyCost = energyCost,
 				mapPreviewAssetName = folder + id + "_Preview",

@@ -299,10 +299,9 @@ public class SocialTests : IDisposable
 
 		// Two lives given (the request gives nothing), Cleo's request answered with a life, the inbox empty and closed.
 		Assert.True(UICamera.Click(Inbox.acceptAllButton.gameObject));
-		Assert.True(RunFramesUntil(() => server.Account.Inbox.Count == 0 && SceneRoot(SceneRegistry.InboxPopUpScene) == null), "the messages were never accepted");
+		Assert.True(RunFramesUntil(() => server.Account.Inbox.Count == 0 && SceneRoot(SceneRegistry.InboxPopUpScene) == null && ServerFriend("Cleo Test").lastSentTs > 0), "the messages were never accepted");
 		Assert.Equal(energy + 2, Profile.missionEnergy);
 		Assert.Equal(energy + 2, server.Account.Profile.currencies[KnownCurrency.playingEnergy.ToString()]);
-		Assert.True(ServerFriend("Cleo Test").lastSentTs > 0);
 
 		// An empty inbox shows its "no messages" label, with nothing to accept.
 		PopupManager.ShowPopup(new InboxPopUpController.InboxPopUpDM { scene = SceneRegistry.InboxPopUpScene });
