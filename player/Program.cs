@@ -292,9 +292,6 @@ public static class Program
 		RunFrames(1);
 	}
 
-	/// <summary>
-	/// A touch at the screen point: pressed for one frame, released the next.
-	/// </summary>
 	private static void Tap(string argument)
 	{
 		Vector2 point;
@@ -303,6 +300,14 @@ public static class Program
 			Console.WriteLine("Player: tap needs a screen point X Y");
 			return;
 		}
+		Tap(point);
+	}
+
+	/// <summary>
+	/// A touch at the screen point: pressed for one frame, released the next.
+	/// </summary>
+	public static void Tap(Vector2 point)
+	{
 		Input.mousePosition = point;
 		Input.touches = new[] { new Touch { fingerId = 0, position = point } };
 		Input.SetMouseButton(0, true);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,26 +8,12 @@ using static GameRun;
 /// Achievements and trophies: the popups of the achievements a won mission completes, the trophy room
 /// with its categories, the rewards collected from the inbox, a profile's achievements; then the
 /// server's rules: what counts towards an achievement, and what completing one gives, once.
-public class AchievementTests : IDisposable
+public class AchievementTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-achievement-tests");
 	const string MissionId = "C01W01M01";
-	readonly int port = FreePort();
-	GameServer.Server server;
 
-	public AchievementTests()
+	public AchievementTests() : base("game-achievement-tests")
 	{
-		ClearEngine();
-		UseDataFolder(dataPath, port);
-	}
-
-	public void Dispose()
-	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
 	}
 
 	/// Starts the server (its user on the light side, the tutorial ended) and plays the game from the
@@ -36,16 +21,14 @@ public class AchievementTests : IDisposable
 	void Boot()
 	{
 		StartServer();
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "the splash never routed to the menus");
+		BootToSideSelection();
 	}
 
 	void StartServer()
 	{
 		if (server == null)
 		{
-			server = GameServer.Server.Start(port, true);
+			base.StartServer();
 			server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 		}
 	}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -11,38 +10,26 @@ using Builder = GameServer.DataModelBuilder;
 /// The arena event (issue 10), its board's boost popup (issue 9) and its battle's rule book (issue 6):
 /// played from the splash with the server running the arena, and its server rules.
 /// </summary>
-public class ArenaTests : IDisposable
+public class ArenaTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-arena-tests");
-	readonly int port = FreePort();
-	GameServer.Server server;
 	bool booted;
 
 	/// Starts each test from an empty engine, a guest, with the arena as the event the server runs.
-	public ArenaTests()
+	public ArenaTests() : base("game-arena-tests")
 	{
-		ClearEngine();
-		UseDataFolder(dataPath, port);
 		FB.Logout();
 		Builder.runningEventType = SWTDEventType.ARENA;
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
+		base.Dispose();
 		FB.Logout();
 		Builder.runningEventType = SWTDEventType.CHALLENGE;
 		// The stores of a device the game ran on (the event's first-time help seen…) are left empty.
 		if (booted)
 		{
-			foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
-			{
-				KeyValueStorage.Instance(storage).RemoveAllKeys();
-			}
+			ClearStorages();
 		}
 	}
 
@@ -53,14 +40,12 @@ public class ArenaTests : IDisposable
 	/// </summary>
 	void ToEventCenter(int tickets, int boosters, bool facebook = false)
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		booted = true;
 		// A player who has seen the arena's hints (their own test shows them).
 		ArenaControlVarsDM vars = server.DataModel.arenaControlVarsDM;
 		server.Account.Profile.tutorialsViewed = new[] { vars.dynamicTutorialIntro, vars.dynamicTutorialMortar, vars.dynamicTutorialDeathMark, vars.dynamicTutorialFrenzy };
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		WaitForScreen(SceneRegistry.SideSelectionScene);
+		BootToSideSelection();
 		server.Account.DebugUnlockAllMissions();
 		server.Account.DebugAddCurrency(Builder.FreeTicketsId, tickets);
 		server.Account.DebugAddCurrency("EPBoost", boosters);
@@ -339,7 +324,7 @@ public class ArenaTests : IDisposable
 	[Fact]
 	public void ArenaBeginTakesTicketsFreeFirstAndIsRefusedWhenOffOrShort()
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		GameServer.Account account = server.Account;
 		account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 		string[] deck = account.Profile.heroes.Keys.ToArray();
@@ -370,7 +355,7 @@ public class ArenaTests : IDisposable
 	[Fact]
 	public void ArenaCompleteCountsPointsAsTheClientKeepsTheDaysBestAndIsRefusedWithoutABattle()
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		GameServer.Account account = server.Account;
 		account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 		string[] deck = account.Profile.heroes.Keys.ToArray();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,32 +8,18 @@ using static GameRun;
 /// The battle in the mission scene, played as the player plays it: the pre-battle screen's start
 /// (the server begins the mission, the scene opens with the mission's model), then taps on the map
 /// and clicks on the battle's buttons, with frames run in between.
-public class BattleTests : IDisposable
+public class BattleTests : GameTest
 {
-	/// Where the tests keep the game's data (persistent data and the streaming assets naming the test's server).
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-battle-tests");
 	const string MissionId = "C01W01M01";
 	/// The objective mission: its map holds both headquarters.
 	const string ObjectiveMissionId = "C01W02M02";
 	static readonly IEnumerable<string> DataModelBuilderMissions = GameServer.DataModelBuilder.CampaignMissionIds.Concat(GameServer.DataModelBuilder.SecondWorldMissionIds);
 	/// Seconds of game time in a frame (the battle runs at normal speed).
 	static readonly float frame = EngineHost.frameStep;
-	readonly int port = GameRun.FreePort();
-	GameServer.Server server;
 
-	public BattleTests()
+	/// The tests keep the game's data (persistent data and the streaming assets naming the test's server) in their folder.
+	public BattleTests() : base("game-battle-tests")
 	{
-		GameRun.ClearEngine();
-		GameRun.UseDataFolder(dataPath, port);
-	}
-
-	public void Dispose()
-	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		GameRun.ClearEngine();
 	}
 
 	/// Boots a player who has finished the tutorial and chosen the light side (its first hero in the
@@ -42,7 +27,7 @@ public class BattleTests : IDisposable
 	/// screen's start does, then runs frames until the battle waits for its first wave to be called.
 	void StartBattle(bool withHero = true, string missionId = MissionId)
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		// A later mission is open to a player who has won every mission before it.
 		foreach (string before in DataModelBuilderMissions.TakeWhile(id => id != missionId))
 		{
@@ -53,9 +38,7 @@ public class BattleTests : IDisposable
 		{
 			server.Account.Profile.decks.lightSide = new string[0];
 		}
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "the boot never reached side selection");
+		BootToSideSelection();
 		StartMission(missionId);
 	}
 

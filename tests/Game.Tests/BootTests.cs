@@ -1,50 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 using static GameRun;
 
-public class BootTests : IDisposable
+public class BootTests : GameTest
 {
-	/// Where the tests keep their persistent data and their copy of the streaming assets. The folders stay
-	/// (the game's stores keep their file paths for the whole process); each test starts without a data model copy.
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-boot-tests");
-	static readonly string persistentPath = Path.Combine(dataPath, "Persistent");
-	static readonly string streamingAssetsPath = Path.Combine(dataPath, "StreamingAssets");
-	readonly int port = FreePort();
-	GameServer.Server server;
-
 	/// Starts each test from an empty engine: no objects at all (the kept managers too), no popups, no data
 	/// model copy in the persistent data, and the game's streaming assets with serverUrl naming this test's port.
-	public BootTests()
+	public BootTests() : base("game-boot-tests")
 	{
-		ClearEngine();
-		string shipped = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-		Directory.CreateDirectory(persistentPath);
-		File.Delete(Path.Combine(persistentPath, "DataModel.bin"));
-		Directory.CreateDirectory(Path.Combine(streamingAssetsPath, "DataModel"));
-		File.Copy(Path.Combine(shipped, "DataModel", "DataModel.bin"), Path.Combine(streamingAssetsPath, "DataModel", "DataModel.bin"), true);
-		CopyFolder(Path.Combine(shipped, "Prefabs", "LocalDataModel"), Path.Combine(streamingAssetsPath, "Prefabs", "LocalDataModel"));
-		string url = "http://127.0.0.1:" + port;
-		string config = File.ReadAllText(Path.Combine(shipped, AppConfig.FILE_NAME));
-		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), config.Replace((string)LitJson.JsonMapper.ToObject(config)["serverUrl"], url));
-		EngineHost.SetDataPaths(persistentPath, streamingAssetsPath);
-		// The settings are read once per process: if another test read them first (from another folder),
-		// the values this test needs are set here as the file gives them.
-		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
-		AppConfig.serverUrl = url;
-		AppConfig.clientVersion = GameServer.Server.MinimumClientVersion;
-	}
-
-	public void Dispose()
-	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
 	}
 
 	static InitializationManager.State BootState
@@ -55,9 +21,8 @@ public class BootTests : IDisposable
 	/// Plays the game from the splash scene, as the player does, until it is online.
 	void Boot()
 	{
-		server = GameServer.Server.Start(port);
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		StartServer(false);
+		LoadSplash();
 		Assert.True(RunFramesUntil(() => BootState == InitializationManager.State.OnlineReady), "the boot never reached OnlineReady");
 	}
 
@@ -124,7 +89,7 @@ public class BootTests : IDisposable
 		Assert.Null(inbox);
 
 		// The server back (a new one: the session has expired), the retry signs in again and resends it.
-		server = GameServer.Server.Start(port);
+		StartServer(false);
 		EngineHost.GetRootObjects().First(go => go.name == SceneRegistry.PopUpScene.ToString()).GetComponent<PopUpSceneController>().OnRightButton();
 		Assert.True(RunFramesUntil(() => inbox != null || PopupManager.PopupCount > 0));
 		Assert.NotNull(inbox);
@@ -140,8 +105,7 @@ public class BootTests : IDisposable
 	[Fact]
 	public void WithNoServerTheStartShowsTheShippedTextsInAOneButtonRetryPopupThatConnectsOnceTheServerIsUp()
 	{
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		LoadSplash();
 		// The token request's error (OK), then the connection's: the data model is not read yet.
 		ConfirmPopup(SceneRegistry.PopUpScene);
 		PopUpSceneController retry = WaitForPopup(SceneRegistry.PopUpScene).GetComponent<PopUpSceneController>();
@@ -149,7 +113,7 @@ public class BootTests : IDisposable
 		Assert.False(retry.leftButton.activeSelf);
 		Assert.False(retry.dismissButton.activeSelf);
 
-		server = GameServer.Server.Start(port);
+		StartServer(false);
 		Click(retry.rightButton);
 		Assert.True(RunFramesUntil(() => BootState == InitializationManager.State.OnlineReady), "the retry never connected");
 	}
@@ -158,9 +122,9 @@ public class BootTests : IDisposable
 	public void DamagedDataModelFileIsReportedDiscardedAndNotUsed()
 	{
 		ClientDataModel before = ClientDataModel.current;
-		string shippedFile = Path.Combine(streamingAssetsPath, "DataModel", "DataModel.bin");
-		string dynamicFile = Path.Combine(persistentPath, "DataModel.bin");
-		server = GameServer.Server.Start(port);
+		string shippedFile = Path.Combine(Application.streamingAssetsPath, "DataModel", "DataModel.bin");
+		string dynamicFile = Path.Combine(Application.persistentDataPath, "DataModel.bin");
+		StartServer(false);
 		byte[] valid = server.DataModelFile;
 		// Garbage: its header can't be read, so the boot stops before BootReady. Truncated (the server's
 		// own file, so its header matches the server's and nothing is downloaded): the header reads, the

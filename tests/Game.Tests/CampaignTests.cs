@@ -8,47 +8,33 @@ using static GameRun;
 
 /// A campaign mission from the start of its battle to the screens after it: the results screen with
 /// what the server gave for the mission, the defeat, the pause, and the popups the battle shows.
-public class CampaignTests : IDisposable
+public class CampaignTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-campaign-tests");
 	const string MissionId = "C01W01M01";
-	readonly int port = GameRun.FreePort();
-	GameServer.Server server;
 
-	public CampaignTests()
+	public CampaignTests() : base("game-campaign-tests")
 	{
-		GameRun.ClearEngine();
-		GameRun.UseDataFolder(dataPath, port);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		GameRun.ClearEngine();
+		base.Dispose();
 		// The leaderboard's test connects with Facebook: the next test's device starts as a guest's.
 		FB.Logout();
-		foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
-		{
-			KeyValueStorage.Instance(storage).RemoveAllKeys();
-		}
+		ClearStorages();
 	}
 
 	/// Boots a player who has finished the tutorial on the light side (with the side's first hero in
 	/// the deck, or none).
 	void Boot(bool withHero)
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 		if (!withHero)
 		{
 			server.Account.Profile.decks.lightSide = new string[0];
 		}
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition));
+		BootToSideSelection();
 	}
 
 	/// Boots the player if not yet booted, then begins the mission as the pre-battle screen's start

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,27 +9,18 @@ using Builder = GameServer.DataModelBuilder;
 /// The challenge event the data model runs (today is its second day): the event center, a challenge from
 /// its board to its results, the rankings, the rewards, the last day's results, the champion, the tickets
 /// store; then the server's rules the event rests on.
-public class EventTests : IDisposable
+public class EventTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-event-tests");
 	static readonly string Today = Builder.EventDayId(2);
 	static readonly string Yesterday = Builder.EventDayId(1);
-	readonly int port = FreePort();
-	GameServer.Server server;
 
-	public EventTests()
+	public EventTests() : base("game-event-tests")
 	{
-		ClearEngine();
-		UseDataFolder(dataPath, port);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
+		base.Dispose();
 		if (server != null)
 		{
 			ClearStorages();
@@ -42,16 +32,14 @@ public class EventTests : IDisposable
 	/// days given, with those points) boots to the planet map, whose first planet is the event's.
 	void BootToPlanets(Dictionary<string, int> pointsByDay = null)
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 		server.Account.Profile.missions[Builder.CampaignMissionIds[0]] = new MissionProgress { id = Builder.CampaignMissionIds[0], difficulty = 1, starsAmount = StarsAmount.ONE, forceSide = ForceSide.LIGHT_SIDE };
 		foreach (KeyValuePair<string, int> day in pointsByDay ?? new Dictionary<string, int>())
 		{
 			server.Account.EventPoints[day.Key] = day.Value;
 		}
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		WaitForScreen(SceneRegistry.SideSelectionScene);
+		BootToSideSelection();
 		Click(SceneRegistry.SideSelectionScene, "continueLightButton");
 		Assert.True(RunFramesUntil(() =>
 		{

@@ -59,6 +59,8 @@ public static class GameRun
 		string shippedConfig = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", AppConfig.FILE_NAME));
 		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), shippedConfig.Replace((string)LitJson.JsonMapper.ToObject(shippedConfig)["serverUrl"], url));
 		EngineHost.SetDataPaths(persistentPath, streamingAssetsPath);
+		// The settings are read once per process: if another test read them first (from another folder),
+		// the values this test needs are set here as the file gives them.
 		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
 		AppConfig.serverUrl = url;
 		AppConfig.clientVersion = GameServer.Server.MinimumClientVersion;
@@ -296,13 +298,51 @@ public static class GameRun
 	/// A touch where the battle's camera shows the map point: pressed one frame, released the next.
 	public static void TapMap(Vector3 mapPoint)
 	{
-		Vector3 screen = Director.instance.miniGameCamera.WorldToScreenPoint(mapPoint);
-		Input.mousePosition = new Vector3(screen.x, screen.y, 0f);
-		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y) } };
-		Input.SetMouseButton(0, true);
-		RunFrames(1);
-		Input.touches = new Touch[0];
-		Input.SetMouseButton(0, false);
-		RunFrames(1);
+		Program.Tap(Director.instance.miniGameCamera.WorldToScreenPoint(mapPoint));
+	}
+}
+
+/// <summary>
+/// A test class that plays the game: each test starts from an empty engine, with the data folder of that name
+/// (see GameRun.UseDataFolder) and a free port for the server stand-in it starts, which goes with the test.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly int port = GameRun.FreePort();
+	protected GameServer.Server server;
+
+	protected GameTest(string folder)
+	{
+		GameRun.ClearEngine();
+		GameRun.UseDataFolder(Path.Combine(Path.GetTempPath(), folder), port);
+	}
+
+	public virtual void Dispose()
+	{
+		if (server != null)
+		{
+			server.Dispose();
+		}
+		GameRun.ClearEngine();
+	}
+
+	/// Starts the server stand-in on the test's port, its user past the tutorial or new.
+	protected void StartServer(bool tutorialDone = true)
+	{
+		server = GameServer.Server.Start(port, tutorialDone);
+	}
+
+	/// Installs the scene table and loads the splash scene, as the game's start does.
+	protected static void LoadSplash()
+	{
+		SceneTable.Install();
+		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+	}
+
+	/// Plays the game from the splash scene until side selection is shown.
+	protected static void BootToSideSelection()
+	{
+		LoadSplash();
+		GameRun.WaitForScreen(SceneRegistry.SideSelectionScene);
 	}
 }

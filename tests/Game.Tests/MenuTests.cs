@@ -1,37 +1,22 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameRun;
 
-public class MenuTests : IDisposable
+public class MenuTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-menu-tests");
 	/// Screen points of the planet map's first and second planets (the planet camera looks at the running
 	/// event's planet, which comes before them).
 	static readonly Vector3 firstPlanet = new Vector3(754f, 320f, 0f);
 	static readonly Vector3 secondPlanet = new Vector3(940f, 320f, 0f);
-	readonly int port = FreePort();
 	readonly List<string> scenesLoaded = new List<string>();
-	GameServer.Server server;
 
 	/// Starts each test from an empty engine with no persistent data, and the game's streaming assets with
 	/// serverUrl naming this test's port.
-	public MenuTests()
+	public MenuTests() : base("game-menu-tests")
 	{
-		ClearEngine();
-		UseDataFolder(dataPath, port);
-	}
-
-	public void Dispose()
-	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
 	}
 
 	/// Touches a screen point as the player's tap does: pressed one frame, released the next.
@@ -48,7 +33,7 @@ public class MenuTests : IDisposable
 	/// tutorial); the mission scene is asked for but not built (the battle is not part of the menus).
 	void Boot()
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		SceneTable.Install();
 		Func<string, GameObject> table = EngineHost.sceneFactory;
 		EngineHost.sceneFactory = name =>

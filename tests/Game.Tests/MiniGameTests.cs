@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,41 +7,30 @@ using Xunit;
 /// The minigame: a battle from its start to its ending popup, the banner of the difficulty a win
 /// unlocks, the rule of that unlock on the client and the server, the ending popup's stars, and the
 /// minigame scene opened by its name as a developer does.
-public class MiniGameTests : IDisposable
+public class MiniGameTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-minigame-tests");
 	const string MissionId = "C01W01M01";
-	readonly int port = GameRun.FreePort();
-	GameServer.Server server;
 
-	public MiniGameTests()
+	public MiniGameTests() : base("game-minigame-tests")
 	{
-		GameRun.ClearEngine();
-		GameRun.UseDataFolder(dataPath, port);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		GameRun.ClearEngine();
+		base.Dispose();
+		// What the booted game kept on the device goes with it.
 		if (server != null)
 		{
-			server.Dispose();
-			// What the booted game kept on the device goes with it.
-			foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
-			{
-				KeyValueStorage.Instance(storage).RemoveAllKeys();
-			}
+			GameRun.ClearStorages();
 		}
 	}
 
 	/// Boots a player who has finished the tutorial on the light side, up to side selection.
 	void Boot()
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		Assert.True(GameRun.RunFramesUntil(() => GameRun.Shown(SceneRegistry.SideSelectionScene)));
+		BootToSideSelection();
 	}
 
 	/// Ends the mission begun with the result and no life lost, through the escape rules as the battle

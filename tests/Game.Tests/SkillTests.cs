@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using GameServer;
 using StatusOnMap;
@@ -8,45 +7,26 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-public class SkillTests : IDisposable
+public class SkillTests : GameTest
 {
-	private static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-skill-tests");
-
 	private const string MissionId = "C01W01M01";
 
 	private static readonly float frame = EngineHost.frameStep;
 
-	private readonly int port = GameRun.FreePort();
-
-	private Server server;
-
 	private static HeroEntity Hero => DisposableSingleton<EntityFactory>.instance.heroes.Single();
 
-	public SkillTests()
+	public SkillTests() : base("game-skill-tests")
 	{
-		GameRun.ClearEngine();
-		GameRun.UseDataFolder(dataPath, port);
-	}
-
-	public void Dispose()
-	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		GameRun.ClearEngine();
 	}
 
 	private void StartBattle()
 	{
-		server = Server.Start(port, tutorialDone: true);
+		StartServer();
 		server.Account.ChangeForceSide(new UserChangeForceSideRequest
 		{
 			forceSide = ForceSide.LIGHT_SIDE
 		});
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString() && !SceneTransitionManager.isInTransition), "the boot never reached side selection");
+		BootToSideSelection();
 		StartMission(MissionId);
 	}
 

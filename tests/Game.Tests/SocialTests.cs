@@ -2,52 +2,24 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 using static GameRun;
 
-public class SocialTests : IDisposable
+public class SocialTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-social-tests");
-	static readonly string persistentPath = Path.Combine(dataPath, "Persistent");
-	static readonly string streamingAssetsPath = Path.Combine(dataPath, "StreamingAssets");
-	readonly int port = FreePort();
-	GameServer.Server server;
-
 	/// Starts each test from an empty engine, a new device (no data model copy, empty stores), a guest (no Facebook
 	/// session), and a copy of the game's streaming assets with serverUrl naming this test's port.
-	public SocialTests()
+	public SocialTests() : base("game-social-tests")
 	{
-		ClearEngine();
-		Directory.CreateDirectory(persistentPath);
-		File.Delete(Path.Combine(persistentPath, "DataModel.bin"));
-		string shipped = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-		foreach (string file in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
-		{
-			string copy = Path.Combine(streamingAssetsPath, Path.GetRelativePath(shipped, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(copy));
-			File.Copy(file, copy, true);
-		}
-		string url = "http://127.0.0.1:" + port;
-		string config = File.ReadAllText(Path.Combine(shipped, AppConfig.FILE_NAME));
-		File.WriteAllText(Path.Combine(streamingAssetsPath, AppConfig.FILE_NAME), config.Replace((string)LitJson.JsonMapper.ToObject(config)["serverUrl"], url));
-		EngineHost.SetDataPaths(persistentPath, streamingAssetsPath);
-		RuntimeHelpers.RunClassConstructor(typeof(AppConfig).TypeHandle);
-		AppConfig.serverUrl = url;
-		AppConfig.clientVersion = GameServer.Server.MinimumClientVersion;
 		FB.Logout();
 		Mobage.SocialService.sessionKept = true;
 		ClearStorages();
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
+		base.Dispose();
 		FB.Logout();
 		Mobage.SocialService.sessionKept = true;
 		ClearStorages();
@@ -72,10 +44,9 @@ public class SocialTests : IDisposable
 	{
 		if (server == null)
 		{
-			server = GameServer.Server.Start(port, true);
+			StartServer();
 		}
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		LoadSplash();
 	}
 
 	/// Connects the signed-in guest with Facebook as the menus do (no upsell popup).
@@ -231,8 +202,8 @@ public class SocialTests : IDisposable
 
 		// The main menu's settings: the Facebook account's logout button; the logout popup's Ok wipes the device's data
 		// and quits.
-		File.WriteAllText(Path.Combine(persistentPath, "kept.txt"), "data");
-		Assert.True(File.Exists(Path.Combine(persistentPath, "DataModel.bin")));
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, "kept.txt"), "data");
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "DataModel.bin")));
 		ClickMainMenu("settingsButton");
 		SettingsPopUpController settings = WaitForPopup(SceneRegistry.SettingsPopUpScene).GetComponent<SettingsPopUpController>();
 		Assert.True(settings.fbAccountButtonContainer.activeSelf);
@@ -242,7 +213,7 @@ public class SocialTests : IDisposable
 		Assert.Equal("Logged out", logout.title.text);
 		Assert.True(UICamera.Click(logout.rightButton));
 		RunFrames(2);
-		Assert.Empty(Directory.GetFiles(persistentPath, "*", SearchOption.AllDirectories));
+		Assert.Empty(Directory.GetFiles(Application.persistentDataPath, "*", SearchOption.AllDirectories));
 		Assert.True(EngineHost.quitRequested);
 	}
 
@@ -250,7 +221,7 @@ public class SocialTests : IDisposable
 	public void MissionAndWorldLeaderboardsListFriendsScoresWithTheirAvatars()
 	{
 		// The user has won the planet's first mission; the friends have won the first one, two and three missions.
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		server.Account.Profile.missions["C01W01M01"] = new MissionProgress { id = "C01W01M01", difficulty = 1, score = 550, forceSide = ForceSide.LIGHT_SIDE };
 		Boot();
 		ConnectWithFacebook();

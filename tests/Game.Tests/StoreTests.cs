@@ -1,31 +1,20 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameRun;
 
-public class StoreTests : IDisposable
+public class StoreTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-store-tests");
-	readonly int port = FreePort();
-	GameServer.Server server;
-
 	/// Starts each test from an empty engine and billing unpaid.
-	public StoreTests()
+	public StoreTests() : base("game-store-tests")
 	{
-		ClearEngine();
-		UseDataFolder(dataPath, port);
 		Mobage.SocialService.purchaseStatus = Mobage.CancelableAPIStatus.CancelableAPIStatusCancel;
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
+		base.Dispose();
 		Mobage.SocialService.purchaseStatus = Mobage.CancelableAPIStatus.CancelableAPIStatusCancel;
 	}
 
@@ -35,11 +24,9 @@ public class StoreTests : IDisposable
 	/// reads their count) and its credits before the side is chosen.
 	void ToPlanets(int credits, int crystals)
 	{
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		server.Account.GiftCrystals(crystals);
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		WaitForScreen(SceneRegistry.SideSelectionScene);
+		BootToSideSelection();
 		server.Account.DebugAddCurrency("softCurrency", credits - server.Account.Profile.currencies["softCurrency"]);
 		PickLightSideAndGoToPlanets();
 		Singleton<InitializationManager>.instance.ExecuteOnState(InitializationManager.State.OnlineReady, () => { });
@@ -299,12 +286,10 @@ public class StoreTests : IDisposable
 	public void TheRouletteAfterALostMissionShowsTheRewardTheServerGave()
 	{
 		const string missionId = "C01W01M01";
-		server = GameServer.Server.Start(port, true);
+		StartServer();
 		server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 		server.Account.Profile.decks.lightSide = new string[0];
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		WaitForScreen(SceneRegistry.SideSelectionScene);
+		BootToSideSelection();
 		StartMission(missionId);
 		int creditsBefore = server.Account.Profile.currencies["softCurrency"];
 		GameObject marker = WaveMarkerUI.instance.waveMarkers[0].gameObject;

@@ -6,37 +6,24 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-public class ToolTests : IDisposable
+public class ToolTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tool-tests");
-	readonly int port = FreePort();
-	GameServer.Server server;
-
-	public ToolTests()
+	public ToolTests() : base("game-tool-tests")
 	{
-		ClearEngine();
-		UseDataFolder(dataPath, port);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
 		AppConfig.showDebugButton = false;
-		ClearEngine();
+		base.Dispose();
 	}
 
 	/// Plays the game from the splash scene (the server's user has ended the tutorial) until it is
 	/// online at side selection.
 	void Boot()
 	{
-		server = GameServer.Server.Start(port, true);
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		Assert.True(RunFramesUntil(() => EngineHost.currentScene == "SideSelectionScene" && !SceneTransitionManager.isInTransition));
-		RunFrames(2);
+		StartServer();
+		BootToSideSelection();
 	}
 
 	/// Boots, picks the light side, sees its first hero and reaches the planet map.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,29 +8,16 @@ using static GameRun;
 /// The tutorial a new player's first run goes through (its two missions, the name, on to side
 /// selection), the dynamic tutorials that pop up on their wave and the event's first-time help
 /// pages; then the rules the tutorial's steps rest on.
-public class TutorialTests : IDisposable
+public class TutorialTests : GameTest
 {
-	static readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tutorial-tests");
-	readonly int port = FreePort();
-	GameServer.Server server;
-
-	public TutorialTests()
+	public TutorialTests() : base("game-tutorial-tests")
 	{
-		ClearEngine();
-		UseDataFolder(dataPath, port);
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		if (server != null)
-		{
-			server.Dispose();
-		}
-		ClearEngine();
-		foreach (KeyValueStorage.Storage storage in Enum.GetValues(typeof(KeyValueStorage.Storage)))
-		{
-			KeyValueStorage.Instance(storage).RemoveAllKeys();
-		}
+		base.Dispose();
+		ClearStorages();
 	}
 
 	static bool At(TutorialState.Step step, int frames = 900)
@@ -74,9 +60,8 @@ public class TutorialTests : IDisposable
 	/// Boots a new player (the server's user has not played the tutorial) to the first dialog of mission A.
 	void BootToMissionA()
 	{
-		server = GameServer.Server.Start(port);
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
+		StartServer(false);
+		LoadSplash();
 		Assert.True(At(TutorialState.Step.WelcomeDialog), "the tutorial never began");
 		Assert.Equal("The enemy is coming. Build towers to hold the road.", Dialog());
 	}
@@ -188,16 +173,14 @@ public class TutorialTests : IDisposable
 	{
 		if (server == null)
 		{
-			server = GameServer.Server.Start(port, true);
+			StartServer();
 			server.Account.ChangeForceSide(new UserChangeForceSideRequest { forceSide = ForceSide.LIGHT_SIDE });
 			// The first planet won with three stars: the second one, the scouts' mission, is open.
 			foreach (string won in GameServer.DataModelBuilder.CampaignMissionIds)
 			{
 				server.Account.Profile.missions[won] = new MissionProgress { id = won, difficulty = 1, starsAmount = StarsAmount.THREE, forceSide = ForceSide.LIGHT_SIDE };
 			}
-			SceneTable.Install();
-			EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-			WaitForScreen(SceneRegistry.SideSelectionScene);
+			BootToSideSelection();
 		}
 		StartMission(missionId);
 	}
@@ -278,10 +261,8 @@ public class TutorialTests : IDisposable
 
 	void StartServerToSideSelection()
 	{
-		server = GameServer.Server.Start(port, true);
-		SceneTable.Install();
-		EngineHost.LoadScene(SceneRegistry.SplashScene.ToString());
-		WaitForScreen(SceneRegistry.SideSelectionScene);
+		StartServer();
+		BootToSideSelection();
 	}
 
 	[Fact]
