@@ -169,8 +169,8 @@ namespace GameServer
 			AddHero(model, "HD0001", ForceSide.LIGHT_SIDE, Faction.REBELS, AttackType.RANGE, Quality.Basic, "SK_HERO_BLAST", "SK_HERO_BLAST_2");
 			AddHero(model, "HD0002", ForceSide.LIGHT_SIDE, Faction.REBELS, AttackType.MELEE, Quality.Basic, "SK_HERO_STUN", "SK_HERO_STUN");
 			AddHero(model, "HD0003", ForceSide.LIGHT_SIDE, Faction.REPUBLIC, AttackType.RANGE, Quality.Premium, "SK_HERO_DEPLOY", "SK_HERO_DEPLOY");
-			AddHero(model, "HD0004", ForceSide.DARK_SIDE, Faction.EMPIRE, AttackType.MELEE, Quality.Basic, "SK_HERO_STUN", "SK_HERO_STUN");
-			AddHero(model, "HD0005", ForceSide.DARK_SIDE, Faction.SEPARATISTS, AttackType.RANGE, Quality.Premium, "SK_HERO_BLAST", "SK_HERO_BLAST_2");
+			AddHero(model, "HD0004", ForceSide.DARK_SIDE, Faction.EMPIRE, AttackType.MELEE, Quality.Basic, "SK_TOUCH_HIT", "SK_TOUCH_HIT");
+			AddHero(model, "HD0005", ForceSide.DARK_SIDE, Faction.SEPARATISTS, AttackType.RANGE, Quality.Premium, "SK_FLY_ATTACK", "SK_FLY_ATTACK");
 
 			// HD0001 to HD0003 are the heroes the second tutorial mission lends. Vale (HD0001) and
 			// Rynn (HD0002) fight better together, and Vale on the planet C01W01 (a percentage is the
