@@ -127,7 +127,7 @@ public static class ArenaScenes
 
 	private static void DailyLeaderboard(GameObject root, ArenaDailyLeaderboardController daily)
 	{
-		daily.dayTimer.label = daily.dayTimer.label ?? daily.dayTimer.gameObject.AddComponent<UILabel>();
+		Label(daily.dayTimer);
 		daily.titleLabel.text = "Day {0} rankings";
 		daily.dayLabel.text = "Day {0}";
 		daily.tierLabel.text = "League {0}";

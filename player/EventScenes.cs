@@ -174,12 +174,4 @@ public static class EventScenes
 		}
 		return displays;
 	}
-
-	// ---- Building blocks ----
-
-	/// <summary>A timer shows the time left on its own label.</summary>
-	private static void Label(TimerController timer)
-	{
-		timer.label = timer.label ?? timer.gameObject.AddComponent<UILabel>();
-	}
 }

@@ -53,6 +53,12 @@ public static class SceneParts
 		data.userNameLabel.text = "{0}";
 	}
 
+	/// <summary>A timer shows the time left on its own label.</summary>
+	public static void Label(TimerController timer)
+	{
+		timer.label = timer.label ?? timer.gameObject.AddComponent<UILabel>();
+	}
+
 	/// <summary>A button on the object whose click calls the script's handler.</summary>
 	public static void Wire(GameObject go, MonoBehaviour target, string handler)
 	{

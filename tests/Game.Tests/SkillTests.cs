@@ -50,6 +50,27 @@ public class SkillTests : GameTest
 		return enemies;
 	}
 
+	/// The wave's first enemy (taking no damage), once on the road, and the hero sent beside it until they fight.
+	private static EnemyEntity EnemyFightingHero(HeroEntity hero)
+	{
+		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
+		enemy.damageReceivedFactor = 0f;
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return enemy.position2D.x > 100f;
+		}, 300));
+		Vector2 vector = enemy.position2D + new Vector2(50f, 0f);
+		Place(hero, vector);
+		hero.GoToPosition(vector);
+		Assert.True(GameRun.RunFramesUntil(() =>
+		{
+			CloseNewEnemyCard();
+			return hero.attackerCharacters.Contains(enemy);
+		}, 300), "the trooper never fought the hero");
+		return enemy;
+	}
+
 	private static void RunFrames(int count)
 	{
 		for (int i = 0; i < count; i++)
@@ -110,10 +131,10 @@ public class SkillTests : GameTest
 		Skill skill = GiveSkill(hero, "SK_TIME_HIT");
 		Assert.IsType<TimeBasedTriggerSkillComponent>(skill.trigger);
 		EffectSkillComponent effectSkillComponent = skill.effectList[0];
-		effectSkillComponent.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		effectSkillComponent.onExecuted += e =>
 		{
 			timeHits++;
-		}));
+		};
 		RunFrames((int)(3f / frame) + 2);
 		Assert.Equal(1, timeHits);
 		RunFrames((int)(3f / frame) + 2);
@@ -123,10 +144,10 @@ public class SkillTests : GameTest
 		Skill skill2 = GiveSkill(hero, "SK_HP_HEAL");
 		Assert.IsType<HpBasedTriggerSkillComponent>(skill2.trigger);
 		EffectSkillComponent effectSkillComponent2 = skill2.effectList[0];
-		effectSkillComponent2.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent2.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		effectSkillComponent2.onExecuted += e =>
 		{
 			heals++;
-		}));
+		};
 		float num = hero.maxHp;
 		hero.currentHp = num * 0.6f;
 		RunFrames(2);
@@ -144,10 +165,10 @@ public class SkillTests : GameTest
 		Assert.IsType<OnHitTriggerSkillComponent>(skill3.trigger);
 		int hits = 0;
 		EffectSkillComponent effectSkillComponent3 = skill3.effectList[0];
-		effectSkillComponent3.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent3.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		effectSkillComponent3.onExecuted += e =>
 		{
 			hits++;
-		}));
+		};
 		Assert.True(GameRun.RunFramesUntil(() =>
 		{
 			CloseNewEnemyCard();
@@ -425,31 +446,17 @@ public class SkillTests : GameTest
 		Assert.IsType<OnBattleTriggerSkillComponent>(skill.trigger);
 		List<float> fired = new List<float>();
 		EffectSkillComponent effectSkillComponent = skill.effectList[0];
-		effectSkillComponent.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		effectSkillComponent.onExecuted += e =>
 		{
 			float time2 = Singleton<MiniGameRealTime>.instance.time;
 			if (!fired.Contains(time2))
 			{
 				fired.Add(time2);
 			}
-		}));
+		};
 		RunFrames((int)(3f / frame));
 		Assert.Empty(fired);
-		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
-		enemy.damageReceivedFactor = 0f;
-		Assert.True(GameRun.RunFramesUntil(() =>
-		{
-			CloseNewEnemyCard();
-			return enemy.position2D.x > 100f;
-		}, 300));
-		Vector2 vector = enemy.position2D + new Vector2(50f, 0f);
-		Place(hero, vector);
-		hero.GoToPosition(vector);
-		Assert.True(GameRun.RunFramesUntil(() =>
-		{
-			CloseNewEnemyCard();
-			return hero.attackerCharacters.Contains(enemy);
-		}, 300), "the trooper never fought the hero");
+		EnemyEntity enemy = EnemyFightingHero(hero);
 		float time = Singleton<MiniGameRealTime>.instance.time;
 		RunFrames((int)(20f / frame));
 		Assert.Contains((CharacterEntity)enemy, (IEnumerable<CharacterEntity>)hero.attackerCharacters);
@@ -626,27 +633,13 @@ public class SkillTests : GameTest
 	{
 		StartBattle();
 		HeroEntity hero = Hero;
-		EnemyEntity enemy = CallWaveUntilEnemies(1)[0];
-		enemy.damageReceivedFactor = 0f;
-		Assert.True(GameRun.RunFramesUntil(() =>
-		{
-			CloseNewEnemyCard();
-			return enemy.position2D.x > 100f;
-		}, 300));
-		Vector2 vector = enemy.position2D + new Vector2(50f, 0f);
-		Place(hero, vector);
-		hero.GoToPosition(vector);
-		Assert.True(GameRun.RunFramesUntil(() =>
-		{
-			CloseNewEnemyCard();
-			return hero.attackerCharacters.Contains(enemy);
-		}, 300), "the trooper never fought the hero");
+		EnemyEntity enemy = EnemyFightingHero(hero);
 		int fired = 0;
 		EffectSkillComponent effectSkillComponent = hero.activeSkill.effectList[0];
-		effectSkillComponent.onExecuted = (Action<EffectSkillComponent>)Delegate.Combine(effectSkillComponent.onExecuted, (Action<EffectSkillComponent>)((EffectSkillComponent e) =>
+		effectSkillComponent.onExecuted += e =>
 		{
 			fired++;
-		}));
+		};
 		HeroIconSelector heroIconSelector = DisposableSingleton<UIManager>.instance.heroIconSelectorUIManager.heroIconSelectorDictionary.Values.Single();
 		// Tapped at each moment of the hero's attacks, the skill's animation (1 s) cuts in and hits.
 		for (int wait = 0; wait < 10; wait++)
