@@ -131,6 +131,7 @@ public static class ArenaScenes
 		daily.titleLabel.text = "Day {0} rankings";
 		daily.dayLabel.text = "Day {0}";
 		daily.tierLabel.text = "League {0}";
+		daily.pastDayLabel.transform.parent = daily.pastDaysContainer.transform;
 		daily.pastDayLabel.text = "Day {0}";
 		Prefab<EventLeaderboardSwitch>(root, daily.bulletPrefab, "Bullet");
 		ArenaLeaderboardManager boards = Add<ArenaLeaderboardManager>(Child(root, "leaderboards"));

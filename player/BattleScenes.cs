@@ -13,7 +13,6 @@ using static SceneParts;
 /// </summary>
 public static class BattleScenes
 {
-	const string Idle = "idle";
 
 	/// <summary>Adds what the scene's file holds; scenes of other areas get nothing.</summary>
 	public static void AddContents(SceneRegistry scene, GameObject root, MonoBehaviour controller)
@@ -63,8 +62,12 @@ public static class BattleScenes
 		ui.skillLabel.transform.parent = ui.skillLabelContainer.transform;
 		ui.skillLabel.text = "{0}: {1}";
 		WaveMarkerUI markers = ui.GetComponent<WaveMarkerUI>();
+		// The credits of a wave called early and the wave preview show only when the markers show them.
+		markers.extraCreditsLabel.transform.parent = markers.extraCreditsContainer.transform;
 		markers.extraCreditsLabel.text = "+{0}";
+		markers.extraCreditsContainer.SetActive(false);
 		WavePreviewController preview = markers.wavePreview;
+		preview.gameObject.SetActive(false);
 		preview.enemiesLabel.text = "{0} x{1}";
 		preview.incomingWaveLabel.text = "Incoming wave";
 		preview.tapAgainToCallLabel.text = "Tap again to call it";
@@ -117,6 +120,9 @@ public static class BattleScenes
 		results.pointsMultLabels = Labels(results.pointsAnimator.gameObject, "kills", "x{0}", "x{0}", "x{0}");
 		results.totalPointsLabel.text = "Total {0}";
 		results.softCurrencyBonusLabel.text = "+{0}%";
+		// The event points' boost, on the event points' panel.
+		results.eventPointsBoostLabel.transform.parent = results.eventPointsAnimator.transform;
+		results.eventPointsBoostLabel.text = "+{0}%";
 		Stars(results.starsController);
 		Stars(results.duplicateStars);
 
@@ -210,23 +216,6 @@ public static class BattleScenes
 		properties.friendsLeaderboardTable = friends;
 		properties.noFriendsDataContainer.SetActive(false);
 		leaderboard.leaderboardProperties = properties;
-	}
-
-	/// <summary>
-	/// A panel's animator: it rests in its idle state; each trigger plays its state (a second) and
-	/// goes back to idle.
-	/// </summary>
-	private static RuntimeAnimatorController Panel(params string[] triggers)
-	{
-		RuntimeAnimatorController animator = new RuntimeAnimatorController();
-		RuntimeAnimatorController.Layer layer = new RuntimeAnimatorController.Layer { name = "Base Layer" };
-		layer.states.Add(new RuntimeAnimatorController.State { name = Idle, loop = true });
-		foreach (string trigger in triggers)
-		{
-			layer.states.Add(new RuntimeAnimatorController.State { name = trigger, condition = trigger, length = 1f });
-		}
-		animator.layers.Add(layer);
-		return animator;
 	}
 
 	/// <summary>

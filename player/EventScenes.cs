@@ -124,6 +124,7 @@ public static class EventScenes
 		daily.titleLabel.text = "Day {0} rankings";
 		daily.dayLabel.text = "Day {0}";
 		daily.tierLabel.text = "Tier: {0}";
+		daily.pastDayLabel.transform.parent = daily.pastDaysContainer.transform;
 		daily.pastDayLabel.text = "Day {0}";
 		Prefab<EventLeaderboardSwitch>(root, daily.bulletPrefab, "Bullet");
 		EventLeaderboardManager boards = Add<EventLeaderboardManager>(Child(root, "leaderboards"));

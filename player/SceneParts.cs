@@ -5,6 +5,26 @@ using UnityEngine;
 /// </summary>
 public static class SceneParts
 {
+	/// <summary>The state an animator of a scene rests in.</summary>
+	public const string Idle = "idle";
+
+	/// <summary>
+	/// A panel's animator: it rests in its idle state; each trigger plays its state (a second) and
+	/// goes back to idle.
+	/// </summary>
+	public static RuntimeAnimatorController Panel(params string[] triggers)
+	{
+		RuntimeAnimatorController animator = new RuntimeAnimatorController();
+		RuntimeAnimatorController.Layer layer = new RuntimeAnimatorController.Layer { name = "Base Layer" };
+		layer.states.Add(new RuntimeAnimatorController.State { name = Idle, loop = true });
+		foreach (string trigger in triggers)
+		{
+			layer.states.Add(new RuntimeAnimatorController.State { name = trigger, condition = trigger, length = 1f });
+		}
+		animator.layers.Add(layer);
+		return animator;
+	}
+
 	/// <summary>The child of that name (made when missing).</summary>
 	public static GameObject Child(GameObject parent, string name)
 	{

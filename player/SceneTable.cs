@@ -351,12 +351,18 @@ public static class SceneTable
 		{
 			SetOnController(root, controller, objects.Value);
 		}
-		// A popup's button labels are on their buttons (a hidden button hides its label).
+		// A popup's button labels are on their buttons (a hidden button hides its label); a plain popup's say
+		// Cancel and OK until its model names them.
 		PopupController popup = controller as PopupController;
 		if (popup != null)
 		{
 			popup.leftLabel.transform.parent = popup.leftButton.transform;
 			popup.rightLabel.transform.parent = popup.rightButton.transform;
+		}
+		if (popup is PopUpSceneController)
+		{
+			popup.leftLabel.text = "Cancel";
+			popup.rightLabel.text = "OK";
 		}
 		MenuScenes.AddContents(scene, root, controller);
 		SocialScenes.AddContents(scene, root, controller);

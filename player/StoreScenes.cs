@@ -61,22 +61,30 @@ public static class StoreScenes
 				{
 					Wire(counter.gameObject, counter.GetComponent<SoftCurrencyAmountController>(), "OnSoftCurrencyClicked");
 				}
-				// The energy indicator: a sprite per point up to the refill cap and the animator
-				// its purchases trigger (the points' own spend animators are left out: they
-				// would wait for states no controller here describes); its click opens the
-				// energy store.
+				// The energy indicator: a sprite per point up to the refill cap, each with the animator that plays as
+				// its point comes and goes (animator 0, the indicator's own, as energy is bought), the timer to
+				// the next point in its container; its click opens the energy store.
 				EnergyIndicatorController energy = ((PreBattleThirdController)controller).energyIndicator;
 				int points = ClientDataModel.current.generalConfigDM.maxAutoRefillEnergy;
 				energy.normalLimitSprites = new GameObject[points];
+				energy.animators = new Animator[points + 1];
+				energy.animators[0] = energy.gameObject.GetComponent<Animator>() ?? energy.gameObject.AddComponent<Animator>();
 				for (int i = 0; i < points; i++)
 				{
 					energy.normalLimitSprites[i] = new GameObject("energy" + (i + 1));
 					energy.normalLimitSprites[i].transform.parent = energy.normalLimitContainer.transform;
+					energy.animators[i + 1] = energy.normalLimitSprites[i].AddComponent<Animator>();
 				}
+				energy.spendAnimatorTrigger = "Spend";
+				energy.animatorIdleState = Idle;
+				foreach (Animator point in energy.animators)
+				{
+					point.runtimeAnimatorController = Panel(energy.spendAnimatorTrigger);
+				}
+				energy.timer.transform.parent = energy.timerContainer.transform;
 				// The energy over the refill cap, in the container shown above the cap.
 				energy.overLimitLabel.transform.parent = energy.overLimitContainer.transform;
 				energy.overLimitLabel.text = "+{0}";
-				energy.animators = new Animator[] { energy.gameObject.GetComponent<Animator>() ?? energy.gameObject.AddComponent<Animator>() };
 				Wire(energy.gameObject, energy, "OnButtonClick");
 				// The event tickets counter's click opens the tickets store.
 				EventCurrencyAmountController tickets = ((PreBattleThirdController)controller).eventCurrencyAmountController;

@@ -72,18 +72,19 @@ public class AchievementUtils : Singleton<AchievementUtils>
 
 	/// <summary>
 	/// The achievements completed in newAchievements but not in oldAchievements: id to trophy kind.
+	/// None without an earlier list (the first read of the profile brings those completed before).
 	/// </summary>
 	public Dictionary<string, int> DeltaAchievements(Dictionary<string, Achievement> oldAchievements, Dictionary<string, Achievement> newAchievements)
 	{
 		Dictionary<string, int> delta = new Dictionary<string, int>();
-		if (newAchievements == null)
+		if (oldAchievements == null || newAchievements == null)
 		{
 			return delta;
 		}
 		foreach (KeyValuePair<string, Achievement> entry in newAchievements)
 		{
 			Achievement before;
-			bool wasCompleted = oldAchievements != null && oldAchievements.TryGetValue(entry.Key, out before) && before.progress >= 1f;
+			bool wasCompleted = oldAchievements.TryGetValue(entry.Key, out before) && before.progress >= 1f;
 			if (entry.Value.progress >= 1f && !wasCompleted)
 			{
 				AchievementDM achievementDM = Definition(entry.Key, entry.Value);

@@ -47,7 +47,6 @@ public class DataModelFile : Singleton<DataModelFile>
 	{
 		WorkQueue.Do(() =>
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(DynamicPath));
 			File.Copy(BundledPath, DynamicPath, true);
 			return null;
 		}, response => cb(response.exception != null ? response.exception.Message : null));
@@ -134,7 +133,6 @@ public class DataModelFile : Singleton<DataModelFile>
 			cb(error.description);
 			yield break;
 		}
-		Directory.CreateDirectory(Path.GetDirectoryName(DynamicPath));
 		File.WriteAllBytes(DynamicPath, bytes);
 		cb(null);
 	}

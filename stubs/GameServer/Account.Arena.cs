@@ -25,21 +25,18 @@ namespace GameServer
 		public const string ArenaRouletteSetId = "RS_ARENA_ROULETTE";
 
 		/// <summary>
-		/// The user's arena data for the event's day going on now (by server time): a new day starts
-		/// with no points, in the bronze bracket, with the user's decks as the arena's. The first
-		/// landing of a day tops up the event's free tickets, as the challenge's does.
+		/// The user's arena data for the event's day going on now (by server time).
 		/// </summary>
 		public ArenaLandResponse ArenaLand(string eventId)
 		{
-			SWTDEventDM ev = RunningEvent(eventId, ErrorCode.Exception);
-			ArenaEventBasicData landed = Profile.arenaEventUserData;
-			if (ArenaDay(ev) != landed)
-			{
-				Profile.currencies[ev.free_CurrencyId] = Math.Max(Amount(ev.free_CurrencyId), DailyFreeTickets);
-			}
-			return new ArenaLandResponse { payload = Profile.arenaEventUserData, user = Profile };
+			return new ArenaLandResponse { payload = ArenaDay(RunningEvent(eventId, ErrorCode.Exception)), user = Profile };
 		}
 
+		/// <summary>
+		/// The user's arena data for the day going on now: a new day starts with no points, in the
+		/// bronze bracket, with the user's decks as the arena's, and tops up the event's free tickets,
+		/// as the challenge's does.
+		/// </summary>
 		private ArenaEventBasicData ArenaDay(SWTDEventDM ev)
 		{
 			long now = Now;
@@ -51,6 +48,7 @@ namespace GameServer
 			ArenaEventBasicData data = Profile.arenaEventUserData;
 			if (data == null || data.dayId != day.id)
 			{
+				Profile.currencies[ev.free_CurrencyId] = Math.Max(Amount(ev.free_CurrencyId), DailyFreeTickets);
 				data = new ArenaEventBasicData
 				{
 					dayId = day.id,

@@ -175,6 +175,8 @@ namespace GameServer
 			model.generalSoundsDM["SFX_CROWD_DEATH"] = new GeneralSoundDM { assetName = "Sounds/Sfx/CrowdDeath", bundleId = SoundBundle };
 			model.generalSoundsDM["SFX_CROWD_FRENZY"] = new GeneralSoundDM { assetName = "Sounds/Sfx/CrowdFrenzy", bundleId = SoundBundle };
 			model.generalAssetsDM["SFX_CROWD_WAVE"] = new AssetScreenDM { assetName = "Sounds/Sfx/CrowdWave", bundleId = SoundBundle };
+			// The mark over a tower out of action in the arena (repaired by a champion).
+			model.generalAssetsDM["ARENA_TOWER_REPAIR"] = new AssetScreenDM { assetName = "Arena/TowerRepair", bundleId = UiBundle };
 
 			model.arenaControlVarsDM = new ArenaControlVarsDM
 			{
@@ -196,7 +198,7 @@ namespace GameServer
 				ionBombardmentSkillId = "SK_CONS_BOMB",
 				towerActivationEffect = string.Empty,
 				towerDeactivationEffect = string.Empty,
-				towerRepairAssetId = string.Empty,
+				towerRepairAssetId = "ARENA_TOWER_REPAIR",
 				crowdSfx = "SFX_CROWD",
 				crowdWaveStartSfx = "SFX_CROWD_WAVE",
 				crowdHeroDeathSfx = "SFX_CROWD_DEATH",

@@ -134,15 +134,19 @@ namespace GameServer
 				"EN_TROOPER_name", "Trooper", "Soldado", "Soldat", "Soldato", "Soldat",
 				"EN_TROOPER_shortName", "Trooper", "Soldado", "Soldat", "Soldato", "Soldat",
 				"EN_TROOPER_description", "Weak alone, dangerous in numbers.", "Débil solo, peligroso en grupo.", "Faible seul, dangereux en nombre.", "Debole da solo, pericoloso in gruppo.", "Allein schwach, in Massen gefährlich.",
+				"EN_TROOPER_description_2", "Barracks stop them before they reach your lines.", "Los cuarteles los detienen antes de que lleguen a tus líneas.", "Les casernes les arrêtent avant vos lignes.", "Le caserme li fermano prima delle tue linee.", "Kasernen halten sie vor deinen Linien auf.",
 				"EN_ROBOT_name", "Battle Robot", "Robot de combate", "Robot de combat", "Robot da battaglia", "Kampfroboter",
 				"EN_ROBOT_shortName", "Robot", "Robot", "Robot", "Robot", "Roboter",
 				"EN_ROBOT_description", "Tough and slow.", "Resistente y lento.", "Résistant et lent.", "Resistente e lento.", "Zäh und langsam.",
+				"EN_ROBOT_description_2", "Focus your towers on it while troopers hold it back.", "Concentra tus torres en él mientras los soldados lo frenan.", "Concentrez vos tours sur lui pendant que les soldats le retiennent.", "Concentra le torri su di lui mentre i soldati lo trattengono.", "Richte deine Türme auf ihn, während Soldaten ihn aufhalten.",
 				"EN_SCOUT_name", "Scout Flyer", "Volador explorador", "Éclaireur volant", "Esploratore volante", "Späherflieger",
 				"EN_SCOUT_shortName", "Flyer", "Volador", "Volant", "Volante", "Flieger",
 				"EN_SCOUT_description", "Flies fast over the road.", "Vuela rápido sobre el camino.", "Vole vite au-dessus de la route.", "Vola veloce sopra la strada.", "Fliegt schnell über den Weg.",
+				"EN_SCOUT_description_2", "Troopers cannot block it: only towers can bring it down.", "Los soldados no pueden bloquearlo: solo las torres lo derriban.", "Les soldats ne peuvent pas le bloquer : seules les tours l'abattent.", "I soldati non possono bloccarlo: solo le torri lo abbattono.", "Soldaten können ihn nicht blockieren: Nur Türme holen ihn herunter.",
 				"EN_STRIDER_name", "Heavy Strider", "Zancudo pesado", "Arpenteur lourd", "Colosso pesante", "Schwerer Schreiter",
 				"EN_STRIDER_shortName", "Strider", "Zancudo", "Arpenteur", "Colosso", "Schreiter",
-				"EN_STRIDER_description", "Armored and deadly.", "Blindado y letal.", "Blindé et mortel.", "Corazzato e letale.", "Gepanzert und tödlich.");
+				"EN_STRIDER_description", "Armored and deadly.", "Blindado y letal.", "Blindé et mortel.", "Corazzato e letale.", "Gepanzert und tödlich.",
+				"EN_STRIDER_description_2", "Mortars wear down its armor; keep your heroes out of its blasts.", "Los morteros desgastan su blindaje; aleja a tus héroes de sus explosiones.", "Les mortiers usent son blindage ; gardez vos héros loin de ses tirs.", "I mortai consumano la sua corazza; tieni gli eroi lontani dai suoi colpi.", "Mörser zermürben seine Panzerung; halte deine Helden aus seinen Salven heraus.");
 
 			Texts(model.heroActiveSkillsLocalizationDM,
 				"SK_HERO_BLAST_name", "Blast", "Explosión", "Déflagration", "Esplosione", "Druckwelle",
@@ -201,6 +205,7 @@ namespace GameServer
 				"GACHA_DARK_name", "Dark Side Heroes", "Héroes del lado oscuro", "Héros du côté obscur", "Eroi del lato oscuro", "Helden der dunklen Seite");
 
 			Texts(model.localizationsDM,
+				"Difficulty_0", "Event", "Evento", "Événement", "Evento", "Event",
 				"Difficulty_1", "Normal", "Normal", "Normal", "Normale", "Normal",
 				"Difficulty_2", "Hard", "Difícil", "Difficile", "Difficile", "Schwer",
 				"Difficulty_3", "Elite", "Élite", "Élite", "Élite", "Elite",
@@ -245,6 +250,11 @@ namespace GameServer
 				"UI_CantParticipateInEventPopup_Message", "Win more missions to take part in events.", "Gana más misiones para participar en eventos.", "Gagnez plus de missions pour participer aux événements.", "Vinci altre missioni per partecipare agli eventi.", "Gewinne mehr Missionen, um an Events teilzunehmen.",
 				"UI_PurchaseErrorTitle", "Purchase failed", "Compra fallida", "Échec de l'achat", "Acquisto non riuscito", "Kauf fehlgeschlagen",
 				"UI_PurchaseErrorDescription", "The purchase could not be completed.", "No se pudo completar la compra.", "L'achat n'a pas pu aboutir.", "Impossibile completare l'acquisto.", "Der Kauf konnte nicht abgeschlossen werden.",
+				"FTUP_purchased_title", "Starter Pack bought", "Pack de inicio comprado", "Pack de départ acheté", "Pacchetto iniziale acquistato", "Startpaket gekauft",
+				"FTUP_purchased_message", "Your credits and bombardments are ready. Now find new heroes!", "Tus créditos y bombardeos están listos. ¡Ahora busca nuevos héroes!", "Vos crédits et bombardements sont prêts. Trouvez maintenant de nouveaux héros !", "I tuoi crediti e bombardamenti sono pronti. Ora trova nuovi eroi!", "Deine Credits und Bombardements sind bereit. Finde jetzt neue Helden!",
+				"FTUP_purchased_ok", "See heroes", "Ver héroes", "Voir les héros", "Vedi eroi", "Helden ansehen",
+				"MaxEnergy_Title", "Energy full", "Energía llena", "Énergie pleine", "Energia piena", "Energie voll",
+				"MaxEnergy_Msg", "You can hold at most {0} energy.", "Puedes tener como máximo {0} de energía.", "Vous pouvez avoir au plus {0} d'énergie.", "Puoi avere al massimo {0} di energia.", "Du kannst höchstens {0} Energie haben.",
 				"HeroPurchase_Title", "New hero slot", "Nueva ranura de héroe", "Nouvel emplacement de héros", "Nuovo slot eroe", "Neuer Heldenplatz",
 				"HeroPurchase_Msg", "Unlock a hero slot for {0} crystals?", "¿Desbloquear una ranura por {0} cristales?", "Débloquer un emplacement pour {0} cristaux ?", "Sbloccare uno slot per {0} cristalli?", "Einen Platz für {0} Kristalle freischalten?",
 				"MaxRelics_Title", "Too many relics", "Demasiadas reliquias", "Trop de reliques", "Troppe reliquie", "Zu viele Relikte",

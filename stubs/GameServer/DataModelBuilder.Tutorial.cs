@@ -1,4 +1,4 @@
-// Stand-in for the game server's data model: the tutorial's texts (its dialogs, one per step the player acts on, and its skip popup) and a dynamic tutorial.
+// Stand-in for the game server's data model: the tutorial's texts (its dialogs, one per step the player acts on, and its skip popup) and two dynamic tutorials.
 namespace GameServer
 {
 	public static partial class DataModelBuilder
@@ -23,6 +23,14 @@ namespace GameServer
 					new AssetBundleDataDM { assetName = "DynamicTutorials/Scouts1", bundleId = UiBundle },
 					new AssetBundleDataDM { assetName = "DynamicTutorials/Scouts2", bundleId = UiBundle },
 				},
+			};
+
+			// The hint as the first planet's last open mission is won while the next planet still needs stars.
+			model.dynamicTutorialsDM["DT_PlanetFinished"] = new DynamicTutorialsDM
+			{
+				id = "DT_PlanetFinished",
+				groupKey = "PLANETS",
+				popups = new[] { new AssetBundleDataDM { assetName = "DynamicTutorials/PlanetFinished", bundleId = UiBundle } },
 			};
 
 			// key, English, Spanish, French, Italian, German

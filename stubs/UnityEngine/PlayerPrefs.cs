@@ -1,4 +1,4 @@
-// Stand-in for the engine's PlayerPrefs: keys with int, float or string values, kept in a file in Application.persistentDataPath.
+// Stand-in for the engine's PlayerPrefs: keys with int or float values, kept in a file in Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -63,7 +63,7 @@ namespace UnityEngine
 			StringBuilder text = new StringBuilder();
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
-				string kind = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+				string kind = pair.Value is int ? "i" : "f";
 				string value = pair.Value is float ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
 				text.Append(kind).Append('\t').Append(Uri.EscapeDataString(pair.Key)).Append('\t').Append(Uri.EscapeDataString(value)).Append('\n');
 			}
@@ -91,13 +91,9 @@ namespace UnityEngine
 				{
 					loaded[key] = int.Parse(value, CultureInfo.InvariantCulture);
 				}
-				else if (parts[0] == "f")
-				{
-					loaded[key] = float.Parse(value, CultureInfo.InvariantCulture);
-				}
 				else
 				{
-					loaded[key] = value;
+					loaded[key] = float.Parse(value, CultureInfo.InvariantCulture);
 				}
 			}
 			return loaded;

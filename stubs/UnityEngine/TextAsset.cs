@@ -1,19 +1,11 @@
-// Stand-in for the engine's TextAsset: a text file's contents as text.
-using System.Text;
-
+// Stand-in for the engine's TextAsset: a text file's asset. No asset is loaded into one here, so its text is empty.
 namespace UnityEngine
 {
 	public class TextAsset : Object
 	{
-		private byte[] data = new byte[0];
-
-		public TextAsset()
-		{
-		}
-
 		public string text
 		{
-			get { return Encoding.UTF8.GetString(data); }
+			get { return string.Empty; }
 		}
 
 		public override string ToString()

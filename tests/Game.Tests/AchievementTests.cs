@@ -150,7 +150,11 @@ public class AchievementTests : GameTest
 		// The first mission won with one star: its win's achievement.
 		PlayOnServer(new GameServer.ClientSession(), MissionId, 1, MissionResult.WIN, 15);
 		int credits = server.Account.Profile.softCurrencyAmount;
-		Boot();
+		// Completed before this start: its popup does not show again.
+		LoadSplash();
+		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.AchievementPopUpScene) != null || EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString()));
+		Assert.Null(SceneRoot(SceneRegistry.AchievementPopUpScene));
+		WaitForScreen(SceneRegistry.SideSelectionScene);
 		ClickMainMenu("inboxButton");
 		GameObject inbox = WaitForPopup(SceneRegistry.InboxPopUpScene);
 		Assert.True(RunFramesUntil(() => inbox.GetComponentsInChildren<InboxListItemController>().Length > 0), "the inbox never listed the reward");

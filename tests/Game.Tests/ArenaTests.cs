@@ -172,6 +172,9 @@ public class ArenaTests : GameTest
 		Assert.False(crowd.Find("IntroBRONZE").gameObject.activeSelf);
 		Assert.True(crowd.Find("InGameBRONZE").gameObject.activeSelf);
 		Assert.False(crowd.Find("InGameSILVER").gameObject.activeSelf);
+		// The towers out of action wear the repair mark; with no wave markers no wave preview shows.
+		Assert.Contains(GameObject.Find("Game").GetComponentsInChildren<Transform>(), t => t.name == "TowerRepair");
+		Assert.False(WaveMarkerUI.instance.wavePreview.gameObject.activeInHierarchy);
 
 		// The mortar marks a hero's spot, the death mark falls on a hero, power-ups drop on the booster
 		// points, enemies killed give event points.
@@ -202,7 +205,9 @@ public class ArenaTests : GameTest
 		Assert.Equal(points, Mathf.CeilToInt(shown.eventPoints * 1.5f));
 		Assert.Equal(credits + 50, server.Account.Profile.currencies["softCurrency"]);
 		RunFrames(200);
-		Assert.Equal(points + " event points", SceneRoot(SceneRegistry.PostBattleResultsScene).GetComponent<PostBattleResultsController>().eventPointsLabel.text);
+		PostBattleResultsController results = SceneRoot(SceneRegistry.PostBattleResultsScene).GetComponent<PostBattleResultsController>();
+		Assert.Equal(points + " event points", results.eventPointsLabel.text);
+		Assert.Equal("+50%", results.eventPointsBoostLabel.text);
 
 		// Through the roulette and the lost battle's help back to the board: the day's best is the battle's points.
 		// One free ticket left, short of the two: the store opens; with three bought the board keeps its boosters'
@@ -330,10 +335,12 @@ public class ArenaTests : GameTest
 		string[] deck = account.Profile.heroes.Keys.ToArray();
 		Func<int, string, ArenaBeginRequest> begin = (boost, ticket) => new ArenaBeginRequest { eventId = Builder.ArenaEventId, deck = deck, epBoost = boost, ticketId = ticket };
 
-		// No arena of that id; a deck of heroes the user lacks; a boost of no boost amount; short of tickets or boosters.
+		// No arena of that id; a deck of heroes the user lacks (the day begins, with its free tickets, landed or not); a
+		// boost of no boost amount; short of tickets or boosters.
 		Assert.Throws<GameServer.Refusal>(() => account.ArenaBegin(new ArenaBeginRequest { eventId = "NO_EVENT", deck = deck, ticketId = Builder.FreeTicketsId }));
 		Assert.Throws<GameServer.Refusal>(() => account.ArenaBegin(new ArenaBeginRequest { eventId = Builder.ArenaEventId, deck = new[] { "H_NONE" }, ticketId = Builder.FreeTicketsId }));
-		account.DebugAddCurrency(Builder.FreeTicketsId, 1);
+		Assert.Equal(GameServer.Account.DailyFreeTickets, account.Profile.currencies[Builder.FreeTicketsId]);
+		account.Profile.currencies[Builder.FreeTicketsId] = 1;
 		Assert.Throws<GameServer.Refusal>(() => account.ArenaBegin(begin(0, Builder.FreeTicketsId)));
 		account.DebugAddCurrency(Builder.EventTicketsId, 1);
 		Assert.Throws<GameServer.Refusal>(() => account.ArenaBegin(begin(5, Builder.FreeTicketsId)));

@@ -127,6 +127,8 @@ public class CampaignTests : GameTest
 		Assert.Empty(markers.waveMarkers);
 		Assert.True(extraCredits > 0);
 		Assert.Equal(extraCredits, DisposableSingleton<MiniGameManager>.instance.coinsAddedCallEarlyWave);
+		Assert.True(markers.extraCreditsLabel.gameObject.activeInHierarchy);
+		Assert.Equal("+" + extraCredits, markers.extraCreditsLabel.text);
 		Assert.True(GameRun.RunFramesUntil(() => WavesLabel == "Wave 2/3", 5));
 
 		// The hero's skill from its icon: a tap selects the hero, a second with the skill bar full fires it.
@@ -178,6 +180,10 @@ public class CampaignTests : GameTest
 		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.PostBattleExperienceScene.ToString() && !SceneTransitionManager.isInTransition));
 		Assert.True(Click("PostBattleExperienceScene/nextButton"));
 		Assert.True(GameRun.RunFramesUntil(() => EngineHost.currentScene == SceneRegistry.StageSelectionScene.ToString() && !SceneTransitionManager.isInTransition));
+		// The planet's open missions are won, the next planet still locked: the stage map's hint counts the stars it needs.
+		GameObject hint = GameRun.WaitForPopup(SceneRegistry.DynamicTutorialPopup);
+		Assert.True(GameRun.RunFramesUntil(() => hint.GetComponentInChildren<PlanetFinishedDTController>() != null), "the hint's page never loaded");
+		Assert.Equal("Win " + (ClientDataModel.current.worldsDM["C01W02"].starsRequired - stars) + " more stars", hint.GetComponentInChildren<PlanetFinishedDTController>().remainingAmount.text);
 	}
 
 	[Fact]

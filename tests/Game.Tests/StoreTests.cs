@@ -175,12 +175,23 @@ public class StoreTests : GameTest
 
 		Assert.True(UICamera.Click(offers[1].transform.Find("purchaseOfferButton").gameObject));
 		Assert.Equal("2 ENERGY", PopupTitle());
+		PopupController confirm = SceneRoot(SceneRegistry.PopUpScene).GetComponent<PopupController>();
+		Assert.Equal(new[] { "Cancel", "OK" }, new[] { confirm.leftLabel.text, confirm.rightLabel.text });
 		Click(SceneRegistry.PopUpScene, "rightButton");
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.PopUpScene) != null && SceneRoot(SceneRegistry.EnergyPurchasePopUpScene) == null), "no purchase answer");
 		Assert.Equal("Purchase complete", PopupTitle());
 		Assert.Equal(energy + 2, Currency(server, "playingEnergy"));
 		Assert.Equal(300, Currency(server, "softCurrency"));
 		Assert.Equal(energy + 2, Profile.missionEnergy);
+
+		// One short of the most energy a player may hold, five more are refused before any payment.
+		Click(SceneRegistry.PopUpScene, "rightButton");
+		GeneralConfigDM config = ClientDataModel.current.generalConfigDM;
+		Profile.currencies["playingEnergy"] = config.maxPurchasableEnergy + config.maxAutoRefillEnergy - 1;
+		PopupManager.ShowPopup(PopupDataModel.EmptyModel(SceneRegistry.EnergyPurchasePopUpScene));
+		Assert.True(UICamera.Click(Offers(WaitForPopup(SceneRegistry.EnergyPurchasePopUpScene))[0].transform.Find("purchaseOfferButton").gameObject));
+		Assert.Equal("Energy full", PopupTitle());
+		Assert.Equal(energy + 2, Currency(server, "playingEnergy"));
 	}
 
 	[Fact]
@@ -241,6 +252,7 @@ public class StoreTests : GameTest
 		Click(SceneRegistry.FirstTimePurchasePopup, "offerItem1");
 
 		Assert.True(RunFramesUntil(() => SceneRoot(SceneRegistry.FirstTimePurchasePopup) == null), "the offer stayed");
+		Assert.Equal("Starter Pack bought", PopupTitle());
 		Assert.Equal(3500, Currency(server, "softCurrency"));
 		Assert.Equal(0, Currency(server, "virtualCoin"));
 		RunFrames(2);
