@@ -13,7 +13,6 @@ using static SceneParts;
 /// </summary>
 public static class BattleScenes
 {
-
 	/// <summary>Adds what the scene's file holds; scenes of other areas get nothing.</summary>
 	public static void AddContents(SceneRegistry scene, GameObject root, MonoBehaviour controller)
 	{
