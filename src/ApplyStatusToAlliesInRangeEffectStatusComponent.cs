@@ -75,7 +75,7 @@ public class ApplyStatusToAlliesInRangeEffectStatusComponent : EffectStatusCompo
 
 			// The team check uses the carrier's team, and each listed status's own scope decides
 			// whether it may land on this character.
-			if(!ApplyStatusEffectSkillComponent.CanApplyStatusEffectToTarget(this.status.interacterEntity.team, character, statusDM.skillScopeTeam, effectDM))
+			if(!ApplyStatusEffectSkillComponent.CanApplyStatusEffectToTarget(this.currentTeam, character, statusDM.skillScopeTeam, effectDM))
 			{
 				continue;
 			}
