@@ -47,7 +47,7 @@ public class ArenaDailyLeaderboardController : SceneController
 
     /// <summary>
     /// Static, so the selected past day survives reloading the scene; a negative value means "start
-    /// at the latest day", but it is never reset, so it may exceed a shorter list on a later visit.
+    /// at the latest day"; it is clamped to the list when the history loads on a later visit.
     /// </summary>
     public static int currentResult = 0;
 
@@ -131,7 +131,7 @@ public class ArenaDailyLeaderboardController : SceneController
         noPastDaysContainer.SetActive(n == 0);
         if (n > 0)
         {
-            if (currentResult < 0)
+            if (currentResult < 0 || currentResult >= n)
             {
                 currentResult = n - 1;
             }
