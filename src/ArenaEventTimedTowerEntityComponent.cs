@@ -98,13 +98,15 @@ public class ArenaEventTimedTowerEntityComponent : MonoBehaviour
 	{
 		// When coins are short, nothing happens: no charge and no activation.
 		int towerActivationCost = towerDetails.towerCost;
+		// An activation while the tower is already active is ignored before any charge.
+		if(isActive)
+			return;
 		if(DisposableSingleton<Wallet>.instance.coins < towerActivationCost)
 			return;
 		
 		DisposableSingleton<Wallet>.instance.Withdraw(towerActivationCost);
 		DisposableSingleton<MiniGameManager>.instance.reportGatherer.AddTowerActivation(towerEntity.towerDM.id);
 		towerEntity.OnUnTap();
-		// Paying again while already active starts a second, overlapping countdown.
 		StartCoroutine(StartActivationState());
 	}
 
