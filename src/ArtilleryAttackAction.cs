@@ -197,7 +197,7 @@ public class ArtilleryAttackAction : RangeAttackAction  {
 				activeState = AssetFactory.AssetFactoryParams.ActiveState.Innactive,
 				parent = DisposableSingleton<MissionController>.instance.particlesContainer
 			});
-			yield return StartCoroutine(hitParticlesAsyncResult.WaitForCompletition());
+			yield return DisposableSingleton<MissionController>.instance.StartCoroutine(hitParticlesAsyncResult.WaitForCompletition());
 
 			GameObject hitParticles = hitParticlesAsyncResult.value.gameObject;
 
