@@ -72,7 +72,9 @@ public class AssetFactory : Singleton<AssetFactory>
 		if(!asyncResult.error && asyncResult.value != null && asyncResult.value.Prefab != null) {
 			AddMiniGameRealTimeHandlers(asyncResult.value.Prefab);
 		}
-		cb(asyncResult.value);
+		if(!asyncResult.error) {
+			cb(asyncResult.value);
+		}
 	}
 
 	public AsyncResult<PrefabProxy> LoadAsset(AssetFactoryParams p){
@@ -104,9 +106,14 @@ public class AssetFactory : Singleton<AssetFactory>
 			}));
 		} else {
 			Log.Debug ("ERROR: assetName or bundleId not set! ({0},{1})", p.assetName, p.bundleId);
+			if (p.prefabProxyInstance == null) {
+				Destroy (prefabProxy.gameObject);
+			}
+			asyncResult.error = true ;
+			asyncResult.isDone = true ;
 		}
-		// When neither a prefab nor a valid name and bundle is set, the result never completes,
-		// and a caller waiting on it will wait forever.
+		// When neither a prefab nor a valid name and bundle is set, the result completes at once
+		// with an error, and LoadAssetCoroutine calls no callback.
 		return asyncResult ;
 	}
 

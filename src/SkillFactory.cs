@@ -41,7 +41,7 @@ public class SkillFactory : DisposableSingleton<SkillFactory>
         
         AsyncResult<PrefabProxy> acPrefab = Singleton<AssetFactory>.instance.LoadAsset(afp);
         yield return entity.StartCoroutine(acPrefab.WaitForCompletition());
-        if (acPrefab.isDone) {
+        if (!acPrefab.error) {
             timerController = acPrefab.value.Prefab.GetComponent<SkillEffectTimerController>();
             if (timerController != null) {
                 float elapsedTime2 = Singleton<MiniGameRealTime>.instance.time - startTime;
