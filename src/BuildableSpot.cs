@@ -470,6 +470,8 @@ public class BuildableSpot : MonoBehaviour
         if (asyncResult.value == null)
         {
             Log.Error("BuildableSpot. Build tower is null");            
+            isBuildableMarkVisible = true;
+            isBusy = false;
             yield break;
         }
 
