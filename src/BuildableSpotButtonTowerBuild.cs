@@ -8,6 +8,7 @@ public class BuildableSpotButtonTowerBuild : BuildableSpotButton {
     public override void Configure(TowerDM towerDM) {
         base.Configure(towerDM);
         label.text = buildCost.ToString();
+        bool disabledByTutorial = false;
 
         if(!TutorialState.IsDone) {
             // During the tutorial, an arrow marks only the tower type the current step asks for;
@@ -26,18 +27,21 @@ public class BuildableSpotButtonTowerBuild : BuildableSpotButton {
                 button.UpdateColor(false, true);
                 StartCoroutine(UpdateButtonForTutorial());
                 isDimmed = true;
+                disabledByTutorial = true;
             }
         }
 
-		// This runs after the tutorial branch and sets isEnabled again, so a tower that is not
-		// blocked is re-enabled even if the tutorial disabled it.
+		// This runs after the tutorial branch; a tower that is not blocked is re-enabled
+		// unless the tutorial disabled it.
 		if (DisposableSingleton<MiniGameManager>.instance.blockedTowersToBuild.ContainsKey (towerDM.id)) {
 			button.isEnabled = false;
 			button.UpdateColor (true, true);
 			lockedIcon.SetActive(true);
 		} else {
-			button.isEnabled = true;
-			button.UpdateColor (true, true);
+			if (!disabledByTutorial) {
+				button.isEnabled = true;
+				button.UpdateColor (true, true);
+			}
 			lockedIcon.SetActive(false);
 		}
 	}

@@ -289,6 +289,8 @@ public class TutorialTests : GameTest
 		Assert.True(At(TutorialState.Step.MissionA_BuildRangedTower1));
 		Assert.True(RunFramesUntil(() => GameObject.Find(SpotMenu + "TL/BuildButton(Clone)/TutorialArrow(Clone)") != null, 30));
 		Assert.Null(GameObject.Find(SpotMenu + "BR/BuildButton(Clone)/TutorialArrow(Clone)"));
+		// The other tower's button stays disabled: it takes no click.
+		Assert.False(UICamera.Click(GameObject.Find(SpotMenu + "BR/BuildButton(Clone)")));
 		Assert.Equal("Choose the ranged tower.", Dialog());
 		ClickOnceShown(SpotMenu + "TL/BuildButton(Clone)");
 		// The dialog of the step before goes as the step moves on.
