@@ -166,6 +166,8 @@ public class BuildableSpotDisplay : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
+		if (Director.instance.miniGameCamera == null)
+			return;
 		Vector3 pos = UIManager.instance.mainCamera.ViewportToWorldPoint( Director.instance.miniGameCamera.WorldToViewportPoint(buidableSpot.transform.position) );
 		pos.Set(pos.x, pos.y, UIManager.instance.mainCamera.transform.position.z);
 		transform.position = pos;
