@@ -144,7 +144,9 @@ public class CameraMove : MonoBehaviour
     IEnumerator PlayAndBackCoroutine(float inDuration = -1, float outDuration = -1, float pauseDuration = 0.3f)
     {
         PlayMove(inDuration, POSITION.END);
-        yield return new WaitForSeconds(pauseDuration);
+        float pauseEnd = Time.realtimeSinceStartup + pauseDuration;
+        while (Time.realtimeSinceStartup < pauseEnd)
+            yield return null;
         PlayMove(outDuration, POSITION.START);
     }
 }

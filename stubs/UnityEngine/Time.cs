@@ -9,6 +9,9 @@ namespace UnityEngine
 		/// Seconds of game time the current frame advanced.
 		public static float deltaTime { get; private set; }
 
+		/// Seconds since the start, whatever timeScale is.
+		public static float realtimeSinceStartup { get; private set; }
+
 		public static float timeScale = 1f;
 
 		public static float fixedDeltaTime = 0.02f;
@@ -17,6 +20,7 @@ namespace UnityEngine
 		{
 			deltaTime = step * timeScale;
 			time += deltaTime;
+			realtimeSinceStartup += step;
 		}
 	}
 }
