@@ -335,8 +335,8 @@ public class ChallengeDM : TAbstractBase, TBase, ILocalizedName
     }
 
     /// <summary>
-    /// Every field except 12 is always written. Null id, missionId or challengeTypeReferencesDM
-    /// values are passed to the protocol as they are, and the array's Length is read directly.
+    /// Every field except 12 is always written. Null id or missionId values are passed to the
+    /// protocol as they are, and a null challengeTypeReferencesDM is written as an empty list.
     /// </summary>
     public void Write (TProtocol oprot)
     {
@@ -382,8 +382,9 @@ public class ChallengeDM : TAbstractBase, TBase, ILocalizedName
         field.Type = TType.List;
         field.ID = 6;
         oprot.WriteFieldBegin(field);
-        oprot.WriteListBegin(new TList(TType.Struct, challengeTypeReferencesDM.Length));
-        foreach (var reference in challengeTypeReferencesDM)
+        var references = challengeTypeReferencesDM ?? new ChallengeTypeReferenceDM[0];
+        oprot.WriteListBegin(new TList(TType.Struct, references.Length));
+        foreach (var reference in references)
         {
             reference.Write(oprot);
         }
