@@ -165,12 +165,12 @@ public class Character3DAssetController : BaseAssetController
 	}
 
 	/// <summary>
-	/// Unlike UpdateAnimatorSpeed, this ignores isIgnoringMinigameTime, so a time scale change also
-	/// rescales animations that were started with ignoreMinigameTime.
+	/// Like UpdateAnimatorSpeed, this respects isIgnoringMinigameTime, so a time scale change does not
+	/// rescale animations that were started with ignoreMinigameTime.
 	/// </summary>
 	private void HandleonTimeScaleChanged(float currentTimeScale)
 	{
-		animator.speed = GetCurrentanimationSpeed() * currentTimeScale;
+		animator.speed = isIgnoringMinigameTime ? GetCurrentanimationSpeed() : GetCurrentanimationSpeed() * currentTimeScale;
 	}
 
 	private void UpdateAnimatorSpeed ()
@@ -217,9 +217,6 @@ public class Character3DAssetController : BaseAssetController
 			Log.Error("Character3DAssetController.PlayAnimationCoroutine null reference 1");
 			yield break;
 		}
-		// This is set before the early exits, so even a rejected request changes the animator
-		// speed mode.
-		isIgnoringMinigameTime = ignoreMinigameTime;
 		if(animator == null)
 		{
 			Log.Error("Animator is null:  " + gameObject.PathName());
@@ -256,6 +253,8 @@ public class Character3DAssetController : BaseAssetController
 			yield break;
 		}
 
+		// This is set only once the request is accepted, so a rejected request keeps the speed mode.
+		isIgnoringMinigameTime = ignoreMinigameTime;
 		this.currentAnimationId = animationId;
 		RefreshAnimatorSpeed();
 
@@ -343,7 +342,7 @@ public class Character3DAssetController : BaseAssetController
 				previousTimeNormalized = currentTimeNormalized;
 				currentTimeNormalized = currentStateInfo.normalizedTime;
 
-				if(currentTimeNormalized <= previousTimeNormalized)
+				if(currentTimeNormalized <= previousTimeNormalized && animator.speed > 0)
 				{
 					break;
 				}
