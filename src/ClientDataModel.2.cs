@@ -369,8 +369,9 @@ public partial class ClientDataModel : TAbstractBase, TBase
                 keyValuePair.Value.effectList.Add(effectDm);
             }
             SkillTriggerDM skillTriggerDm = skillTriggersDM[keyValuePair.Value.skillTriggerId];
-            // Only known amount ids are added, and the existing amountDMs list is appended to,
-            // never cleared, so each PostProcess run on the same objects adds the amounts again.
+            // Only known amount ids are added. The amountDMs list is cleared first, so a trigger
+            // shared by several skills or a repeated PostProcess run holds each amount once.
+            skillTriggerDm.amountDMs.Clear();
             if (skillTriggerDm.amountIds.Length > 0)
             {
                 foreach (string key in skillTriggerDm.amountIds)
