@@ -335,7 +335,10 @@ public class ConsumableButtonBehaviour : MonoBehaviour {
 
 		// Stored here so the end handler can send GetLivesBeforeConsumable with its report.
 		DisposableSingleton<MiniGameManager>.instance.ruleBook.StoreLivesBeforeConsumable();
-		DisposableSingleton<MiniGameManager>.instance.reportGatherer.AddBoosterUsed(datamodel.id);
+		// After the tutorial, outside editor-started games, the end handler adds the report entry.
+		if (!TutorialState.IsDone || DisposableSingleton<MiniGameManager>.instance.model.startedFromEditor) {
+			DisposableSingleton<MiniGameManager>.instance.reportGatherer.AddBoosterUsed(datamodel.id);
+		}
 		DisposableSingleton<UIManager>.instance.OnActivateConsumable(this);
 		DisposableSingleton<UIManager>.instance.OnEntityUnselected();
 

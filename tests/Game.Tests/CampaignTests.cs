@@ -161,7 +161,10 @@ public class CampaignTests : GameTest
 		Assert.Equal("0", freeze.quantityLabel.text);
 		Assert.True(PlayUntil(() => server.Account.Profile.currencies["CONS_FREEZE"] == held - 1, 60), "the server never counted the freeze used");
 
+		// The battle's report counts the freeze once.
+		ReportingUtils.MinigameReport report = DisposableSingleton<MiniGameManager>.instance.reportGatherer;
 		PlayToEnd();
+		Assert.Equal(1, report.boostersUsed["CONS_FREEZE"]);
 		PostBattleResultsController results = Results;
 		// The panels show one after another; the credits count up with the points panel.
 		Assert.True(GameRun.RunFramesUntil(() => results.nextButtonAnimator.gameObject.activeInHierarchy, 30 * 10));
