@@ -101,6 +101,7 @@ public class CreateSpawnEntityEffectSkillComponent : CreateEntityEffectSkillComp
 			});
 		}
 		while(waiting) yield return null;
+		SetCasterSpawnParamsFromSkill(spawnParams);
 		// The guard position is set to the slot position, so the spawn holds its place on the
 		// circle and not at the centre.
 		DisposableSingleton<EntityFactory>.instance.CreateSpawn(spawnParams, (SpawnEntity spawn) => {
