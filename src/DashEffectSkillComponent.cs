@@ -78,9 +78,9 @@ public sealed class DashEffectSkillComponent : EffectSkillComponent {
 
 	 IEnumerator DashCoroutine(Vector2 dist, float speed){
 		// The distance is split into whole frames. For example, a distance of 100 at speed 30
-		// rounds to 3 frames of about 33.3 each. A distance that rounds to 0 frames makes deltaPos
-		// divide by zero.
-		int time = Mathf.RoundToInt(dist.magnitude / speed);
+		// rounds to 3 frames of about 33.3 each. A distance that rounds to 0 frames is covered in
+		// a single frame.
+		int time = Mathf.Max(1, Mathf.RoundToInt(dist.magnitude / speed));
 		Vector2 deltaPos = dist / time;
 
 		skill.interacterEntity.FaceTowards(skill.interacterEntity.position2D + deltaPos);
