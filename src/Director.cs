@@ -379,6 +379,8 @@ public class Director : DisposableSingleton<Director>
 			finalPos -= (pc - DisposableSingleton<SafeZoneManager>.instance.rect.center.GetPosition3D());
 		}
 		
+		currentZoom = zoomLevel;
+		
 		float targetOrthographicSize = targetHeightOnScreen / (CameraZoomLevel.ZoomIn * zoomLevel);
 		Vector3 realFinalPos = GetCameraFinalPosition(finalPos, targetOrthographicSize);
 		
