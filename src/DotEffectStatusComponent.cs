@@ -74,7 +74,7 @@ public class DotEffectStatusComponent : EffectStatusComponent
 			// Scaling by delta time makes the total over the duration equal the computed damage
 			// regardless of frame rate.
 			var currentDamage = damageRate * Singleton<MiniGameRealTime>.instance.deltaTime;
-			var dm = this.status.applier.interacterDM;
+			var dm = this.status.applierDM;
 
 			this.characterEntity.ApplyDamageFromInteracterEntity(new AttackParams
 			{
