@@ -327,9 +327,8 @@ public class EffectSkillComponent : SkillComponent{
 
 	public virtual void ExcecuteScopeTarget(Entity e)
 	{
-		// When a target asset is set, e must not be null. Callers that pass null only work when
-		// this asset name is empty.
-		if(effectDatamodel.asset != null && !String.IsNullOrEmpty(effectDatamodel.asset.targetAssetName)){
+		// The target asset is attached to e, so it is skipped when e is null.
+		if(e != null && effectDatamodel.asset != null && !String.IsNullOrEmpty(effectDatamodel.asset.targetAssetName)){
 			var assetFactory = Singleton<AssetFactory>.instance;
 			assetFactory.LoadAsset(new AssetFactory.AssetFactoryParams{
 				assetName = effectDatamodel.asset.targetAssetName,
