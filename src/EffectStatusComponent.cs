@@ -37,9 +37,9 @@ public class EffectStatusComponent : StatusComponent
 	{
 		if(this.status.datamodel.effect.asset != null)
 		{
-			// Statuses with the same id share one self and target prefab: only the first loads it,
+			// Statuses of the same effect share one self and target prefab: only the first loads it,
 			// later ones reuse the existing object.
-			List<EffectStatusComponent> statuses = GetStatusesOfSameType(this.status.datamodel.id);
+			List<EffectStatusComponent> statuses = GetStatusesOfSameType(this.status.datamodel.effectId);
 			if(!string.IsNullOrEmpty(this.status.datamodel.effect.asset.selfAssetName))
 			{
 				if(statuses.Count == 0)
@@ -48,7 +48,7 @@ public class EffectStatusComponent : StatusComponent
 					{
 						assetName = this.status.datamodel.effect.asset.selfAssetName,
 						bundleId = this.status.datamodel.effect.asset.selfBundleId,
-						parent = status.applier.entityPrefabBehaviour.particlesContainer.transform,
+						parent = status.applier != null ? status.applier.entityPrefabBehaviour.particlesContainer.transform : DisposableSingleton<MissionController>.instance.particlesContainer,
 						usePrefabTransform = true,
 						timeForSelfDestruct = -1,
 					}, (PrefabProxy prefabProxy) => { selfEffectStatusObject = prefabProxy.gameObject; });
@@ -130,8 +130,7 @@ public class EffectStatusComponent : StatusComponent
 			return statusList;
 		}
 
-		// Matches on effectId although the callers pass different ids; Execute passes datamodel.id
-		// and OnDestroy passes effectId.
+		// Matches on effectId; Execute and OnDestroy both pass datamodel.effectId.
 		statusList = characterEntity.statusList.Where(w => w.datamodel.effectId.Equals(effectId)).Select(s => s.effect).ToList();
 
 		return statusList;
