@@ -55,13 +55,13 @@ public class EnemyCollectionItemController : MonoBehaviour
             item.typeLabel.text = Singleton<AppLocalization>.instance.Get("" + enemy.forceSide);
             item.selectedSprite.SetActive(selected);
 
-			StartCoroutine(DownloadEnemyCoroutine(item, enemy));
+			item.enemyProxy.StartCoroutine(DownloadEnemyCoroutine(item, enemy));
         }
     }
 
 	private IEnumerator DownloadEnemyCoroutine(ItemData item, EnemyDM enemy)
 	{
-		yield return StartCoroutine(item.enemyProxy.ChangeAssetCoroutine(enemy.portraitAssetName, enemy.metaGameBundleId, gameObject.layer));
+		yield return item.enemyProxy.StartCoroutine(item.enemyProxy.ChangeAssetCoroutine(enemy.portraitAssetName, enemy.metaGameBundleId, gameObject.layer));
 		if (item.enemyProxy.Prefab == null) {
 			yield break;
 		}
