@@ -180,9 +180,9 @@ public class EnemyEntity : CharacterEntity {
 
     public override float targetingPriority {
         get {
-            // Enemies further along their spline rank higher. walkModule must not be null here, so
-            // this getter suits only path-walking enemies.
-            return walkModule.progressPercentage + base.targetingPriority;
+            // Enemies further along their spline rank higher. Enemies without a walk module add no
+            // progress.
+            return (walkModule != null ? walkModule.progressPercentage : 0f) + base.targetingPriority;
         }
     }
 
