@@ -94,6 +94,7 @@ public abstract class Entity : MonoBehaviour {
 		// the asset change; isDone is always set so waiters never hang.
 		if(this == null || entityPrefabBehaviour == null || entityPrefabBehaviour.prefabProxy == null) {
 			Log.Error("Entity.ConfigureRenderAssetCoroutine null reference (1)");
+			result.error = true;
 			result.isDone = true;
 			yield break;
 		}
@@ -105,6 +106,7 @@ public abstract class Entity : MonoBehaviour {
 		if(this == null || entityPrefabBehaviour == null || entityPrefabBehaviour.prefabProxy == null) {
 			result.isDone = true;
 			Log.Error("Entity.ConfigureRenderAssetCoroutine null reference (2)");
+			result.error = true;
 			yield break;
 		}
 		result.value = entityPrefabBehaviour.prefabProxy.Prefab;
