@@ -133,9 +133,9 @@ public class EpBoostPopUpController : PopupController
 					slider.enabled = false;
 				}
 
-				// Normalises the stored boost to 0..1, e.g. 20 used with max 40 gives 0.5. Unlike
-				// the label index mapping, this assumes evenly spaced values.
-				float epBoostUsed = (float)datamodel.modelParams.epBoostUsed / (float)maxEPBoostNumber;
+				// Maps the stored boost to the slider position of its label, so uneven spacing
+				// between values is handled.
+				float epBoostUsed = GetPercentageByNumberValue(datamodel.modelParams.epBoostUsed);
 				slider.value = epBoostUsed;
 				HighlightNumberByPercentage(epBoostUsed);
 			}
@@ -162,11 +162,17 @@ public class EpBoostPopUpController : PopupController
 	{
 		HighlightNumberByPercentage(slider.value);
 
-		// Caps the selection at the boosters the user owns, snapping back to the label matching
-		// that exact amount.
+		// Caps the selection at the boosters the user owns, snapping back to the highest label
+		// the user can afford.
 		if (userEpBoostAmount < GetNumberValueByPercentage(slider.value))
 		{
-						slider.value = GetPercentageByNumberValue(userEpBoostAmount);
+			int affordableIndex = GetNumberIndexByPercentage(slider.value);
+			int affordableValue;
+			while (affordableIndex > 0 && !(int.TryParse(numberLabels[affordableIndex].text, out affordableValue) && affordableValue <= userEpBoostAmount))
+			{
+				affordableIndex--;
+			}
+			slider.value = GetPercentageByNumberIndex(affordableIndex);
 		}
 
 		float epMultiplier = GetEPBonusMultiplier(GetNumberValueByPercentage(slider.value));
