@@ -76,9 +76,9 @@ public class EventArenaCrowdController : MonoBehaviour
             }
             else
             {
-                // This checks the intro list, not the in-game list, so an in-game container is
-                // kept visible only when an active intro tier shares it.
-                if (activeIntroTiersConfig.FindIndex((TierDefinition s) => s.container == inGameTiersConfig[i].container) == -1)
+                // An in-game container is kept visible when an in-game tier already made active
+                // for this bracket shares it.
+                if (activeInGameTiersConfig.FindIndex((TierDefinition s) => s.container == inGameTiersConfig[i].container) == -1)
                     inGameTiersConfig[i].container.SetActive(false);
             }
         }
