@@ -25,6 +25,8 @@ public class EventArenaMortarController : DisposableSingleton<EventArenaMortarCo
 
     private bool mortarEnabled = true;
     private bool mortarPaused;
+    private bool mortarLoopRunning;
+    private bool mortarEnded;
 
     public void Initialize()
     {
@@ -33,6 +35,7 @@ public class EventArenaMortarController : DisposableSingleton<EventArenaMortarCo
 
     public void End()
     {
+        mortarEnded = true;
         mortarEnabled = false;
     }
 
@@ -94,8 +97,8 @@ public class EventArenaMortarController : DisposableSingleton<EventArenaMortarCo
             Log.Warning("Unable to set new skill for mortar -> waveCount: {0}, skillId missing: {1}.\n current skillId: {2} ", wavesSpawned, bracketDM.mortarSkillId, currentSkillDM != null ? currentSkillDM.id : null);
             return;
         }
-        // The same skill id keeps the current instance, so the firing loop is not paused.
-        if (null != currentSkillDM && newSkillDM.id.Equals(currentSkillDM.id))
+        // While the mortar is on, the same skill id keeps the current instance, so the firing loop is not paused.
+        if (mortarEnabled && null != currentSkillDM && newSkillDM.id.Equals(currentSkillDM.id))
         {
             return;
         }
@@ -130,16 +133,18 @@ public class EventArenaMortarController : DisposableSingleton<EventArenaMortarCo
         yield return null;
 
         // Restarts the firing loop only if it had ended, so two loops never run at once.
-        if (mortarEnabled == false)
+        if (mortarEnabled == false && !mortarEnded)
         {
             mortarEnabled = true;
-            StartCoroutine(StartMortar());
+            if (!mortarLoopRunning)
+                StartCoroutine(StartMortar());
         }
         mortarPaused = false;
     }
 
     private IEnumerator StartMortar()
     {
+        mortarLoopRunning = true;
         while (mortarEnabled)
         {
             yield return StartCoroutine(Singleton<MiniGameRealTime>.instance.Wait(currentMortarCoolDown));
@@ -194,5 +199,6 @@ public class EventArenaMortarController : DisposableSingleton<EventArenaMortarCo
 
             currentMarkInstance.StopMark();
         }
+        mortarLoopRunning = false;
     }
 }
