@@ -46,8 +46,8 @@ public class EventDailyLeaderboardController : SceneController
     private Dictionary<string, EventDayDM> eventDays;
 
     /// <summary>
-    /// Static, so the selected day survives reloading the scene; a negative value selects the
-    /// latest day, and it is never reset to fit a shorter list.
+    /// Static, so the selected day survives reloading the scene; a negative value, or one beyond
+    /// a shorter list, selects the latest day.
     /// </summary>
     public static int currentResult = 0;
 
@@ -120,7 +120,7 @@ public class EventDailyLeaderboardController : SceneController
         noPastDaysContainer.SetActive(n == 0);
         if (n > 0)
         {
-            if (currentResult < 0)
+            if (currentResult < 0 || currentResult >= n)
             {
                 currentResult = n - 1;
             }
