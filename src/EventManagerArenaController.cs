@@ -191,7 +191,7 @@ public class EventManagerArenaController: EventManagerController {
 		
 		Log.Debug("SWTDEventController.ArenaRefreshLeaderboards()");
 		
-		if (currentEvent == null || currentEvent.state != SWTDEventState.ACTIVE) {
+		if (currentEvent == null || (currentEvent.state != SWTDEventState.ACTIVE && currentEvent.state != SWTDEventState.ENDED)) {
 			bool currentEventIsNull = currentEvent == null;
 			string currentEventState = currentEventIsNull ? "current event is null" : currentEvent.state.ToString();
 			Log.Debug("SWTDEventController.ArenaRefreshLeaderboards() -> current event is null {0} or current event state is not valid -> {1}", currentEventIsNull, currentEventState);
@@ -204,7 +204,7 @@ public class EventManagerArenaController: EventManagerController {
 		EventManagerArenaController manager = ((SWTDEventManager)Singleton<SWTDEventManager>.instance).managerController as EventManagerArenaController;
 		
 		// Friends ranking is requested only for Facebook users; all other users count as ready at
-		// once. The ENDED check cannot hold here, because non-active events have already returned.
+		// once. Once the event has ended, friends ranking is not requested for anyone.
 		bool friendsReady = !profile.IsLoggedWithFacebook || currentEvent.state == SWTDEventState.ENDED;
 
 		if (!friendsReady) {
