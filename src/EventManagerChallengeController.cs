@@ -131,12 +131,15 @@ public class EventManagerChallengeController: EventManagerController {
 		
 		// Get user event data
 		bool ready = false;
+		bool failed = false;
 		
 		Singleton<SessionManager>.instance.EventLand(currentEvent.id, (err, resp) => {
 			if (err == null) {
-				// A failed call keeps the previous data, so the check below only catches the case
-				// where no data existed.
+				// A failed call keeps the previous data, and the check below reports it as an
+				// error.
 				Singleton<UserProfileManager>.instance.userProfile.challengeEventUserData = resp.payload;
+			} else {
+				failed = true;
 			}
 			ready = true;
 		});
@@ -144,7 +147,7 @@ public class EventManagerChallengeController: EventManagerController {
 		while (!ready) {
 			yield return null;
 		}
-		if (Singleton<UserProfileManager>.instance.userProfile.challengeEventUserData == null) {
+		if (failed || Singleton<UserProfileManager>.instance.userProfile.challengeEventUserData == null) {
 			Log.Error("EventManagerChallenge: Couldn't retrieve event data from server.");
 			asyncResult.error = true;
 			asyncResult.isDone = true;
