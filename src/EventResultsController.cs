@@ -19,13 +19,14 @@ public class EventResultsController : SceneController {
     private List<DayResultInfo> pastDayResults = new List<DayResultInfo>();
 
     IEnumerator Start() {
-        // The loading popup is cleared only after the table loads; the early return when no event
-        // is active does not clear it.
+        // The loading popup is cleared after the table loads, or on the early return when no event
+        // is active.
         int loadId = LoadingPopupManager.ShowLoadingPopup(0f, LoadingParams.Small);
 
         yield return StartCoroutine(InitializationManager.instance.WaitForOnline());
 
         if (!SWTDEventManager.instance.IsAnyEventActive()) {
+            LoadingPopupManager.ClearLoadingPopup (loadId);
             SWTDEventManager.instance.ReturnFromEvent();
             yield break;
         }
