@@ -129,6 +129,7 @@ public class EventRewardSceneController : SceneController
     private bool theaterAssetLoaded;
     private bool theaterAssetInitiated;
     private bool initialAssetsLoaded;
+    private bool theaterAssetLoading;
 
     private int userPoints;
 
@@ -493,12 +494,17 @@ public class EventRewardSceneController : SceneController
 
             if (debugMode && theaterPrefabProxy.debugPrefab != null)
             {
-                yield return StartCoroutine( theaterPrefabProxy.ChangeAssetCoroutine( theaterPrefabProxy.debugPrefab, -1, true ) );
+                yield return StartCoroutine( TrackTheaterLoad( theaterPrefabProxy.ChangeAssetCoroutine( theaterPrefabProxy.debugPrefab, -1, true ) ) );
             }
             else
             if (!string.IsNullOrEmpty(heroDM.theaterAssetName))
             {
-                yield return StartCoroutine(theaterPrefabProxy.ChangeAssetCoroutine(heroDM.theaterAssetName, heroDM.theaterBundleId));
+                yield return StartCoroutine(TrackTheaterLoad(theaterPrefabProxy.ChangeAssetCoroutine(heroDM.theaterAssetName, heroDM.theaterBundleId)));
+            }
+
+            while (theaterAssetLoading)
+            {
+                yield return null;
             }
 
             theaterAssetLoaded = true;
@@ -528,6 +534,17 @@ public class EventRewardSceneController : SceneController
 
         initialAssetsLoaded = true;
 
+    }
+
+    /// <summary>
+    /// Runs the theater load and keeps theaterAssetLoading set until it ends, so a resumed
+    /// loading enumerator can wait for a load that kept running while it was stopped.
+    /// </summary>
+    private IEnumerator TrackTheaterLoad(IEnumerator load)
+    {
+        theaterAssetLoading = true;
+        yield return StartCoroutine(load);
+        theaterAssetLoading = false;
     }
 
     /// <summary>
