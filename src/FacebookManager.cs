@@ -117,6 +117,7 @@ public class FacebookManager : Singleton<FacebookManager>
 		
 	private IEnumerator SyncSocialAccountCoroutine(bool showMoreInfoPopUp)
 	{
+		AsyncResult<string> currentAsyncResult = this.currentAsyncResult;
 		currentAsyncResult.Initialize();
 		// Already linked counts as success: error stays false and value carries the reason.
 		if(Singleton<UserProfileManager>.instance.userProfile.IsLoggedWithFacebook)
@@ -638,7 +639,7 @@ public class FacebookManager : Singleton<FacebookManager>
 		int numDotSeparator = key.IndexOf(".");
 		if(numDotSeparator == -1) 
 		{
-			JsonData childJson = jsonData[key];
+			JsonData childJson = jsonData.Contains(key) ? jsonData[key] : null;
 			if(childJson != null)
 			{
 				return childJson.ToString();
@@ -699,9 +700,9 @@ public class FacebookManager : Singleton<FacebookManager>
 
 						//if the first element contains permission key
 						//format is: { "user_friends":"1" }
-						if(!hasFBFriendPermission && parsedData.Count > 0)
+						if(!hasFBFriendPermission && parsedData.Count > 0 && parsedData[0].Contains(userFriendsPermission))
 						{
-							hasFBFriendPermission = (int)parsedData[0][userFriendsPermission] == 1;
+							hasFBFriendPermission = parsedData[0][userFriendsPermission].ToString() == "1";
 						}
 
 						callback(hasFBFriendPermission);
