@@ -9,12 +9,14 @@ public class FlyByAndAttackOnMapUsingAnimation : FlyByAndAttackOnMap
     public UnityEngine.Transform objectToMoveCenterPivot;
 
     float zRotationForPivot;
+    UnityEngine.Quaternion pivotStartLocalRotation;
     public float zRotationForLeftToRight = -45f;
     public float zRotationForRightToLeft = 15f;    
 
     protected override void Awake()
     {
         base.Awake();
+        pivotStartLocalRotation = objectToMoveCenterPivot.localRotation;
         objectToMoveCenterPivot.gameObject.SetActive(false);
     }
 
@@ -53,6 +55,7 @@ public class FlyByAndAttackOnMapUsingAnimation : FlyByAndAttackOnMap
             objectToMoveCenterPivot.position = centerPositionToLookUpForTargets.position;
             if (use2DLookUp)
             {
+                objectToMoveCenterPivot.localRotation = pivotStartLocalRotation;
                 objectToMove.transform.LookAt2D(objectToMoveEndPosition);
             }
             else
