@@ -304,6 +304,7 @@ public class FlyByAndAttackOnMap : MonoBehaviour {
 		Log.Debug("Firing Sequence Starting !!!");
 		// Spawn points are used in turn, wrapping back to the first after the last.
 		int weaponCounter = -1;
+		List<Coroutine> shots = new List<Coroutine>();
 		foreach (Vector3 position in positionsToFire) {
 			weaponCounter++;
 			if (weaponCounter >= bulletSpawnPoints.Length) {
@@ -311,11 +312,17 @@ public class FlyByAndAttackOnMap : MonoBehaviour {
 			}
 			// Each shot runs in its own coroutine, so bullets overlap in flight while the next
 			// shot waits.
-			StartCoroutine(FireAtTarget(weaponCounter, position.GetEntityPosition3D()));
+			shots.Add(StartCoroutine(FireAtTarget(weaponCounter, position.GetEntityPosition3D())));
 			yield return StartCoroutine(Singleton<MiniGameRealTime>.instance.Wait(bulletFireRate));
 		}
+		foreach (Coroutine shot in shots) {
+			yield return shot;
+		}
+		// A landed shot checks its hits after a zero wait, so the same wait lets the last hits
+		// read the per-shot damage before it is scaled back up.
+		yield return StartCoroutine(Singleton<MiniGameRealTime>.instance.Wait(0f));
 		// Rescalate bullets to total DMG / Multiple Target Hits
-		if (enemyHitComponent.effectData != null && enemyHitComponent.effectData.amountList != null && enemyHitComponent.effectData.amountList.Count > 0)
+		if (bulletsToFire > 0 && enemyHitComponent.effectData != null && enemyHitComponent.effectData.effectType == EffectType.TRIGGERED_TYPE_ATTACK && enemyHitComponent.effectData.amountList != null && enemyHitComponent.effectData.amountList.Count > 0)
 		enemyHitComponent.effectData.amountList [0].value = enemyHitComponent.effectData.amountList [0].value * bulletsToFire;
 	}
 
