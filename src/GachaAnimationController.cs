@@ -127,6 +127,11 @@ public class GachaAnimationController : SceneController
 
 	void GoToNextScene()
 	{
+		if (model == null)
+		{
+			return;
+		}
+
 		SceneTransitionManager.nextTransitionDuration = 1.0f;
 
 		// An empty id means there is no hero to show, so the results scene is skipped.
