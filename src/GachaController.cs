@@ -751,6 +751,10 @@ public class GachaController : SceneController
 		}
 
 		HeroInstance heroInstance = model.heroOwned.heroInstance;
+		if (heroInstance == null)
+		{
+			return;
+		}
 		PopupManager.ShowPopup(PopupDataModel.RelicSelectionModel(heroInstance.heroId, heroInstance.level, index, RelicType.HERO, currentRelics, (relics) =>
 		{
 			currentRelics = relics;
