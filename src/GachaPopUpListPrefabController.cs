@@ -76,6 +76,8 @@ public class GachaPopUpListPrefabController : MonoBehaviour
 		purchasesLeftContainer.SetActive(purchasesLeft > 0);
 		purchasesLeftLabel.SetLocalizationParameters(new object[] { purchasesLeft });
 
+		_mainAlternative = null;
+		_secondaryAlternative = null;
 		if (gachaDM.currencyAlternatives == null || gachaDM.currencyAlternatives.Length == 0)
 		{
 			Log.Warning("Undefined currencies: GachaOfferDM sku: " + gachaDM.sKU);
