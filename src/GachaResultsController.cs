@@ -122,9 +122,10 @@ public class GachaResultsController : SceneController
 			clip = animationClipState[0].clip;
 		}
 
-		// clip is dereferenced here even though it may be null above; the tiers get the clip
+		// A null clip above counts as zero length; the tiers get the clip
 		// length plus 0.5 s, or plus 1 s on skill level up, e.g. a 2 s clip gives 2.5 s or 3 s.
-		float delaySeconds = (!model.skillLevelUp ? (clip.length + 0.5f) : (clip.length + 1f));
+		float clipLength = (clip != null ? clip.length : 0f);
+		float delaySeconds = (!model.skillLevelUp ? (clipLength + 0.5f) : (clipLength + 1f));
 
 		this.gachaTiers.Configure(hero, true, delaySeconds);
 
