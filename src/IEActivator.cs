@@ -166,7 +166,8 @@ public class IEActivator : Entity
                 
                 break;
             case InteractiveElementTrigger.TAP:
-                if (this.tapAmount >= this.interactiveElementData.amount)
+                if (this.tapAmount >= this.interactiveElementData.amount
+                    || (this.state != InteractiveElementState.Idle && this.state != InteractiveElementState.WarmingUp))
                 {
                     break;
                 }
