@@ -164,7 +164,7 @@ public class InboxPopUpController : PopupController {
 
 		foreach (InboxRecord record in acceptedMessages) 
 		{
-            if (record.rewardItem.rewardType == RewardType.ASC_POUCH)
+            if (record.rewardItem != null && record.rewardItem.rewardType == RewardType.ASC_POUCH)
                 shouldUpdateHardCurrency = true;
 			// Rewards are credited locally before the server call and whatever it returns, since
 			// the response is not checked.
