@@ -130,11 +130,16 @@ namespace LeaderBoards
 
             WWW data = new WWW(pictureUrl);
             yield return data;
-            if (data != null && data.texture != null && !IsBogus(data.texture))
+            Texture2D downloadedTexture = data != null ? data.texture : null;
+            if (data != null && downloadedTexture != null && !IsBogus(downloadedTexture))
             {
                 // The non-readable copy is stored; the readable texture was needed only for the
                 // PNG comparison in IsBogus.
                 SetUserPicture(idToSet, pictureUrl, data.textureNonReadable);
+            }
+            if (downloadedTexture != null)
+            {
+                UnityEngine.Object.Destroy(downloadedTexture);
             }
         }
 
