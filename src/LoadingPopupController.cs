@@ -40,10 +40,11 @@ public class LoadingPopupController : MonoBehaviour {
 	
 	// Use this for initialization
 	private void Awake () {
-		// Registration can refuse this instance; the object is then destroyed, but the rest of
-		// Awake still runs this frame.
+		// Registration can refuse this instance; the object is then destroyed and Awake ends
+		// here.
 		if (!LoadingPopupManager.RegisterLoadingPopupController (this)) {
 			GameObject.Destroy(this.gameObject);
+			return;
 		}
 		loadingParams = LoadingPopupManager.GetCurrentLoadingParams();
 		if (loadingBGM != null && loadingParams.Has(LoadingParams.BgmMusic)) {
