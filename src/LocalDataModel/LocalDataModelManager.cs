@@ -143,6 +143,8 @@ namespace LocalDataModel{
                 return key;
             }
             var loc = db.localizations.TryGetValue(key);
+            if (loc == null && key != null)
+                loc = db.localizations.TryGetValue(key.ToLower());
             if (loc == null)
             {
                 return string.Empty;
