@@ -13,6 +13,9 @@ public class ManualSkillInteractExecution : InteractExecution {
 	/// onComplete.
 	/// </summary>
 	public override bool ShouldWaitForExecution() {
+		if(skill.effectList == null){
+			return false;
+		}
 		foreach(EffectSkillComponent effect in skill.effectList){
 			if(effect is FlyAttackEffectSkillComponent){
 				return true;
@@ -37,9 +40,12 @@ public class ManualSkillInteractExecution : InteractExecution {
 		SkillParams skillParams = null;
 
 		CharacterTarget characterTarget = interactTarget as CharacterTarget;
-		// A dead or missing character cancels the skill without calling onComplete.
+		// A dead or missing character cancels the skill; onComplete is still called.
 		if(characterTarget != null){
 			if(characterTarget.target == null || characterTarget.target.deadFlag){
+				if(onComplete != null) {
+					onComplete();
+				}
 				yield break;
 			}
 			skillParams = new SkillParams(characterTarget.target);
