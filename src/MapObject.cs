@@ -162,7 +162,12 @@ public class MapObject : MonoBehaviour
         {
             PathList = pathsEntities[0].transform.parent.gameObject;
         }
-        string namePath = "path" + PathList.transform.childCount;
+        int pathIndex = PathList.transform.childCount;
+        string namePath = "path" + pathIndex;
+        while (Array.Exists(pathsEntities, p => p.uniSplineId == namePath))
+        {
+            namePath = "path" + (++pathIndex);
+        }
         
         PathElement = new GameObject(namePath);
         PathElement.transform.parent = PathList.transform;
