@@ -733,7 +733,7 @@ public class MiniGameManager : DisposableSingleton<MiniGameManager>
 
                     for (int skillIndex = 0, skillCount = enemyInfo.skillIds.Length; skillIndex < skillCount; skillIndex++) {
                         SkillDM skillInfo = ClientDataModel.current.skillsDM.TryGetValue(enemyInfo.skillIds[skillIndex]);
-                        Log.Debug("Processing skill for skill: {0}", skillInfo.id);
+                        Log.Debug("Processing skill for skill: {0}", enemyInfo.skillIds[skillIndex]);
                         yield return StartCoroutine(PreLoadAssetsFromSkillDM(skillInfo));
                     }
                 }
@@ -2480,7 +2480,7 @@ public class MiniGameManager : DisposableSingleton<MiniGameManager>
 
         // waveNumber is the count of waves spawned so far and is 1-based, so it indexes the wave
         // after the one that finished.
-        bool isLastWave = waveNumber == waves.Count;
+        bool isLastWave = waveNumber == waves.Count - 1;
         StartCoroutine(WaveMarkerDisplay.TriggerNormalWave(waves[waveNumber], isLastWave));
     }
 
