@@ -69,10 +69,10 @@ public class NewEnemyPopupController : PopupController
 
     void Resize()
     {
-        // Integer pixel sizes divide as integers, so the ratios are whole numbers, e.g. 1920/1080
-        // gives 1.
-        float widthRatio = Math.Max(UIcamera.pixelWidth / UIcamera.pixelHeight, 1f);
-        float heightRatio = Math.Max(UIcamera.pixelHeight / UIcamera.pixelWidth, 1f);
+        // Integer pixel sizes are divided as floats, so the ratios keep their fraction, e.g. 1920/1080
+        // gives about 1.78.
+        float widthRatio = Math.Max((float)UIcamera.pixelWidth / UIcamera.pixelHeight, 1f);
+        float heightRatio = Math.Max((float)UIcamera.pixelHeight / UIcamera.pixelWidth, 1f);
 
         overlayTexture.transform.localScale = new Vector3(widthRatio, heightRatio, 1f);
     }
