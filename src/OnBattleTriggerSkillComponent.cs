@@ -80,8 +80,8 @@ public sealed class OnBattleTriggerSkillComponent : TriggerSkillComponent
 		} else {
 			timeEngaged += Singleton<MiniGameRealTime>.instance.deltaTime;
 		}
-		// Uses <=, so the skill can run maxSkillAmount + 1 times.
-		if (attackers > 0f && timePassed >= cooldown && skillExecutions <= maxSkillAmount) {
+		// Uses <, so the skill runs at most maxSkillAmount times.
+		if (attackers > 0f && timePassed >= cooldown && skillExecutions < maxSkillAmount) {
 			// Checks are ordered: attacker count first, then time engaged, then HP; the first
 			// match wins.
 			if (thresholdAtackers > 0f && attackers >= thresholdAtackers) {

@@ -460,10 +460,9 @@ public class SkillTests : GameTest
 		float time = Singleton<MiniGameRealTime>.instance.time;
 		RunFrames((int)(20f / frame));
 		Assert.Contains((CharacterEntity)enemy, (IEnumerable<CharacterEntity>)hero.attackerCharacters);
-		Assert.Equal(3, fired.Count);
+		Assert.Equal(2, fired.Count);
 		Assert.InRange(fired[0] - time, 2f, 2.2f);
 		Assert.InRange(fired[1] - fired[0], 5f, 5.2f);
-		Assert.InRange(fired[2] - fired[1], 5f, 5.2f);
 	}
 
 	[Fact]
