@@ -31,6 +31,7 @@ public class PlanetSelectionController : SceneController {
 	Texture2D defaultTexture;
 	protected List<WorldDM> worlds;
 	bool planetsLoaded;
+	bool isLanding;
 
 	public PrefabProxy firstWinProxy;
 	EventCollectedData eventData = null;
@@ -370,6 +371,8 @@ public class PlanetSelectionController : SceneController {
 	
 	IEnumerator OnLandCoroutine (bool isEvent) {
 		if (isEvent) {
+			if (isLanding) yield break;
+			isLanding = true;
 			// Must run before the scene push below, which depends on eventData to choose the
 			// previous-result screen.
 			yield return StartCoroutine(CheckPreviousDayRewards());
@@ -381,6 +384,7 @@ public class PlanetSelectionController : SceneController {
 			// On a refresh error the player stays on this screen and no message is shown.
 			if (asyncResult.error) {
 				// Unable to retrieve updated userprofile info, we can't get to the event
+				isLanding = false;
 				yield break;
 			}
 
@@ -410,6 +414,7 @@ public class PlanetSelectionController : SceneController {
 
 				if (cantParticipate) {
 					PopupManager.ShowPopup( PopupDataModel.Ok(Singleton<AppLocalization>.instance.Get("UI_CantParticipateInEventPopup_Title"), Singleton<AppLocalization>.instance.Get("UI_CantParticipateInEventPopup_Message2"),  SceneRegistry.PopUpScene));
+					isLanding = false;
 					yield break;
 				}
 			}
@@ -426,6 +431,7 @@ public class PlanetSelectionController : SceneController {
 			}else{
 				SceneTransitionManager.PushToScene (SceneRegistry.EventCenterScene);
 			}
+			isLanding = false;
 			
 		} else {
 			
