@@ -109,12 +109,12 @@ public class PlanetSelectionListItemController : MonoBehaviour {
 
 		// Go to planet position
 		Vector3 worldPosition = planet.transform.position;
-		Vector3 newCameraPos = new Vector3(worldPosition.x, 0, 0);
-		// Target is half the collider width left of the planet's x, with y and z at 0.
-		newCameraPos.x = newCameraPos.x - planet.mainCollider.bounds.size.x / 2;
-		// The final true makes the target position relative to the camera's current position.
+		Vector3 newCameraPos = DisposableSingleton<StageSelectionDirector>.instance.planetCamera.transform.position;
+		// Target is half the collider width left of the planet's x; the camera keeps its y and z.
+		newCameraPos.x = worldPosition.x - planet.mainCollider.bounds.size.x / 2;
+		// The final false makes the target an absolute position, not relative to the camera's current position.
 		var tweener = Holoville.HOTween.HOTween.To(DisposableSingleton<StageSelectionDirector>.instance.planetCamera.transform, 2f, 
-		                                            new Holoville.HOTween.TweenParms().Prop ("position",  newCameraPos, true)
+		                                            new Holoville.HOTween.TweenParms().Prop ("position",  newCameraPos, false)
 		                                            .Ease(Holoville.HOTween.EaseType.EaseInOutQuint));
 		// Wait until arrives to the destination
 		while (!tweener.isComplete) {
