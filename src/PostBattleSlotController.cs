@@ -132,8 +132,8 @@ public class PostBattleSlotController : MonoBehaviour {
 			xpBar.fillAmount = startFillAmount; 
 			xpLabel.SetLocalizationParameters(xpInCurrentLevel, xpDeltaBetweenLevels);
 			
-			// Heroes test the level with bonus here, towers test the level without bonus.
-			if( newLevel >= levelCap)
+			// Heroes and towers both test the level without bonus here.
+			if( newLevelNoBonus >= levelCap)
 			{
 				endFillAmount = 0;
 			}
@@ -299,9 +299,9 @@ public class PostBattleSlotController : MonoBehaviour {
 	private IEnumerator ShowBarAnimation(float startPercent, float endPercent, BarType barType)
 	{
 		int counter = 0;
-		// Runs while endPercent >= 0, so an exact whole number such as 2.0 also plays a final
-		// segment to 0.
-		while(endPercent >= 0) //endPercent -= 1f; new level up each 100 percent
+		// Runs while endPercent >= 0 below the cap, so an exact whole number such as 2.0 plays a
+		// final segment to 0 unless its level up reached the cap, where the bar stays full.
+		while(endPercent >= 0 && currentLevel < levelCap) //endPercent -= 1f; new level up each 100 percent
 		{
 			if(skipAnimation)
 			{
