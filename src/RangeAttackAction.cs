@@ -114,7 +114,7 @@ public class RangeAttackAction : AttackAction {
             parent = MissionController.instance.particlesContainer,
             timeForSelfDestruct = -1,
         });
-        yield return StartCoroutine(bulletAsyncResult.WaitForCompletition());
+        yield return MissionController.instance.StartCoroutine(bulletAsyncResult.WaitForCompletition());
         GameObject bulletParticle = bulletAsyncResult.value.gameObject;
 
         bulletParticle.transform.position = attackSpawnPoint;
@@ -127,7 +127,7 @@ public class RangeAttackAction : AttackAction {
                 activeState = AssetFactory.AssetFactoryParams.ActiveState.Innactive,
                 parent = MissionController.instance.particlesContainer,
             });
-            yield return StartCoroutine(flashParticleAsyncResult.WaitForCompletition());
+            yield return MissionController.instance.StartCoroutine(flashParticleAsyncResult.WaitForCompletition());
 
             flashParticle = flashParticleAsyncResult.value.gameObject;
             flashParticle.transform.position = bulletParticle.transform.position;
@@ -165,7 +165,7 @@ public class RangeAttackAction : AttackAction {
                 activeState = AssetFactory.AssetFactoryParams.ActiveState.Innactive,
                 parent = MissionController.instance.particlesContainer,
             });
-            yield return StartCoroutine(hitParticlesAsyncResult.WaitForCompletition());
+            yield return MissionController.instance.StartCoroutine(hitParticlesAsyncResult.WaitForCompletition());
             GameObject hitParticles = hitParticlesAsyncResult.value.gameObject;
 			if (hitParticles.particleSystem == null) {
 				// Offset 50 units against Vector3.forward along z so the hit effect draws on a
