@@ -75,6 +75,7 @@ public class RayAttackAction : RangeAttackAction {
         if(executioner.characterParticles.bulletProjectile == null) {
             Log.Error("Entity {0} is trying to use a Ray Attack but doesn't have bullet projectile", gameObject.name);
 			bulletParticle = null;
+			yield break;
         } else {
 			var bulletAsyncResult = AssetFactory.instance.LoadAsset(new AssetFactory.AssetFactoryParams {
 				prefabGameObject = executioner.characterParticles.bulletProjectile,
