@@ -28,10 +28,12 @@ public class RelicInventoryItem : MonoBehaviour
 	public Action<RelicInstance> onClickAction;
 
 	private RelicInstance[] relics;
+	private Coroutine[] portraitLoads;
 	
 	void Awake()
 	{
 		relics = new RelicInstance[items.Length];
+		portraitLoads = new Coroutine[items.Length];
 	}
 
 	/// <summary>
@@ -83,10 +85,14 @@ public class RelicInventoryItem : MonoBehaviour
 					HeroDM hero;
 					if(ClientDataModel.current.heroesDM.TryGetValue(relic.owner, out hero))
 					{
-						// Stops any portrait load still running from an earlier configure, so a
+						// Stops any portrait load still running from an earlier configure of this slot, so a
 						// reused row does not end up with a stale portrait.
-						StopAllCoroutines();
-						StartCoroutine(item.heroProxy.ChangeAssetCoroutine(hero.portraitAssetName, hero.metaGameBundleId));
+						int slot = Array.FindIndex(items, x => x.root == item.root);
+						if (portraitLoads[slot] != null)
+						{
+							StopCoroutine(portraitLoads[slot]);
+						}
+						portraitLoads[slot] = StartCoroutine(item.heroProxy.ChangeAssetCoroutine(hero.portraitAssetName, hero.metaGameBundleId));
 					}
 				}
 				else
