@@ -861,8 +861,8 @@ public class ReportingUtils
     }
 
     /// <summary>
-    /// Merges one dictionary into another. A key already in dictToAddTo takes the incoming value;
-    /// the two values are not summed. A null source leaves the target untouched, including a null
+    /// Merges one dictionary into another. A key already in dictToAddTo has the incoming value
+    /// added to it. A null source leaves the target untouched, including a null
     /// target.
     /// </summary>
     static public void AddValuesToDict(ref Dictionary<string, int> dictToAddTo, Dictionary<string, int> dictToAddFrom) 
@@ -879,7 +879,7 @@ public class ReportingUtils
 
         foreach (var item in dictToAddFrom) {
             if (dictToAddTo.ContainsKey(item.Key))
-                dictToAddTo[item.Key] = item.Value;
+                dictToAddTo[item.Key] += item.Value;
             else 
                 dictToAddTo.Add(item.Key, item.Value);
         }
