@@ -270,7 +270,7 @@ public class SessionManager : Singleton<SessionManager>
 
 		// Wait till mobage login is there
 
-		while(!mobageLoginDone) 
+		while(!mobageLoginDone && !connectionError) 
 		{
 			yield return 0;
 		}			
