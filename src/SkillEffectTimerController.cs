@@ -91,7 +91,7 @@ public class SkillEffectTimerController : MonoBehaviour
 				float elapsed = Singleton<MiniGameRealTime>.instance.time - currentTimer.startTime;
 				float percent = elapsed / currentTimer.timeOut;
 
-				if (percent >= 1f)
+				if (percent >= 1f || currentTimer.IsFinished)
 				{
 					break;
 				}
