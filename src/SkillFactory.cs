@@ -99,13 +99,13 @@ public class SkillFactory : DisposableSingleton<SkillFactory>
     }
 
     /// <summary>
-    /// Removes by id and then builds a default skill with Init() rather than Init(newSkill).
+    /// Removes by id and then builds the new skill with Init(newSkill).
     /// </summary>
     public Skill UpgradeSkill(InteracterEntity c, SkillDM oldSkill, SkillDM newSkill) {
         RemoveSkill(c, oldSkill);
 
 		Skill skill = ConfigureSkill(c, newSkill.id);
-        skill.Init();
+        skill.Init(newSkill);
 		return skill;
 	}
 
