@@ -55,6 +55,10 @@ public class SlowStatusSpecialEffectBehaviour : StatusSpecialEffectBehaviour
 		tweenerList.Clear();
 
 		var assetController = (characterEntity.assetController as Character3DAssetController);
+		if (assetController == null)
+		{
+			return;
+		}
 		var meshes = assetController.meshes;
 		
 		foreach(var mesh in meshes)
