@@ -32,7 +32,7 @@ public class Spawner3DAssetController : BaseAssetController
 		{
 			this.prevAnimationSpeed = this._animationSpeed;
 			this._animationSpeed = value;
-			this.RefreshAnimatorSpeed(this._animationSpeed);
+			this.RefreshAnimatorSpeed(Singleton<MiniGameRealTime>.instance.timeScale);
 		}
 	}
 
