@@ -42,8 +42,8 @@ public class SupportTowerEntity : RangeTowerEntity
 
 	private int CountStatusApplied(CharacterEntity character)
 	{
-		// Guards only the effect list, not activeSkill itself.
-		if (activeSkill.effectList == null)
+		// Guards both activeSkill and its effect list.
+		if (activeSkill == null || activeSkill.effectList == null)
 			return 0;
 		// Counts each applied status instance, so two stacks of the same id count as 2.
 		return character.statusList.FindAll((Status s) => { return statusIds.Contains(s.datamodel.id); }).Count;
