@@ -25,6 +25,7 @@ public class TowerEntity : InteracterEntity, IBuilding {
 			PlayTowerUpgradeSound(towerDM);
 			isUpgrading = true;
 			_towerDM = upgradeDM;
+			_allSkillsDM = null;
 			GetUpgrades();
 
 			Log.Warning("isUpgrading true: " +  Singleton<MiniGameRealTime>.instance.time + "   " + _towerDM.id);
@@ -45,6 +46,7 @@ public class TowerEntity : InteracterEntity, IBuilding {
 			AsyncResult<GameObject> result = ConfigureRenderAsset();
 			yield return StartCoroutine(result.WaitForCompletition());
 			if(result.error) {
+				isUpgrading = false;
 				yield break;
 			}
 
