@@ -36,7 +36,7 @@ public class Turret3DAssetController : BaseAssetController
         set
         {
             this._animationSpeed = value;
-            this.RefreshAnimatorSpeed(this._animationSpeed);
+            this.RefreshAnimatorSpeed(Singleton<MiniGameRealTime>.instance.timeScale);
         }
     }
 
@@ -135,7 +135,7 @@ public class Turret3DAssetController : BaseAssetController
 		{
             if (animationFinishedCb != null) animationFinishedCb(true);
             if (eventInfo != null) eventInfo.cb();
-            if (canRotateOnIdle)
+            if (canRotateOnIdle && currentRotateOnIdleCoroutine == null)
             {
                 currentRotateOnIdleCoroutine = RotateOnIdle();
                 StartCoroutine(currentRotateOnIdleCoroutine);
