@@ -24,6 +24,10 @@ public abstract class TutorialElementController : MonoBehaviour
 		// needed first.
 		Singleton<InitializationManager>.instance.ExecuteOnState(InitializationManager.State.OnlineReady, delegate
 		{
+			if (this == null)
+			{
+				return;
+			}
 			TutorialState.StepChanged += this.OnTutorialStepChanged;
 			if (TutorialState.IsDone)
 			{
