@@ -18,6 +18,7 @@ public class UserListItemController : MonoBehaviour
     
     private string userId;
     private Texture defaultPicture;
+    private Coroutine setDataRoutine;
 
     [System.Serializable]
     public struct RankData
@@ -42,7 +43,9 @@ public class UserListItemController : MonoBehaviour
         if (!gameObject.activeInHierarchy)
             return;
         
-        StartCoroutine(SetData(score.userId, score.name, score.rankPosition, score.rankPoints, score.score, score.pictureUrl, showSendEnergyButton));
+        if (setDataRoutine != null)
+            StopCoroutine(setDataRoutine);
+        setDataRoutine = StartCoroutine(SetData(score.userId, score.name, score.rankPosition, score.rankPoints, score.score, score.pictureUrl, showSendEnergyButton));
     }
     
     public void SetData(ArenaUserScore score, bool showSendEnergyButton = true)
@@ -51,7 +54,9 @@ public class UserListItemController : MonoBehaviour
 			return;
         if (!gameObject.activeInHierarchy)
             return;
-        StartCoroutine(SetData(score.userId, score.name, score.rankPosition, 0, score.score, score.pictureUrl, showSendEnergyButton, score.heroesId));
+        if (setDataRoutine != null)
+            StopCoroutine(setDataRoutine);
+        setDataRoutine = StartCoroutine(SetData(score.userId, score.name, score.rankPosition, 0, score.score, score.pictureUrl, showSendEnergyButton, score.heroesId));
     }
 
     protected virtual void SetHeroes(string[] heroesIds)
