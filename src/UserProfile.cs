@@ -1175,9 +1175,8 @@ public class UserProfile : TAbstractBase, TBase
 
                 relic.equipped      = true;
                 relic.owner         = towerDM != null ? towerDM.id : String.Empty;
-                // The relic side is taken from currentSide even when a different forceSide was
-                // passed in.
-                relic.currentSide   = currentSide;
+                // The relic side is the side whose towers are being updated.
+                relic.currentSide   = sideToUse;
             }
         }
     }
