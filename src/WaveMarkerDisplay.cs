@@ -322,8 +322,9 @@ public class WaveMarkerDisplay : MonoBehaviour {
 
             if (!DisposableSingleton<MissionController>.instance.map.paths.ContainsKey(subwave.subwaveDM.pathName)){
                 Log.Error("subwaveDM.id:" + subwave.subwaveDM.id + " subwaveDM.pathName: " + subwave.subwaveDM.pathName  + " not found in map.paths!");
+                continue;
             }
-            // Indexing runs even after the error above, so a missing path still throws here.
+            // A missing path is skipped above, so indexing here only sees known paths.
             UniSplineComponent spline = DisposableSingleton<MissionController>.instance.map.paths[subwave.subwaveDM.pathName];
             BaseSpline.SplineIterator iterator = spline.Spline.GetIterator();
             Vector2 position = VectorUtils.GetPosition2D(iterator.GetPosition());
