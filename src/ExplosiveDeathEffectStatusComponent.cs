@@ -73,7 +73,7 @@ public class ExplosiveDeathEffectStatusComponent : EffectStatusComponent
 				{
 					damage = damage,
 					executioner = this.status.applier,
-					interacterDM = this.status.applier.interacterDM,
+					interacterDM = this.status.applierDM,
 					ignoreArmor = this.status.datamodel.effect.armorPenetration,
 					ignoreShield = this.status.datamodel.effect.shieldPenetration,
 					undodgeable = this.status.datamodel.effect.undodgeable
