@@ -843,12 +843,13 @@ public class HeroEntity : CharacterEntity
 					continue;
 				}
 				
-				// We "scored" better than the other candidates
-				if (bestProgress > e.walkModule.progressPercentage) {
+				// We "scored" better than the other candidates; enemies without a walk module have no progress
+				float progress = e.walkModule != null ? e.walkModule.progressPercentage : 0f;
+				if (bestProgress > progress) {
 					continue;
 				}
 				
-				bestProgress = e.walkModule.progressPercentage;
+				bestProgress = progress;
 				target = e;
 			}
 			
