@@ -107,6 +107,7 @@ public class RangeAttackAction : AttackAction {
             if(hero != null) {
                 Log.Error("Hero {0} is ranged, but it doesn't have a bullet projectile", hero.heroDM==null?"null hero dm":hero.heroDM.id);
             }
+            yield break;
         }
         var bulletAsyncResult = AssetFactory.instance.LoadAsset(new AssetFactory.AssetFactoryParams {
             prefabGameObject = executioner.characterParticles.bulletProjectile,
