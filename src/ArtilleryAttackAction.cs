@@ -78,7 +78,7 @@ public class ArtilleryAttackAction : RangeAttackAction  {
 		});
 		// The bullet is loaded inactive and shown only once it has been placed, so it never
 		// appears at its prefab position.
-		yield return StartCoroutine(bulletAsyncResult.WaitForCompletition());
+		yield return DisposableSingleton<MissionController>.instance.StartCoroutine(bulletAsyncResult.WaitForCompletition());
 
 		GameObject bulletParticle = bulletAsyncResult.value.gameObject;
 
@@ -92,7 +92,7 @@ public class ArtilleryAttackAction : RangeAttackAction  {
 				activeState = AssetFactory.AssetFactoryParams.ActiveState.Innactive,
 				parent =  DisposableSingleton<MissionController>.instance.particlesContainer
 			});
-			yield return StartCoroutine(flashParticleAsyncResult.WaitForCompletition());
+			yield return DisposableSingleton<MissionController>.instance.StartCoroutine(flashParticleAsyncResult.WaitForCompletition());
 
 			GameObject flashParticle = flashParticleAsyncResult.value.gameObject;
 

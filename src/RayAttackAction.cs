@@ -83,7 +83,7 @@ public class RayAttackAction : RangeAttackAction {
 				parent = MissionController.instance.particlesContainer,
                 timeForSelfDestruct = -1,
             });
-			yield return StartCoroutine(bulletAsyncResult.WaitForCompletition());
+			yield return MissionController.instance.StartCoroutine(bulletAsyncResult.WaitForCompletition());
 
 			bulletParticle = bulletAsyncResult.value.gameObject;
 			bulletParticle.transform.position = executioner.GetRangeAttackSpawnPoint();
@@ -96,7 +96,7 @@ public class RayAttackAction : RangeAttackAction {
 				prefabGameObject = executioner.characterParticles.bulletShotFlash,
 				activeState = AssetFactory.AssetFactoryParams.ActiveState.Innactive,
 				parent = MissionController.instance.particlesContainer,});
-			yield return StartCoroutine(flashParticleAsyncResult.WaitForCompletition());
+			yield return MissionController.instance.StartCoroutine(flashParticleAsyncResult.WaitForCompletition());
 
 			flashParticle = flashParticleAsyncResult.value.gameObject;
 			flashParticle.transform.position = bulletParticle.transform.position;
@@ -146,7 +146,7 @@ public class RayAttackAction : RangeAttackAction {
 				prefabGameObject = executioner.characterParticles.bulletHitFlash,
 				activeState = AssetFactory.AssetFactoryParams.ActiveState.Innactive,
 				parent = MissionController.instance.particlesContainer,});
-			yield return StartCoroutine(hitParticlesAsyncResult.WaitForCompletition());
+			yield return MissionController.instance.StartCoroutine(hitParticlesAsyncResult.WaitForCompletition());
 			GameObject hitParticles = hitParticlesAsyncResult.value.gameObject;
 			if (hitParticles.particleSystem == null) {
 				// Offset only 0.5 units along z here, compared with 50 in the projectile version.
