@@ -1057,7 +1057,7 @@ public class ReportingUtils
     {
         string toReturn = string.Empty;
 
-        if (challenge == null)
+        if (challenge == null || challenge.challengeTypeReferencesDM == null)
             return toReturn;
 
         foreach(var challengeType in challenge.challengeTypeReferencesDM) {
