@@ -156,12 +156,15 @@ public class EventManagerArenaController: EventManagerController {
 		
 		// Get user event data
 		bool ready = false;
+		bool failed = false;
 		
 		Singleton<SessionManager>.instance.ArenaLand(currentEvent.id, (err, resp) => {
 			if (err == null) {
-				// On error the previous arenaEventUserData is kept, so the null check below only
-				// fails when there was no data before the call either.
+				// On error the previous arenaEventUserData is kept, and the check below reports it
+				// as an error.
 				Singleton<UserProfileManager>.instance.userProfile.arenaEventUserData = resp.payload;
+			} else {
+				failed = true;
 			}
 			ready = true;
 		});
@@ -171,7 +174,7 @@ public class EventManagerArenaController: EventManagerController {
 		while (!ready) {
 			yield return null;
 		}
-		if (Singleton<UserProfileManager>.instance.userProfile.arenaEventUserData == null) {
+		if (failed || Singleton<UserProfileManager>.instance.userProfile.arenaEventUserData == null) {
 			Log.Error("EventManagerArena: Couldn't retrieve arena event data from server.");
 			asyncResult.error = true;
 			asyncResult.isDone = true;
