@@ -380,6 +380,7 @@ public class EventRewardSceneController : SceneController
         // With no current event there is nothing to show, so the scene returns from the event and
         // stops here, before any event-dependent widget is touched.
         if( currentEvent == null ) {
+            LoadingPopupManager.ClearLoadingPopup( loadingId );
             SWTDEventManager.instance.ReturnFromEvent();
             yield break;
         }
