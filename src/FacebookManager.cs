@@ -653,6 +653,11 @@ public class FacebookManager : Singleton<FacebookManager>
 		// Replace removes every "first." occurrence, not only the leading one.
 		string nextKeys = key.Replace(firstKey + ".", string.Empty);
 
+		if(!jsonData.Contains(firstKey))
+		{
+			Log.Warning("key not found: {0}", key);
+			return string.Empty;
+		}
 		jsonData = jsonData[firstKey];
 		return GetJsonString(nextKeys, jsonData);
 	}
