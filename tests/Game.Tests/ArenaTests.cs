@@ -7,7 +7,7 @@ using static GameRun;
 using Builder = GameServer.DataModelBuilder;
 
 /// <summary>
-/// The arena event (issue 10), its board's boost popup (issue 9) and its battle's rule book (issue 6):
+/// The arena event, its board's boost popup and its battle's rule book:
 /// played from the splash with the server running the arena, and its server rules.
 /// </summary>
 public class ArenaTests : GameTest
