@@ -99,8 +99,8 @@ public class EnemyCollectionController : SceneController
 		EnemyDM item1 = 2 * pos + 1 >= enemyCount ? null : enemyList[2 * pos + 1];
 
 		// Selection is compared by reference, not by value equality.
-		controller.Configure(0, item0, (object)item0 == (object)currentEnemy);
-		controller.Configure(1, item1, (object)item1 == (object)currentEnemy);
+		controller.Configure(0, item0, item0 == currentEnemy);
+		controller.Configure(1, item1, item1 == currentEnemy);
 		controller.onClickAction = OnEnemyClicked;
 	}
 

@@ -95,7 +95,7 @@ public class EnemyCollectionItemController : MonoBehaviour
 		for(int i=0;i<items.Length && i < enemies.Length;i++)
 		{
 			// An empty slot is never shown as selected, even when enemy is null.
-			items[i].selectedSprite.SetActive(enemies[i] != null && (object)enemies[i] == (object)enemy);
+			items[i].selectedSprite.SetActive(enemies[i] != null && enemies[i] == enemy);
 		}
     }
 }

@@ -171,7 +171,7 @@ public class ScrollableList : UIDraggableCamera {
 	/// Low-level itemindex mover. Use GotoListItem for most cases
 	/// </summary>
 	public void GotoPosition(float targetPosition) {
-		this.Log("GotoPosition({0})", (object)targetPosition);
+		this.Log("GotoPosition({0})", targetPosition);
 
 		if(this._orientation == Orientation.Vertical) {
 			this.transform.localPosition = this.CalculateConstrainedPos(new Vector3(this.transform.localPosition.x, (float)targetPosition, this.transform.localPosition.z));
