@@ -117,7 +117,7 @@ public class PreBattleFirstController : SceneController {
 					// the star count they name.
 					highestDifficultyStars = (int)currentMissionProgress.starsAmount + 1;
 				} else {
-					highestDifficultyStars = 3;
+					highestDifficultyStars = ClientDataModel.maxStars;
 				}
 			}
 		}

@@ -114,7 +114,7 @@ public class StageMarkerController : MonoBehaviour
             {
                 // Three stars below the maximum point to the next difficulty, so difficulty 2 of 4
                 // shows index 2 rather than 1.
-                int starIndex = (lastDifficultyStarsAcquired == 3 && difficultyUnlocked < maxMissionDifficulty) ?
+                int starIndex = (lastDifficultyStarsAcquired == ClientDataModel.maxStars && difficultyUnlocked < maxMissionDifficulty) ?
                                 difficultyUnlocked :
                                 difficultyUnlocked - 1;
 
