@@ -30,7 +30,6 @@ public class AttackEventNotifierService : DisposableSingleton<AttackEventNotifie
 		// or destroys it.
 		GameObject notifier = Instantiate(attackEventNotifierPrefab.gameObject) as GameObject;
 		notifier.transform.parent = this.transform;
-		AttackEventNotifier result = notifier.GetComponent<AttackEventNotifier>();
-		return result;
+		return notifier.GetComponent<AttackEventNotifier>();
 	}
 }

@@ -65,7 +65,6 @@ public class ColliderListener : MonoBehaviour
             return null;
         }
 
-        Entity entity = entityReference.entity;
-        return entity;
+        return entityReference.entity;
     }
 }

@@ -206,8 +206,7 @@ public class MapObject : MonoBehaviour
 
     public GameObject AddCollisionTexture(Texture2D collisionTexture)
     {
-        GameObject obj = CreateMapCollisionObjects(collisionTexture);
-        return obj;
+        return CreateMapCollisionObjects(collisionTexture);
     }
 
     #endregion

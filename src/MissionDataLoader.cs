@@ -342,8 +342,7 @@ public class MissionDataLoader
 
 			// Only the id is read; the challenge comes from the data model and is null when the id
 			// is unknown.
-			ChallengeDM challengeDm = ClientDataModel.current.challengesDM.TryGetValue((string)challengeData["id"]);
-			return challengeDm;
+			return ClientDataModel.current.challengesDM.TryGetValue((string)challengeData["id"]);
 		}
 		return null;
 	}

@@ -1024,8 +1024,7 @@ public class ReportingUtils
             return 0;
         if (Singleton<SWTDEventManager>.instance.managerController == null)
             return 0;
-        int currentEventPointsValue = Singleton<SWTDEventManager>.instance.managerController.GetUserAccumulatedEventPointsValue();
-        return currentEventPointsValue;
+        return Singleton<SWTDEventManager>.instance.managerController.GetUserAccumulatedEventPointsValue();
     }
 
     static public string EventDailyPosition()
