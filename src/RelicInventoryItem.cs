@@ -44,11 +44,11 @@ public class RelicInventoryItem : MonoBehaviour
 		if (instanceId < items.Length)
 		{
 			relics[instanceId] = relic;
-			Configure(items[instanceId], relic, selected);	
+			Configure(instanceId, items[instanceId], relic, selected);	
 		}
 	}
 	
-	void Configure(ItemData item, RelicInstance relic, bool selected)
+	void Configure(int instanceId, ItemData item, RelicInstance relic, bool selected)
 	{
 		if (relic == null)
 		{
@@ -87,12 +87,11 @@ public class RelicInventoryItem : MonoBehaviour
 					{
 						// Stops any portrait load still running from an earlier configure of this slot, so a
 						// reused row does not end up with a stale portrait.
-						int slot = Array.FindIndex(items, x => x.root == item.root);
-						if (portraitLoads[slot] != null)
+						if (portraitLoads[instanceId] != null)
 						{
-							StopCoroutine(portraitLoads[slot]);
+							StopCoroutine(portraitLoads[instanceId]);
 						}
-						portraitLoads[slot] = StartCoroutine(item.heroProxy.ChangeAssetCoroutine(hero.portraitAssetName, hero.metaGameBundleId));
+						portraitLoads[instanceId] = StartCoroutine(item.heroProxy.ChangeAssetCoroutine(hero.portraitAssetName, hero.metaGameBundleId));
 					}
 				}
 				else
