@@ -36,7 +36,6 @@ public static class EventScenes
 				Wire(help.nextButton, help, "GoToNextPage");
 				Wire(help.continueButton, help, "GoToNextPage");
 				break;
-			case SceneRegistry.EventCenter:
 			case SceneRegistry.EventHowToPlay:
 				// A row per page: its click shows the page.
 				HowToPlayItem page = Prefab<HowToPlayItem>(root, ((EventHowToPlayController)controller).howToPlayTopicsList.listItemPrefab.gameObject, "PageRow");

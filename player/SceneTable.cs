@@ -54,8 +54,6 @@ public static class SceneTable
 		{ SceneRegistry.PromotionScene, typeof(PromotionSceneController) },
 		{ SceneRegistry.TutorialBeginScene, typeof(TutorialBeginController) },
 		{ SceneRegistry.TutorialEmptyTransitionScene, typeof(TutorialEmptyTransitionController) },
-		// The event center's help button pushes EventCenter with an EventHowToPlayController.Model.
-		{ SceneRegistry.EventCenter, typeof(EventHowToPlayController) },
 		{ SceneRegistry.EventCenterScene, typeof(EventCenterController) },
 		{ SceneRegistry.EventHowToPlay, typeof(EventHowToPlayController) },
 		{ SceneRegistry.EventChampionPromotion, typeof(EventChampionPromotionController) },

@@ -115,7 +115,7 @@ public class EventCenterController : SceneController
     
     public void GotToEventHelp()
     {
-        const int goTo = (int)SceneRegistry.EventCenter;
+        const int goTo = (int)SceneRegistry.EventHowToPlay;
         var model = new EventHowToPlayController.Model();
         model.eventPageIdToGo = ClientDataModel.current.eventControlVarsDM.eventMainRewardHowToGetHelpPageId;
 

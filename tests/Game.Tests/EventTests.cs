@@ -116,11 +116,11 @@ public class EventTests : GameTest
 
 		// Help: the event's pages, the main reward's first; a page's row shows it.
 		Click(SceneRegistry.EventCenterScene, "helpButton");
-		WaitForScreen(SceneRegistry.EventCenter);
-		EventHowToPlayController help = Scene<EventHowToPlayController>(SceneRegistry.EventCenter);
+		WaitForScreen(SceneRegistry.EventHowToPlay);
+		EventHowToPlayController help = Scene<EventHowToPlayController>(SceneRegistry.EventHowToPlay);
 		Assert.Equal("Win the champion", help.howToPlayContentTitle.text);
 		Assert.Equal("Reach 500 points on the last day to win the event's champion.", help.howToPlayContentDetailsMedium.text);
-		HowToPlayItem[] rows = SceneRoot(SceneRegistry.EventCenter).GetComponentsInChildren<HowToPlayItem>();
+		HowToPlayItem[] rows = SceneRoot(SceneRegistry.EventHowToPlay).GetComponentsInChildren<HowToPlayItem>();
 		Assert.Equal(new[] { "Basics", "Tickets", "Main reward" }, rows.Select(r => r.titleLabel.text));
 		Click(rows[1].gameObject);
 		Assert.Equal("Entering a challenge", help.howToPlayContentTitle.text);
