@@ -452,9 +452,9 @@ public class PreBattleThirdController : SceneController
 			}
 			else if (model.arenaDM != null) //is event arena
 			{
-				// This exits with input still blocked and startingMission still set.
 				if (this.ticketsToUse.Count == 0) {
 					Log.Error ("User doesn't have tickets");
+					UICamera.StopBlockingInput();
 					yield break;
 				}
 				yield return StartCoroutine(this.ConfigureAndShowTicketsSpendAnimationCoroutine());

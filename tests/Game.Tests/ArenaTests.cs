@@ -297,6 +297,23 @@ public class ArenaTests : GameTest
 	}
 
 	[Fact]
+	public void ArenaStartWithItsTicketsSpentMeanwhileLeavesThePreBattleScreenToTheTouch()
+	{
+		ToEventCenter(0, 0);
+		ToBoard();
+		Click(SceneRegistry.PreBattleArenaBoardScene, "playButton");
+		WaitForScreen(SceneRegistry.PreBattleSecondScene);
+		// The day's free tickets spent on another device: the start finds none to use.
+		Profile.currencies[Builder.FreeTicketsId] = 0;
+		Click(SceneRegistry.PreBattleSecondScene, "nextButton");
+		WaitForScreen(SceneRegistry.PreBattleThirdScene);
+		Click(SceneRegistry.PreBattleThirdScene, "startButton");
+		RunFrames(30);
+		Assert.False(UICamera.IsBlockingInput(), "the screen stays blocked");
+		Assert.Equal(SceneRegistry.PreBattleThirdScene.ToString(), EngineHost.currentScene);
+	}
+
+	[Fact]
 	public void ArenaRankingsHoldTheUserAndTheFriendsTheServerKnows()
 	{
 		ToEventCenter(0, 0, true);
