@@ -407,6 +407,10 @@ public class BuildableSpotDisplay : MonoBehaviour
 		{
 			return tl;
 		}
+		else if (towerDM.towerClass == TowerClass.MELEE)
+		{
+			return t;
+		}
 		else if (towerDM.towerClass == TowerClass.FIRE)
 		{
 			return tr;
@@ -414,6 +418,10 @@ public class BuildableSpotDisplay : MonoBehaviour
 		else if (towerDM.towerClass == TowerClass.SPAWNER)
 		{
 			return br;
+		}
+		else if (towerDM.towerClass == TowerClass.SUPPORT)
+		{
+			return b;
 		}
 		else if (towerDM.towerClass == TowerClass.ARTILLERY)
 		{

@@ -118,10 +118,16 @@ public class BattleTests : GameTest
 		BuildableSpot spot = Spot("towerPoint2");
 		Assert.Equal(300, Credits);
 
-		// The empty spot's menu offers the base towers at their build cost: the range tower (70) and the barracks (80).
+		// The empty spot's menu offers the base towers at their build cost: the range tower (70) and the barracks (80);
+		// a melee tower in the spot's list has its button at the top anchor.
+		TowerDM melee = ThriftUtility.DeserializeBinary<TowerDM>(ThriftUtility.SerializeBinary(ClientDataModel.current.towersDM["TW_RANGE_1"]), true);
+		melee.towerClass = TowerClass.MELEE;
+		spot.TowerDMs.Add(melee);
 		OpenMenu(spot);
 		Assert.Equal("70", GameObject.Find(SpotMenu + "TL/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
 		Assert.Equal("80", GameObject.Find(SpotMenu + "BR/BuildButton(Clone)/Price").GetComponent<UILabel>().text);
+		Assert.NotNull(GameObject.Find(SpotMenu + "T/BuildButton(Clone)"));
+		spot.TowerDMs.Remove(melee);
 		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)"));
 		Assert.True(Click(SpotMenu + "TL/BuildButton(Clone)/ConfirmButton(Clone)"));
 		Assert.True(RunFramesUntil(() => spot.isOccupied, 60));
