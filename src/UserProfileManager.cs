@@ -141,12 +141,13 @@ public class UserProfileManager : Singleton<UserProfileManager>
 
         if (newUserProfile.basicUserData != null)
         {
-            _userProfile.basicUserData = newUserProfile.basicUserData;
             if (!firstTime)
             {
                 // Skipped on the first load, so the initial profile is not reported as a level-up.
+                // Reported before the assignment, so the old basic data is still there to compare.
                 Reporting.PlayerLevelUp(_userProfile, newUserProfile);
             }
+            _userProfile.basicUserData = newUserProfile.basicUserData;
         }
             
         if (newUserProfile.currencies != null)

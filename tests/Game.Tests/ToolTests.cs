@@ -15,6 +15,7 @@ public class ToolTests : GameTest
 	public override void Dispose()
 	{
 		AppConfig.showDebugButton = false;
+		AppConfig.traceAnalytics = false;
 		base.Dispose();
 	}
 
@@ -87,8 +88,15 @@ public class ToolTests : GameTest
 		DebugRow(menu, "Give All Rellics", "Relics ready!");
 		Assert.NotEmpty(server.Account.Profile.relics);
 		int rank = profile.basicUserData.rankPoints;
+		// The points raise the rank, and the game reports the rank before and after.
+		AppConfig.traceAnalytics = true;
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(log));
 		DebugRow(menu, "Give 1000 rank poins", "1000 Rank points added!");
+		Console.SetOut(console);
 		Assert.Equal(rank + 1000, server.Account.Profile.basicUserData.rankPoints);
+		Assert.Contains("USERRANKUP {\"levelBefore\":" + AchievementUtils.UserRank(rank) + ",\"levelAfter\":" + AchievementUtils.UserRank(rank + 1000) + ",", log.ToString());
 		DebugRow(menu, "Give 100 ASC", "Received 100 ASC!");
 		int towerLevel = profile.towers[ForceSide.LIGHT_SIDE].level;
 		DebugRow(menu, "Increase tower level", "Tower upgraded 1 level!");
