@@ -230,8 +230,7 @@ public class EnemyEntity : CharacterEntity {
     public int frenzyPoints {
         get {
             if (_enemyFrenzyPointsDM != null) {
-                // An enemy with a retreat timer would take the timed value when enemyTimer > 0,
-                // but it starts at 0, so the normal value is used.
+                // An enemy given a retreat timer (enemyTimer > 0) takes the timed value.
                 return enemyTimer <= 0 ? _enemyFrenzyPointsDM.normalFrenzy : _enemyFrenzyPointsDM.timedFrenzy;
             }
             Log.Warning("ArenaEnemyFrenzyPointsDM not found for enemy id {0}. Check the datamodel!", enemyDM.id);
@@ -425,6 +424,7 @@ public class EnemyEntity : CharacterEntity {
     /// </summary>
     public void SetRetreatTimer(float retreatTimer) {
         _hasRetreatTimer = true;
+        enemyTimer = Mathf.CeilToInt(retreatTimer);
         var arenaBehaviour = behaviour as ArenaEnemyBehaviour;
         if (arenaBehaviour == null) {
             Log.Error("behaviour does not implement SetRetreatTimer()");
