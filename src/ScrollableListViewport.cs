@@ -22,12 +22,6 @@ public class ScrollableListViewport : MonoBehaviour {
     }
 
     void LateUpdate() {
-		// firstUpdate is set false below and never set back here, so the rect is computed once
-		// unless another script resets the flag.
-		if(!this.firstUpdate) {
-			return;
-		}
-
 		if(this.corner1 == null || this.corner2 == null) {
 			return;
 		}
@@ -53,8 +47,7 @@ public class ScrollableListViewport : MonoBehaviour {
         Rect clampedRect = new Rect(topLeft.x / Screen.width, bottomRight.y / Screen.height,
                                     (bottomRight.x - topLeft.x) / Screen.width, (topLeft.y - bottomRight.y) / Screen.height);
         
-        // Always true to skip on this path, since the early return above leaves only firstUpdate
-        // set.
+        // Skipped on the first update, and after another script sets firstUpdate again.
         if (!this.firstUpdate) {
         	// Dragcamera presents a problem. The scene objects are changed before the UI objects are moved, breaking continuity in viewportRects.
         	// The correction to these view differences has to be applied to the camera.
