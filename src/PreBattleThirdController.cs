@@ -428,6 +428,10 @@ public class PreBattleThirdController : SceneController
 
 				Singleton<SessionManager>.instance.EventChallengeBegin(currentEvent.id, this.model.challengeDm.id, heroes.ToArray(),passiveItems.ToArray(),this.model.challengeBoost, this.ticketsToUse, difficulty: difficulty, cb:  (err, resp) => 
  				{
+					if (err != null)
+					{
+						return;
+					}
 					// The sign is flipped because tempSoftCurrencyChange counts spending as a
 					// negative change.
 					Reporting.EventChallengeStart(this.model.mission, missionUid, this.model.challengeDm, heroesInstances, passiveItems, -this.passiveBoosters [0].softCurrencyAmount.tempSoftCurrencyChange, difficulty, towerLevel, this.model.challengeBoost, ticketsToUse, challengeFrenzyMult);

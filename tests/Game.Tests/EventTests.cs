@@ -128,7 +128,7 @@ public class EventTests : GameTest
 		Assert.False(help.howToPlayHeaderContent.gameObject.activeSelf);
 	}
 
-	/// Chooses the board's easy challenge and goes through the deck and boosters screens to the battle.
+	/// Chooses the board's easy challenge, goes through the deck and boosters screens and taps the start.
 	static void StartEasyChallenge()
 	{
 		Click(Scene<EventCenterController>(SceneRegistry.EventCenterScene).continueButton);
@@ -144,7 +144,6 @@ public class EventTests : GameTest
 		Click(SceneRegistry.PreBattleEventCardScene, "nextButton");
 		WaitForScreen(SceneRegistry.PreBattleThirdScene);
 		Click(SceneRegistry.PreBattleThirdScene, "startButton");
-		WaitForBattle();
 	}
 
 	/// Calls the first wave and plays on (closing new enemies' cards) until the results show.
@@ -162,11 +161,29 @@ public class EventTests : GameTest
 	}
 
 	[Fact]
+	public void AChallengeTheServerRefusesToBeginShowsTheOutOfSyncPopupWhoseButtonStartsAgainWithNoBattle()
+	{
+		BootToPlanets();
+		LandOnEvent();
+		// The day's tickets spent on another device: the server refuses the begin.
+		server.Account.Profile.currencies[Builder.FreeTicketsId] = 0;
+		StartEasyChallenge();
+		Assert.True(RunFramesUntil(() => PopupManager.PopupCount == 1), "no popup");
+		Assert.Equal(PopupDataModel.OutOfSync(null).message, PopupManager.CurrentPopupDM.message);
+		Click(SceneRegistry.PopUpScene, "rightButton");
+		bool battle = false;
+		RunFramesUntil(() => (battle |= EngineHost.currentScene == SceneRegistry.SwtdGame.ToString()) || EngineHost.currentScene == SceneRegistry.SideSelectionScene.ToString(), 900);
+		Assert.False(battle, "the battle loaded");
+		Assert.Equal(SceneRegistry.SideSelectionScene.ToString(), EngineHost.currentScene);
+	}
+
+	[Fact]
 	public void AChallengeFromTheBoardCostsItsTicketAndItsWinGivesItsPointsAndTheRoulettesReward()
 	{
 		BootToPlanets();
 		LandOnEvent();
 		StartEasyChallenge();
+		WaitForBattle();
 		Assert.Equal(GameServer.Account.DailyFreeTickets - 1, server.Account.Profile.currencies[Builder.FreeTicketsId]);
 		int credits = server.Account.Profile.currencies["softCurrency"];
 
